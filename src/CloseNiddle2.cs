@@ -1,0 +1,74 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public class CloseNiddle2 : MonoBehaviour
+{
+	public float StartPos;
+	
+	public float LimitPos;
+
+	public float speed;
+	
+	public bool close = false;
+
+	public int Ncase;
+
+	public bool OnOff;
+
+	public bool OnOff2;
+
+	public void  Update()
+	{
+		int caseNumber = Ncase;
+		
+		if(caseNumber==1)
+		{
+			if(OnOff)
+			{
+				LimitPos = -4.2f;
+				if(OnOff2) StartPos = 1.3f;
+				else StartPos = 0.275f;
+			}
+			else if(OnOff2) StartPos = 1.3f;
+			else StartPos = 0.275f;
+			
+			if(close)
+			{
+				transform.Translate(UnityEngine.Vector3.right*speed*UnityEngine.Time.deltaTime,Space.World);
+
+				if(transform.position.x > StartPos) close = false;
+			}
+			else
+			{
+				transform.Translate(UnityEngine.Vector3.right*-speed*UnityEngine.Time.deltaTime,Space.World);
+				
+				if(transform.position.x < LimitPos) close = true;
+			}
+		}
+		else if(caseNumber==2)
+		{
+			if(OnOff)
+			{
+				LimitPos = 7.205f;
+				if(OnOff2) StartPos = 1.7f;
+				else StartPos = 2.73f;
+			}
+			else if(OnOff2) StartPos = 1.7f;
+			else StartPos = 2.73f;
+
+			if(close)
+			{
+				transform.Translate(UnityEngine.Vector3.right*-speed*UnityEngine.Time.deltaTime,Space.World);
+				
+				if(transform.position.x < StartPos) close = false;
+			}
+			else
+			{
+				transform.Translate(UnityEngine.Vector3.right*speed*UnityEngine.Time.deltaTime,Space.World);
+				
+				if(transform.position.x > LimitPos) close = true;
+			}
+		}
+	}
+}

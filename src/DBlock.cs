@@ -1,0 +1,38 @@
+using UnityEngine;
+
+[System.Serializable]
+public class DBlock : MonoBehaviour {
+	
+	
+	public float StartPos;
+	
+	public float tTime;
+	
+	public float PlusMinus;
+	
+	public GameObject WD;
+
+public virtual void Start()
+{
+	StartPos = this.transform.position.y;
+}
+
+public virtual void OnCollisionEnter( Collision col  )
+{
+	if( col.gameObject.tag == "Player" )
+	{
+		if( !(WD.transform.position.y <= (StartPos + PlusMinus)) )
+		{
+			Destroy( this.gameObject, tTime );
+		}
+	}
+}
+
+public virtual void Update()
+{
+}
+
+public virtual void Main()
+{
+}
+}

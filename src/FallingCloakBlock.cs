@@ -1,0 +1,56 @@
+using UnityEngine;
+using System.Collections;
+
+[System.Serializable]
+public class FallingCloakBlock : MonoBehaviour {
+	
+	
+	
+	public bool Falling;
+	
+	public float StartZ;
+
+public virtual IEnumerator OnCollisionEnter( Collision col  )
+{
+	if( col.gameObject.tag == "Player" )
+	{
+		yield return new WaitForSeconds(0.2f);
+		Falling = true;
+	}
+}
+
+public virtual void Start()
+{
+	StartZ = this.transform.position.z;
+}
+
+public virtual void Update()
+{
+	if( Falling )
+	{
+		int fallenZ = 2;
+		Vector3 fallenPos;
+		
+		fallenPos = this.transform.position;
+		fallenPos.z = fallenZ;
+		this.transform.position = fallenPos;
+		StartCoroutine(Reset());
+	}
+	
+	
+}
+
+public virtual IEnumerator Reset()
+{
+	yield return new WaitForSeconds(5);
+	float resetZ = StartZ;
+	Vector3 resetPos = this.transform.position;
+	resetPos.z = resetZ;
+	this.transform.position = resetPos;
+	Falling = false;
+}
+
+public virtual void Main()
+{
+}
+}

@@ -1,0 +1,35 @@
+using System;
+using System.Collections;
+using UnityEngine;
+
+[Serializable]
+public class GravityUpPoint : MonoBehaviour
+{
+	public bool On;
+	
+	public float Z;
+
+	public float speed;
+	
+	public IEnumerator OnTriggerEnter(Collider col)
+	{
+		GameObject world = UnityEngine.GameObject.Find("WD");
+		if(col.gameObject.tag == "Player")
+		{
+			On = true;
+			yield return new WaitForSeconds(0.5f);
+			On = false;
+
+			ReverseGravity.RotationZ1 = -180;
+			ReverseGravity.RotationZ2 = -180;
+
+			world.transform.rotation = UnityEngine.Quaternion.Euler(0,270,-180);
+		}
+	}
+	
+	public void  Update()
+	{
+		if(On)
+			ReverseGravity.GravitySpeedY = speed;
+	}
+}

@@ -1,0 +1,29 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public class LeftRightClamp : MonoBehaviour
+{
+    public virtual void Update()
+    {
+        if (transform.position.x > 3.4f)
+        {
+            float num = 3.4f;
+            var position = transform.position;
+            position.x = num;
+            transform.position = position;
+        }
+
+        if (transform.position.x < -2.3f)
+        {
+            float num2 = -2.3f;
+            var position2 = transform.position;
+            position2.x = num2;
+            transform.position = position2;
+        }
+    }
+
+    public virtual void Main()
+    {
+    }
+}

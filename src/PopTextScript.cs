@@ -1,0 +1,39 @@
+using System;
+using Boo.Lang.Runtime;
+using UnityEngine;
+
+[Serializable]
+public class PopTextScript : MonoBehaviour
+{
+	public Texture2D text3;
+
+	public Texture2D text2;
+
+	public Texture2D text1;
+
+	public Texture2D text0;
+
+	[NonSerialized]
+	public static int Text;
+
+	public virtual void Update()
+	{
+		int text = PopTextScript.Text;
+		if (text == 3)
+		{
+			base.guiTexture.texture = this.text3;
+		}
+		else if (text == 2)
+		{
+			base.guiTexture.texture = this.text2;
+		}
+		else if (text == 1)
+		{
+			base.guiTexture.texture = this.text1;
+		}
+		else if (text == 0)
+		{
+			base.guiTexture.texture = this.text0;
+		}
+	}
+}

@@ -1,0 +1,57 @@
+using System;
+using Boo.Lang.Runtime;
+using UnityEngine;
+
+[Serializable]
+public class ResizeScript : MonoBehaviour
+{
+	public int GuiX;
+
+	public int GuiY;
+
+	public int GuiHeight;
+
+	public int GuiWidth;
+
+	public bool isGUIText;
+
+	public float WidthSize;
+
+	public float HeightSize;
+
+	private float DefalutWidth;
+
+	private float DefalutHeight;
+
+	public ResizeScript()
+	{
+		this.DefalutWidth = 800f;
+		this.DefalutHeight = 480f;
+	}
+
+	public virtual void Start()
+	{
+		if (this.isGUIText)
+		{
+			this.GuiX = (int)base.guiTexture.pixelInset.x;
+			this.GuiY = (int)base.guiTexture.pixelInset.y;
+			this.GuiHeight = (int)base.guiTexture.pixelInset.height;
+			this.GuiWidth = (int)base.guiTexture.pixelInset.width;
+			this.WidthSize = (float)Screen.width / this.DefalutWidth;
+			this.HeightSize = (float)Screen.height / this.DefalutHeight;
+			base.guiTexture.pixelInset = new Rect((float)this.GuiX * this.WidthSize, (float)this.GuiY * this.HeightSize, (float)this.GuiWidth * this.WidthSize, (float)this.GuiHeight * this.HeightSize);
+		}
+		else
+		{
+			this.GuiX = (int)base.guiText.pixelOffset.x;
+			this.GuiY = (int)base.guiText.pixelOffset.y;
+			this.WidthSize = (float)Screen.width / this.DefalutWidth;
+			this.HeightSize = (float)Screen.height / this.DefalutHeight;
+			base.guiText.pixelOffset = new Vector2((float)this.GuiX * this.WidthSize, (float)this.GuiY * this.HeightSize);
+		}
+	}
+
+	public virtual void Update()
+	{
+	}
+}

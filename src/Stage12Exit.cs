@@ -1,0 +1,24 @@
+/*
+ * Loads the Stage12 scene in LateUpdate once the player has entered its trigger.
+ */
+using UnityEngine;
+
+public class Stage12Exit : MonoBehaviour {
+	public bool GoalIn;
+
+	void OnTriggerEnter(Collider col){
+		if(col.gameObject.tag == "Player"){
+			GoalIn = true;
+		}
+
+	}
+	
+	void Update () {
+		
+	}
+	void LateUpdate(){
+		if(GoalIn){
+			Application.LoadLevel ("Stage12");
+		}
+	}
+}

@@ -1,0 +1,57 @@
+using UnityEngine;
+using System;
+
+[Serializable]
+public class StageGoalOne : MonoBehaviour
+{
+	public bool GoalIn;
+	public int FirstTime;
+	public int StageCount;
+	public StageGoalOne()
+	{
+	}
+	public virtual void OnTriggerEnter(Collider col)
+	{
+		if (col.gameObject.tag == "Player")
+		{
+			this.GoalIn = true;
+			GameObject WarpStar = GameObject.Find("WD");
+			UnityEngine.Object.Destroy(WarpStar);
+			touchMenu.Work = false;
+			AMmanager.instance.SoundStop();
+			AMmanager2.instance.SoundPlay(11);
+			if (this.StageCount == 41)
+			{
+				this.StageCount++;
+			}
+			PlayerPrefs.SetInt("OPEN", this.StageCount);
+			PoPUpLightOnOff.OnOff = 1;
+			PoPUpLightOnOff.StartTime = 1.8f;
+		}
+	}
+	public virtual void Start()
+	{
+		this.StageCount = PlayerPrefs.GetInt("OPEN");
+		this.FirstTime = PlayerPrefs.GetInt("BATMAN");
+		if (this.FirstTime == 1)
+		{
+			this.FirstTime = 2;
+		}
+		PlayerPrefs.SetInt("MenuChapter", 1);
+	}
+	public virtual void Update()
+	{
+		GameObject SC = GameObject.Find("StageClear");
+		if (this.GoalIn)
+		{
+			StageClear.Clear = true;
+			((StageClear)SC.GetComponent(typeof(StageClear))).enabled = true;
+			touchPlayer.hold = false;
+			RabitCount.isPlay = true;
+		}
+	}
+	public virtual void OnDestroy()
+	{
+		PlayerPrefs.SetInt("BATMAN", this.FirstTime);
+	}
+}

@@ -1,0 +1,61 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public class WdRangeFlag : MonoBehaviour
+{
+    public float moveFloat;
+
+    public float moveRotate;
+
+    public Transform target;
+
+    public float smoothTime;
+
+    public float CamDagree = 0.5f;
+
+    private Transform thisTransform;
+
+    private Vector2 velocity;
+
+    public bool Moving;
+
+    public virtual void Start()
+    {
+        this.thisTransform = transform;
+    }
+
+    public virtual void Update()
+    {
+        var gameObject = GameObject.Find("WD");
+        if (gameObject != null)
+        {
+            if (gameObject.transform.position.x > 0.8f && !(gameObject.transform.position.x >= 2.4f))
+            {
+                this.Moving = true;
+                return;
+            }
+
+            this.Moving = false;
+        }
+    }
+
+    public virtual void LateUpdate()
+    {
+        var flag = true;
+        var gameObject = GameObject.Find("WD");
+        if (gameObject != null)
+        {
+            if (this.Moving == flag)
+            {
+                this.moveFloat += Time.deltaTime * 0.1f;
+                transform.position = new Vector3(
+                    Mathf.Lerp(transform.position.x, gameObject.transform.position.x, this.moveFloat), 1f, -1f);
+            }
+        }
+    }
+
+    public virtual void Main()
+    {
+    }
+}
