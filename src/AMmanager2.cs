@@ -2,6 +2,7 @@ using UnityEngine;
 [System.Serializable]
 public class AMmanager2 : MonoBehaviour {
     static public AMmanager2 instance;
+    public enum SOUND { GOAL = 3 }
     public AudioClip[] Sound;
     public int num = 0;
     public int cnt = 0;

@@ -8,11 +8,6 @@
  */
 using UnityEngine;
 
-/// <summary>
-/// MOVINGLEFT and MOVINGRIGHT act the same in CharacterState, since direction comes from the
-/// rotation set from runState; STOP does nothing.
-/// </summary>
-public enum playerStateR { MOVINGLEFT, MOVINGRIGHT, JUMP, DOWN, UP, STOP }
 public class PlayerController2 : MonoBehaviour {
 	public playerStateR currentState;
 	public float speed;

@@ -1,13 +1,5 @@
 using UnityEngine;
 
-public enum playerState11 {
-  JUMP,
-  MOVINGLEFT,
-  MOVINGRIGHT,
-DOWN,
-UP,
-STOP
-}
 [System.Serializable]
 public class UnlimitJump : MonoBehaviour {
 public float speed;
