@@ -84,9 +84,9 @@ public class GOAL:MonoBehaviour{
 		
 		if(Application.loadedLevel < 22)
 			PlayerPrefs.SetInt("MenuChapter", 0);
-		else if(Application.loadedLevel > 22 && Application.loadedLevel < 41)
+		else if(Application.loadedLevel >= 22 && Application.loadedLevel <= 41)
 			PlayerPrefs.SetInt("MenuChapter", 1);
-		else if(Application.loadedLevel > 42 && Application.loadedLevel < 62)
+		else if(Application.loadedLevel >= 42 && Application.loadedLevel < 62)
 			PlayerPrefs.SetInt("MenuChapter", 2);
 		
 		TotalStar = PlayerPrefs.GetInt("TotalStar");

@@ -92,7 +92,7 @@ public class GravityPlayer : MonoBehaviour
 		{
 			UnityEngine.Touch touch = UnityEngine.Input.GetTouch(index);
 			if(touch.phase==TouchPhase.Began || touch.phase==TouchPhase.Moved)
-				if(!LeftBtn.HitTest(touch.position) || !RightBtn.HitTest(touch.position)) runState = 0;
+				if(!LeftBtn.HitTest(touch.position) && !RightBtn.HitTest(touch.position)) runState = 0;
 			
 			if(touch.phase==TouchPhase.Stationary || touch.phase==TouchPhase.Moved)
 			{

@@ -195,9 +195,9 @@ public class JumpGravity : MonoBehaviour
             if (touch.phase == TouchPhase.Began || touch.phase == TouchPhase.Moved)
             {
                    if (!LeftBtn.HitTest(touch.position)
-                   || !RightBtn.HitTest(touch.position) 
-                    || !JumpBtn.HitTest(touch.position)
-                    || !DownBtn.HitTest(touch.position))
+                   && !RightBtn.HitTest(touch.position) 
+                    && !JumpBtn.HitTest(touch.position)
+                    && !DownBtn.HitTest(touch.position))
                     {
                         runState = 0; 
                         upDownState = 0;

@@ -232,10 +232,7 @@ public class PlayerController2 : MonoBehaviour {
 			}
 			
 			if(touch.phase == TouchPhase.Began || touch.phase == TouchPhase.Moved) {
-				// This holds unless the touch lies on all four buttons at once, so a Began or
-				// Moved touch clears runState here. The block below sets it again while a
-				// direction button is held.
-				if(!LeftBtn.HitTest(touch.position ) || !RightBtn.HitTest(touch.position ) || !JumpBtn.HitTest(touch.position ) || !DownBtn.HitTest(touch.position ) )
+				if(!LeftBtn.HitTest(touch.position ) && !RightBtn.HitTest(touch.position ) && !JumpBtn.HitTest(touch.position ) && !DownBtn.HitTest(touch.position ) )
 					runState = 0;
 			}
 
@@ -358,10 +355,8 @@ public class PlayerController2 : MonoBehaviour {
 			
 		}
 
-		// LeftArrow sets runState 2, the same value the touch Right button sets; RightArrow sets
-		// 1, as touch Left does.
 		if(Input.GetKey(KeyCode.LeftArrow)){
-			runState = 2;
+			runState = 1;
 
 			if(jumpCount>0 && crash== 1 ){
 				currentState = playerStateR.STOP;
@@ -390,7 +385,7 @@ public class PlayerController2 : MonoBehaviour {
 			}
 			
 		if(Input.GetKey(KeyCode.RightArrow)){
-			runState = 1;
+			runState = 2;
 			if(jumpCount>0 && crash== 1 ){
 				currentState = playerStateR.STOP;
 				CharacterState(currentState);										

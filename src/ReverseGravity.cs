@@ -196,7 +196,7 @@ public class ReverseGravity : MonoBehaviour
 			}
 			
 			if(touch.phase==TouchPhase.Began || touch.phase==TouchPhase.Moved)
-				if(!LeftBtn.HitTest(touch.position) || !RightBtn.HitTest(touch.position) || !JumpBtn.HitTest(touch.position) || !DownBtn.HitTest(touch.position))
+				if(!LeftBtn.HitTest(touch.position) && !RightBtn.HitTest(touch.position) && !JumpBtn.HitTest(touch.position) && !DownBtn.HitTest(touch.position))
 				{
 					runState = 0;
 					upDownState = 0;
@@ -471,7 +471,7 @@ public class ReverseGravity : MonoBehaviour
 			CharacterState(currentState);
 		}
 
-		UnityEngine.Physics.gravity = new UnityEngine.Vector3(0,GravitySpeedY,0);
+		UnityEngine.Physics.gravity = new UnityEngine.Vector3(GravitySpeedX,GravitySpeedY,0);
 	}
 	
 	public void  CharacterState(playerState44 state)

@@ -122,13 +122,13 @@ public class StageTile : MonoBehaviour
 						}
 						if (hitObject == this.Stage2[i] && i < 20)
 						{
-							this.ApplyTexture(this.Stage[i], this.TileColor[1]);
+							this.ApplyTexture(this.Stage2[i], this.TileColor[1]);
 							Application.LoadLevelAsync(i + 22);
 							this.ShowLoading(1);
 						}
 						if (hitObject == this.Stage3[i] && i < 20)
 						{
-							this.ApplyTexture(this.Stage[i], this.TileColor[2]);
+							this.ApplyTexture(this.Stage3[i], this.TileColor[2]);
 							Application.LoadLevelAsync(i + 42);
 							this.ShowLoading(2);
 						}
