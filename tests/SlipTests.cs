@@ -38,7 +38,7 @@ public class SlipTests
 	}
 
 	[Fact]
-	public void TouchCrouchHoldsInEveryGravityController()
+	public void TouchOnAButtonKeepsCrouchAndRunInEveryController()
 	{
 		Scene.New();
 		ReverseGravity reverse = Controller<ReverseGravity>();
@@ -50,12 +50,13 @@ public class SlipTests
 		Scene.Touch(Scene.At(jumper.DownBtn), TouchPhase.Began);
 		Assert.Equal(1, jumper.upDownState);
 
+		// A new touch on the held direction does not stop the run.
 		Scene.New();
 		PlayerController2 twoWay = Controller<PlayerController2>();
-		Scene.Touch(Scene.At(twoWay.DownBtn), TouchPhase.Began);
-		Assert.Equal(1, twoWay.upDownState);
+		Scene.Touch(Scene.At(twoWay.RightBtn), TouchPhase.Stationary);
+		Scene.Touch(Scene.At(twoWay.RightBtn), TouchPhase.Began);
+		Assert.Equal(2, twoWay.runState);
 
-		// A new touch on the held direction does not stop the run.
 		Scene.New();
 		GravityPlayer walker = Controller<GravityPlayer>();
 		Scene.Touch(Scene.At(walker.RightBtn), TouchPhase.Stationary);
