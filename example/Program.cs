@@ -54,10 +54,9 @@ static class Program
 		player.JumpBtn = Button("Jump", 650, 0);
 		player.Joy = Button("Joy", 0, 120);
 
-		GameObject effect = new GameObject("StarEffect");
+		GameObject effect = Engine.Prefab(new GameObject("StarEffect"));
 		effect.AddComponent<Renderer>();
 		effect.AddComponent<StarEffect>()._framePerSec = 10;
-		effect.SetActive(false);
 		GameObject[] stars = new GameObject[3];
 		for (int i = 0; i < 3; i++)
 		{
@@ -93,6 +92,7 @@ static class Program
 		}
 		Input.SetKeys();
 		Engine.Frame();
+		Console.WriteLine("star effects playing: " + UnityEngine.Object.FindObjectsOfType(typeof(StarEffect)).Length);
 		goal.SendMessage("OnTriggerEnter", wd.collider);
 		Engine.Run(2f);
 		Console.WriteLine("player moved to x = " + wd.transform.position.x.ToString("F2"));

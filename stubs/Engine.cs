@@ -33,6 +33,13 @@ namespace UnityEngine
 			Application.openedURL = null;
 		}
 
+		// Host: keeps an object out of the scene as a prefab asset that Instantiate copies.
+		public static GameObject Prefab(GameObject go)
+		{
+			objects.Remove(go);
+			return go;
+		}
+
 		// Host: runs one frame of dt unscaled seconds.
 		public static void Frame(float dt = 1f / 60f)
 		{
