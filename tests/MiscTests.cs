@@ -37,6 +37,28 @@ public class MiscTests
 		return log.ToString();
 	}
 
+	// Runs the action on a screen of w x h pixels and puts back the 800 x 480 screen the other tests use.
+	private static void OnScreen(int w, int h, Action action)
+	{
+		Screen.width = w;
+		Screen.height = h;
+		try { action(); }
+		finally { Screen.width = 800; Screen.height = 480; }
+	}
+
+	// The promotion button with xButton, its panel (option, close, back) hidden and its seven looks, as a scene sets them.
+	private static xButton Promo()
+	{
+		GUITexture main = Scene.Button("PromoBtn", 0, 380);
+		xButton x = main.gameObject.AddComponent<xButton>();
+		x.MainButton = main;
+		x.PromoTextures = new[] { Scene.Button("Option", 300, 200), Scene.Button("Close", 450, 200), Scene.Button("Panel", 300, 50) };
+		foreach (GUITexture t in x.PromoTextures) t.enabled = false;
+		x.PRimg = new Texture[7];
+		for (int k = 0; k < 7; k++) x.PRimg[k] = new Texture();
+		return x;
+	}
+
 	// ---- 21 Hints
 
 	[Fact]
@@ -231,6 +253,190 @@ public class MiscTests
 		Loading.Load = true;
 		Engine.Frame();
 		Assert.True(view.renderer.enabled);
+		Assert.Empty(Engine.errors);
+	}
+
+	// ---- 23 Screen fitting and promotion
+
+	[Fact]
+	public void PromoButtonFitsTheScreenShowsItsPanelAndOpensThePage()
+	{
+		OnScreen(1200, 720, () =>
+		{
+			Scene.New(0, "Main");
+			xButton x = Promo();
+			Engine.Frame();
+			Assert.Equal(new Rect(0, 570, 150, 150), x.MainButton.pixelInset);
+
+			Scene.Tap(x.MainButton);
+			Assert.All(x.PromoTextures, t => Assert.True(t.enabled));
+			Assert.Null(Application.openedURL);
+
+			Scene.Tap(x.PromoTextures[0]);
+			Assert.False(string.IsNullOrEmpty(Application.openedURL));
+			Assert.Empty(Engine.errors);
+		});
+	}
+
+	[Fact]
+	public void PromoButtonLooksFollowTheFingerAndCloseHidesThePanel()
+	{
+		Scene.New(0, "Main");
+		xButton x = Promo();
+		GUITexture main = x.MainButton, option = x.PromoTextures[0];
+		Engine.Frame();
+
+		Scene.Touch(Scene.At(main), TouchPhase.Began);
+		Assert.Same(x.PRimg[1], main.texture);
+		Scene.Touch(new Vector2(400, 100), TouchPhase.Moved);
+		Assert.Same(x.PRimg[0], main.texture);
+		Assert.False(option.enabled);
+
+		Input.SetKeys("l");
+		Engine.Frame();
+		Input.SetKeys();
+		Engine.Frame();
+		Assert.All(x.PromoTextures, t => Assert.True(t.enabled));
+
+		Scene.Touch(Scene.At(option), TouchPhase.Began);
+		Assert.Same(x.PRimg[4], option.texture);
+		Scene.Touch(Scene.At(x.PromoTextures[1]), TouchPhase.Began);
+		Assert.Same(x.PRimg[6], option.texture);
+		Scene.Touch(Scene.At(x.PromoTextures[1]), TouchPhase.Ended);
+		Assert.Same(x.PRimg[5], option.texture);
+		Assert.All(x.PromoTextures, t => Assert.False(t.enabled));
+		Assert.Null(Application.openedURL);
+
+		Texture kept = x.PRimg[6];
+		UnityEngine.Object.Destroy(x.gameObject);
+		Engine.Frame();
+		Assert.All(x.PRimg[..6], t => Assert.Null((object)t));
+		Assert.Same(kept, x.PRimg[6]);
+		Assert.Empty(Engine.errors);
+	}
+
+	[Fact]
+	public void ResizeScriptScalesATextureInsetOrATextOffsetFromTheDesignScreen()
+	{
+		OnScreen(1600, 720, () =>
+		{
+			Scene.New(1, "Menu");
+			GUITexture button = Scene.Button("Button", 40, 100);
+			button.gameObject.AddComponent<ResizeScript>().isGUIText = true;
+			GUIText label = Scene.Add<GUIText>("Label");
+			label.pixelOffset = new Vector2(30, 40);
+			label.gameObject.AddComponent<ResizeScript>();
+			Engine.Frame();
+			Engine.Frame();
+
+			Assert.Equal(new Rect(80, 150, 200, 150), button.pixelInset);
+			Assert.Equal(new Vector2(60, 60), label.pixelOffset);
+			Assert.Empty(Engine.errors);
+		});
+	}
+
+	[Fact]
+	public void SetSolutionKeepsTheScreenAtTheResolutionItStartedWith()
+	{
+		OnScreen(1280, 720, () =>
+		{
+			Scene.New(0, "Main");
+			SetSolution s = Scene.Add<SetSolution>("Resolution");
+			Engine.Frame();
+			Screen.width = 720;
+			Screen.height = 1280;
+			Engine.Frame();
+			Assert.Equal(1280, Screen.width);
+			Assert.Equal(720, Screen.height);
+			Assert.Empty(Engine.errors);
+		});
+	}
+
+	// ---- 24 Test and debug scripts
+
+	[Fact]
+	public void TesestLogsWhenAFingerPressesTheJumpButton()
+	{
+		Scene.New();
+		Tesest t = Scene.Add<Tesest>("Tesest");
+		t.JumpBtn = Scene.Button("Jump", 650, 0);
+		Engine.Frame();
+		string pressed = Log(() => Scene.Touch(Scene.At(t.JumpBtn), TouchPhase.Began));
+		Assert.NotEqual("", pressed.Trim());
+		Assert.Empty(Engine.errors);
+	}
+
+	[Fact]
+	public void TesestLogsOnlyForBeganTouchesOnTheButtonWhicheverFinger()
+	{
+		Scene.New();
+		Tesest t = Scene.Add<Tesest>("Tesest");
+		t.JumpBtn = Scene.Button("Jump", 650, 0);
+		Engine.Frame();
+		Vector2 on = Scene.At(t.JumpBtn), off = new Vector2(100, 300);
+		string log = Log(() =>
+		{
+			Scene.Touch(on, TouchPhase.Moved);
+			Scene.Touch(on, TouchPhase.Ended);
+			Scene.Touch(off, TouchPhase.Began);
+		});
+		Assert.Equal("", log);
+		log = Log(() =>
+		{
+			Input.SetTouches(new UnityEngine.Touch(off, TouchPhase.Began), new UnityEngine.Touch(on, TouchPhase.Began));
+			Engine.Frame();
+		});
+		Assert.Single(log.Split('\n', StringSplitOptions.RemoveEmptyEntries));
+		Assert.Empty(Engine.errors);
+	}
+
+	[Fact]
+	public void DrawCallsCountsVisibleRenderersOfTheObjectsThereAtStartEachFrame()
+	{
+		Scene.New();
+		Scene.Obj("Shown1").AddComponent<Renderer>();
+		Scene.Obj("Shown2").AddComponent<Renderer>();
+		Scene.Obj("Hidden").AddComponent<Renderer>().enabled = false;
+		Scene.Obj("Empty");
+		Scene.Add<aDrawCalls>("DrawCalls");
+		Engine.Frame();
+		Scene.Obj("Later").AddComponent<Renderer>();
+
+		string log = Log(() => { Engine.Frame(); Engine.Frame(); });
+		Assert.Equal(new[] { "2", "2" }, log.Split('\n', StringSplitOptions.RemoveEmptyEntries | StringSplitOptions.TrimEntries));
+		Assert.Empty(Engine.errors);
+	}
+
+	[Fact]
+	public void TouchBtnSwapsItsLookAsTheMouseEntersAndLeavesAndLogsAClick()
+	{
+		Scene.New();
+		touchBtn b = Scene.Button("Btn", 0, 0).gameObject.AddComponent<touchBtn>();
+		b.click = new Texture2D();
+		b.clicked = new Texture2D();
+		Engine.Frame();
+
+		b.gameObject.SendMessage("OnMouseEnter");
+		Assert.Same(b.click, b.guiTexture.texture);
+		b.gameObject.SendMessage("OnMouseExit");
+		Assert.Same(b.clicked, b.guiTexture.texture);
+		Assert.Contains("clicked", Log(() => b.gameObject.SendMessage("OnMouseDown")));
+		Assert.Empty(Engine.errors);
+	}
+
+	[Fact]
+	public void TouchTestShowsClickOnlyForATouchBeganInsideItsFirstArea()
+	{
+		Scene.New();
+		touchTest t = Scene.Add<GUITexture>("TouchTest").gameObject.AddComponent<touchTest>();
+		t.click = new Texture2D();
+		Engine.Frame();
+
+		Scene.Touch(new Vector2(50, 150), TouchPhase.Began);
+		Scene.Touch(new Vector2(750, 400), TouchPhase.Moved);
+		Assert.Null(t.guiTexture.texture);
+		Scene.Touch(new Vector2(750, 400), TouchPhase.Began);
+		Assert.Same(t.click, t.guiTexture.texture);
 		Assert.Empty(Engine.errors);
 	}
 }
