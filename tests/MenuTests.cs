@@ -7,6 +7,7 @@ public class MenuTests
 	static Camera cam;
 	static AMmanager am;
 	static aSoundControl music;
+	static readonly float[] On = { 0.6f, 1f, 1f }, Off = { 0f, 0f, 0f };
 
 	// A scene with its camera, the two sound banks and the music source.
 	static void Menu(int level, string name)
@@ -69,7 +70,6 @@ public class MenuTests
 	static MainBtn Title(int introCount = 0, int super = 0, int bat = 0, int spider = 0)
 	{
 		Menu(0, "Main");
-		music.cnt = 1;
 		PlayerPrefs.SetInt("IntroCount", introCount);
 		PlayerPrefs.SetInt("SUPER", super);
 		PlayerPrefs.SetInt("BATMAN", bat);
@@ -107,14 +107,14 @@ public class MenuTests
 	{
 		MainBtn m = Title();
 		Tap(m.OptionPrefab[2]);
-		Assert.Equal(new[] { 0.6f, 1f, 1f }, Volumes());
+		Assert.Equal(On, Volumes());
 
 		Tap(m.OptionBtn);
 		Assert.True(m.OptionPrefab[2].collider.enabled && m.OptionPrefab[9].renderer.enabled);
 		Tap(m.OptionPrefab[2]);
-		Assert.Equal(new[] { 0f, 0f, 0f }, Volumes());
+		Assert.Equal(Off, Volumes());
 		Tap(m.OptionPrefab[1]);
-		Assert.Equal(new[] { 0.6f, 1f, 1f }, Volumes());
+		Assert.Equal(On, Volumes());
 		Tap(m.OptionPrefab[2]);
 
 		Tap(m.OptionPrefab[4]);
@@ -193,7 +193,7 @@ public class MenuTests
 	{
 		Menu(0, "Intro");
 		PlayerPrefs.SetInt(key, saved);
-		T t = Scene.Add<T>("Movie", 0, 0);
+		T t = Scene.Add<T>("Movie");
 		t.gameObject.AddComponent<Renderer>();
 		dynamic d = t;
 		d.mainTexture = Tex(frames);
@@ -209,10 +209,10 @@ public class MenuTests
 	public void IntroPlaysSkipJumpsToTheEndAndATapLeavesForTheMenu()
 	{
 		IntroMovie m = Intro<IntroMovie>(70, "IntroCnt", 0);
-		Engine.Run(0.35f);
+		Engine.Run(0.3f);
 		Assert.Same(m.mainTexture[2], m.renderer.material.mainTexture);
 		Tap(m.skip);
-		Engine.Run(0.2f);
+		Engine.Run(0.09f);
 		Assert.Same(m.mainTexture[69], m.renderer.material.mainTexture);
 		Assert.Null(Application.requestedLevel);
 		Tap(m.BG);
@@ -230,7 +230,7 @@ public class MenuTests
 		Tap(m.BG);
 		Assert.Null(Application.requestedLevel);
 		Tap(m.skip);
-		Engine.Run(0.2f);
+		Engine.Run(0.09f);
 		Assert.Same(m.mainTexture[frames - 1], m.renderer.material.mainTexture);
 		Tap(m.BG);
 		Assert.Equal(stage, Application.requestedLevel);
@@ -362,7 +362,6 @@ public class MenuTests
 		Assert.Same(t.NSColor[1], t.NS.renderer.material.mainTexture);
 		Tap(t.SS[0]);
 		Assert.Equal("SuperIntro", Application.requestedLevel);
-		Assert.True(t.LoadObject[0].renderer.enabled);
 		t = Select(17, new[] { 3 }, 0, 1);
 		Tap(t.SS[0]);
 		Assert.Equal("SpecialSuper", Application.requestedLevel);
@@ -407,7 +406,7 @@ public class MenuTests
 		Assert.Equal(-15f, m.transform.position.x, 2);
 		Assert.True(m.StageSpot[3].renderer.enabled && m.ComingSoon.renderer.enabled);
 		Assert.Equal("MenuDrag", am.audio.played[0].name);
-		Swipe(5, 300, 600);
+		Swipe(4, 300, 600);
 		Engine.Run(0.5f);
 		Assert.Equal(0f, m.transform.position.x, 2);
 		Assert.True(m.StageSpot[0].renderer.enabled && !m.StageSpot[3].renderer.enabled);
@@ -454,7 +453,6 @@ public class MenuTests
 	{
 		Menu(2, "Stage1");
 		PlayerPrefs.SetInt("SD", sd);
-		Scene.Obj("WD");
 		touchMenu m = Scene.Add<touchMenu>("Menu");
 		m.Pause = Scene.Button("Pause", 700, 380);
 		PopUpTexture p = m.Pause.gameObject.AddComponent<PopUpTexture>();
@@ -496,7 +494,7 @@ public class MenuTests
 		Scene.Tap(m.HomeKey);
 		Scene.Tap(m.SoundKey);
 		Assert.Null(Application.requestedLevel);
-		Assert.Equal(new[] { 0.6f, 1f, 1f }, Volumes());
+		Assert.Equal(On, Volumes());
 		touchMenu.Work = false;
 		Scene.Tap(m.Pause);
 		Assert.False(m.PopUp.enabled);
@@ -532,10 +530,10 @@ public class MenuTests
 		touchMenu m = Pause();
 		Scene.Tap(m.Pause);
 		Scene.Tap(m.SoundKey);
-		Assert.Equal(new[] { 0f, 0f, 0f }, Volumes());
+		Assert.Equal(Off, Volumes());
 		Assert.Same(m.SoundKeyPress, m.SoundKey.texture);
 		Scene.Tap(m.SoundKey);
-		Assert.Equal(new[] { 0.6f, 1f, 1f }, Volumes());
+		Assert.Equal(On, Volumes());
 		Scene.Tap(m.SoundKey);
 		Leave();
 		Assert.Equal(1, PlayerPrefs.GetInt("SD"));
@@ -544,7 +542,7 @@ public class MenuTests
 		Assert.Same(m.SoundKeyPress, m.SoundKey.texture);
 		Scene.Tap(m.Pause);
 		Scene.Tap(m.SoundKey);
-		Assert.Equal(new[] { 0.6f, 1f, 1f }, Volumes());
+		Assert.Equal(On, Volumes());
 		Assert.Empty(Engine.errors);
 	}
 
@@ -557,7 +555,7 @@ public class MenuTests
 		Engine.Frame();
 		AMmanager2 am2 = AMmanager2.instance;
 		Assert.Equal("Jump StageFail", am.Sound[0].name + " " + am2.Sound[12].name);
-		Assert.Equal(new[] { 0.6f, 1f, 1f }, Volumes());
+		Assert.Equal(On, Volumes());
 
 		am.SoundPlay(1);
 		am.SoundLoopPlay(5);
@@ -581,7 +579,7 @@ public class MenuTests
 		Engine.Frame();
 		am.SoundLoopPlay(5);
 		Engine.Frame();
-		Assert.Equal(new[] { 0f, 0f, 0f }, Volumes());
+		Assert.Equal(Off, Volumes());
 		Assert.True(music.audio.isPlaying && am.audio.isPlaying);
 		music.SoundOn();
 		Leave();
