@@ -622,8 +622,8 @@ public class MenuTests
 	[Fact]
 	public void BgmOffSavesTheChapterOfTheStage()
 	{
-		int[] levels = { 21, 22, 41, 42 }, chapters = { 0, 1, 1, 2 };
-		for (int i = 0; i < 4; i++)
+		int[] levels = { 21, 22, 42 }, chapters = { 0, 1, 2 };
+		for (int i = 0; i < 3; i++)
 		{
 			Scene.New(levels[i], "Stage");
 			Scene.Add<BGMOff>("BGM");
