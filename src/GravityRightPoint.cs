@@ -19,6 +19,7 @@ public class GravityRightPoint : MonoBehaviour
 			On = true;
 			
 			yield return new WaitForSeconds(0.8f);
+			On = false;
 
 			ReverseGravity.RotationZ1 = 0;
 			ReverseGravity.RotationZ2 = -90;

@@ -178,9 +178,9 @@ public void Update () {
 			
 		if(touch.phase == TouchPhase.Began || touch.phase == TouchPhase.Moved)
 			if(!(LeftBtn.HitTest(touch.position))
-			|| !(RightBtn.HitTest(touch.position))
-			|| !(JumpBtn.HitTest(touch.position))
-			|| !(DownBtn.HitTest(touch.position)))
+			&& !(RightBtn.HitTest(touch.position))
+			&& !(JumpBtn.HitTest(touch.position))
+			&& !(DownBtn.HitTest(touch.position)))
 				runState = 0;
 		
 		if(touch.phase == TouchPhase.Stationary || touch.phase == TouchPhase.Moved)
