@@ -43,6 +43,30 @@ public class StageTests
 
 	static GUITexture Btn(string name) { return GameObject.Find(name).guiTexture; }
 
+	// An effect prefab: its own object kept out of play under an inactive holder, so only its clones run.
+	static GameObject Effect()
+	{
+		GameObject fx = Scene.Obj("Effect");
+		fx.AddComponent<Renderer>();
+		fx.AddComponent<StarEffect>()._framePerSec = 10;
+		GameObject holder = Scene.Obj("Prefabs");
+		holder.SetActive(false);
+		fx.transform.parent = holder.transform;
+		return fx;
+	}
+
+	static GameObject[] Objs(int n, bool render)
+	{
+		GameObject[] objs = new GameObject[n];
+		for (int i = 0; i < n; i++)
+		{
+			objs[i] = Scene.Obj("O" + i);
+			if (render) objs[i].AddComponent<Renderer>().enabled = false;
+			objs[i].AddComponent<Collider>().enabled = false;
+		}
+		return objs;
+	}
+
 	static touchPlayer Stage()
 	{
 		Scene.New();
@@ -315,6 +339,182 @@ public class StageTests
 		Engine.Run(0.6f);
 		Assert.Equal(-9f, Physics.gravity.y);
 		Assert.Equal(1f, rg.transform.up.y, 3);
+		Assert.Empty(Engine.errors);
+	}
+
+	[Fact]
+	public void CamSwitchHandsControlToTheSecondCharacterAndItsCameraAndBack()
+	{
+		touchPlayer wd = Stage();
+		GoalMoving gm = Variant<GoalMoving>(2, "GOAL");
+		gm.tag = "Finish";
+		gm.enabled = false;
+		Camera sub = Scene.Add<Camera>("SubCam");
+		SubCamWork work = sub.gameObject.AddComponent<SubCamWork>();
+		work.CamSpeed = 1;
+		work.MinX = -10;
+		work.MaxX = 10;
+		work.MinY = 10;
+		work.MaxY = -10;
+		Scene.Add<JumpCountReset>("Reset").JumpBtn = wd.JumpBtn;
+		CamSwitch cs = Scene.Add<CamSwitch>("Switch");
+		cs.SubCam = sub;
+		cs.BlankW = Objs(2, true);
+		cs.BlackF = Objs(2, true);
+		Engine.Frame();
+		Scene.Trigger(cs.gameObject, wd.gameObject);
+		Assert.True(wd.enabled);
+
+		Scene.Tap(wd.JumpBtn);
+		Scene.Trigger(cs.gameObject, wd.gameObject);
+		Assert.False(wd.enabled);
+		Assert.Equal(2f, sub.depth);
+		Assert.True(cs.BlackF[1].renderer.enabled);
+		Assert.Equal("switch", Played("AMmanager2"));
+		CamSwitch.Jump = 0;
+		Scene.Tap(wd.JumpBtn);
+		Assert.Equal(1, CamSwitch.Jump);
+		Engine.Run(1f);
+		Assert.True(gm.enabled);
+		float x = wd.transform.position.x;
+		Hold(wd.RightBtn, 30);
+		Assert.Equal(2.58f, gm.transform.position.x, 2);
+		Assert.Equal(gm.transform.position.x, sub.transform.position.x, 3);
+		Assert.Equal(x, wd.transform.position.x);
+
+		Scene.Tap(wd.JumpBtn);
+		Scene.Trigger(cs.gameObject, gm.gameObject);
+		Assert.False(gm.enabled);
+		Assert.Equal(-1f, sub.depth);
+		Engine.Run(1f);
+		Assert.True(wd.enabled);
+		Assert.Empty(Engine.errors);
+	}
+
+	[Fact]
+	public void TouchDragCarriesThePlayerAndTestWalksItsCharacterController()
+	{
+		touchPlayer wd = Stage();
+		Camera cam = Scene.MainCamera();
+		wd.gameObject.AddComponent<touchDrag>();
+		Scene.Touch(Scene.ScreenOf(cam, 0, 0), TouchPhase.Began);
+		Assert.False(wd.enabled);
+		Assert.False(wd.rigidbody.useGravity);
+		Assert.Equal("drag", wd.animation.playing);
+		Scene.Touch(Scene.ScreenOf(cam, 1, 2), TouchPhase.Moved);
+		Assert.Equal(1f, wd.transform.position.x, 3);
+		Assert.Equal(2f, wd.transform.position.y, 3);
+		Scene.Touch(Scene.ScreenOf(cam, 1, 2), TouchPhase.Ended);
+		Assert.True(wd.enabled);
+		Assert.Equal("Jump", wd.animation.playing);
+		Engine.Frame();
+		Assert.True(wd.rigidbody.useGravity);
+
+		Test t = Scene.Add<Test>("Demo");
+		t.gameObject.AddComponent<CharacterController>();
+		t.speed = 1;
+		t.rotateSpeed = 90;
+		t.bullet = Scene.Obj("Bullet");
+		Scene.Obj("respwan", 3, 4);
+		Keys(1, "right");
+		Keys(60, "up");
+		Assert.Equal(1f, t.transform.position.x, 1);
+		Keys(1, "space");
+		Assert.Equal(4f, GameObject.Find("Bullet(Clone)").transform.position.y);
+		Assert.Empty(Engine.errors);
+	}
+
+	[Fact]
+	public void StarTakenByPlayerFinishOrBoxWithCntOneCountsSpawnsItsEffectAndGoes()
+	{
+		touchPlayer wd = Stage();
+		Star[] stars = new Star[3];
+		for (int i = 0; i < 3; i++)
+		{
+			stars[i] = Scene.Add<Star>("Star" + i, i + 1, 0.5f, "Star");
+			stars[i].StarEffect = Effect();
+		}
+		Engine.Frame();
+		Scene.Trigger(stars[0].gameObject, wd.gameObject);
+		Scene.Trigger(wd.gameObject, stars[0].gameObject);
+		Engine.Frame();
+		Assert.True(stars[0] == null);
+		Assert.Equal(1, StarCount.countStar);
+		Assert.Equal(1, StarCount.remainStar);
+		Assert.Equal(1, GOAL.StarCnt);
+		Assert.Equal("Star", Played("AMmanager2"));
+		StarEffect fx = (StarEffect)Object.FindObjectOfType(typeof(StarEffect));
+		Assert.Equal(1f, fx.transform.position.x);
+		Engine.Run(0.5f);
+		Assert.NotEqual(0f, fx.renderer.material.GetTextureOffset("_MainTex").x);
+		Engine.Run(0.6f);
+		Assert.True(fx == null);
+
+		GameObject box = Scene.Obj("Box", 0, 0, "box");
+		Scene.Trigger(stars[1].gameObject, box);
+		Engine.Frame();
+		Assert.False(stars[1] == null);
+		stars[1].cnt = 1;
+		Scene.Trigger(stars[1].gameObject, box);
+		Scene.Trigger(stars[2].gameObject, Scene.Obj("Finish", 0, 0, "Finish"));
+		Engine.Frame();
+		Assert.True(stars[1] == null && stars[2] == null);
+		Assert.Equal(3, GOAL.StarCnt);
+		Assert.Empty(Engine.errors);
+	}
+
+	[Fact]
+	public void StarCountSavesTheBestPerStageAndThePopupsShowTheCount()
+	{
+		Scene.New(5, "Stage4");
+		PlayerPrefs.SetInt("Star3", 2);
+		StarCount sc = Scene.Add<StarCount>("StarCount");
+		sc.PopText = Scene.Button("PopText", 300, 200);
+		sc.PopStar = Scene.Button("PopStar", 300, 300);
+		sc.PopText.enabled = sc.PopStar.enabled = false;
+		PopTextScript pt = sc.PopText.gameObject.AddComponent<PopTextScript>();
+		pt.text1 = new Texture2D();
+		pt.text3 = new Texture2D();
+		PopStarScript ps = sc.PopStar.gameObject.AddComponent<PopStarScript>();
+		ps.starTexture = new Texture[13];
+		for (int i = 0; i < 13; i++) ps.starTexture[i] = new Texture();
+		Engine.Frame();
+		StarCount.remainStar = 1;
+		StarCount.isPlay = true;
+		Engine.Run(0.1f);
+		Assert.Equal(2, PlayerPrefs.GetInt("Star3"));
+		Assert.Same(pt.text1, pt.guiTexture.texture);
+		Assert.True(sc.PopStar.enabled);
+
+		StarCount.remainStar = 3;
+		PopStarScript.Moving = true;
+		Engine.Run(1.5f);
+		Assert.Equal(3, PlayerPrefs.GetInt("Star3"));
+		Assert.Same(pt.text3, pt.guiTexture.texture);
+		Assert.Same(ps.starTexture[12], ps.guiTexture.texture);
+		Assert.Empty(Engine.errors);
+	}
+
+	[Fact]
+	public void GoalManagerRevealsTheNextStarAndStarTextureSetterShowsTheFourth()
+	{
+		Scene.New();
+		GoalManager gm = Scene.Add<GoalManager>("GoalManager");
+		gm.Star = Objs(4, true);
+		gm.HelpCross = Objs(2, true);
+		StarTextureSetter sts = Scene.Add<StarTextureSetter>("Mark");
+		sts.gameObject.AddComponent<Renderer>();
+		sts.StarTexture = new Texture[] { null, null, null, new Texture() };
+		Engine.Frame();
+		Assert.Same(sts.StarTexture[3], sts.renderer.material.mainTexture);
+		Assert.False(gm.Star[1].renderer.enabled);
+		Object.Destroy(gm.Star[0]);
+		Engine.Run(0.05f);
+		Assert.True(gm.Star[1].renderer.enabled && gm.Star[1].collider.enabled);
+		Assert.True(gm.HelpCross[0].renderer.enabled);
+		Assert.False(gm.Star[2].renderer.enabled);
+		Engine.Run(3f);
+		Assert.True(gm.HelpCross[0] == null);
 		Assert.Empty(Engine.errors);
 	}
 }
