@@ -67,6 +67,33 @@ public class StageTests
 		return objs;
 	}
 
+	// The popup T with a button for each of its GUITexture fields and six textures.
+	static T Popup<T>(string name) where T : MonoBehaviour
+	{
+		T p = Scene.Add<T>(name);
+		int i = 0;
+		foreach (FieldInfo f in typeof(T).GetFields())
+		{
+			if (f.FieldType == typeof(GUITexture)) f.SetValue(p, Scene.Button(f.Name, 100 * i++, 300));
+			if (f.FieldType == typeof(Texture[])) f.SetValue(p, new Texture[6]);
+		}
+		return p;
+	}
+
+	// The player dies in the zone: gone at once with the death effect dy below or above it, the stage failed after failAfter seconds.
+	static void Die(MonoBehaviour zone, touchPlayer wd, float dy, float failAfter)
+	{
+		Engine.Frame();
+		Scene.Trigger(zone.gameObject, wd.gameObject);
+		Engine.Frame();
+		Assert.True(GameObject.Find("WD") == null);
+		Assert.Equal(dy, GameObject.Find("Effect(Clone)").transform.position.y, 3);
+		Engine.Run(failAfter - 0.1f);
+		Assert.False(StageFail.Fail);
+		Engine.Run(0.2f);
+		Assert.True(StageFail.Fail);
+	}
+
 	static touchPlayer Stage()
 	{
 		Scene.New();
@@ -515,6 +542,186 @@ public class StageTests
 		Assert.False(gm.Star[2].renderer.enabled);
 		Engine.Run(3f);
 		Assert.True(gm.HelpCross[0] == null);
+		Assert.Empty(Engine.errors);
+	}
+
+	[Fact]
+	public void GoalRatesSavesFreezesInputAndTheClearPopupBlinksAndLoadsNextReplayOrMenu()
+	{
+		Scene.New(5, "Stage4");
+		Scene.Sounds();
+		touchPlayer wd = Scene.Player();
+		PlayerPrefs.SetInt("OPEN", 3);
+		GOAL goal = Scene.Add<GOAL>("Goal", 5);
+		StageClear clear = Popup<StageClear>("StageClear");
+		PoPUpLightOnOff light = clear.LightOn.gameObject.AddComponent<PoPUpLightOnOff>();
+		light.LightOn = new Texture2D();
+		light.LightOff = new Texture2D();
+		Engine.Frame();
+		Assert.False(clear.Next.enabled);
+		GOAL.StarCnt = 2;
+		Scene.Trigger(goal.gameObject, wd.gameObject);
+		Engine.Frame();
+		Assert.Equal("Good", Played("AMmanager2"));
+		Assert.True(GameObject.Find("WD") == null);
+		Assert.Equal(4, PlayerPrefs.GetInt("OPEN"));
+		Assert.False(touchPlayer.hold);
+		Assert.True(StarCount.isPlay && clear.Next.enabled && clear.popC.enabled);
+		Engine.Run(0.8f);
+		Assert.Same(light.LightOn, light.guiTexture.texture);
+		Engine.Run(0.2f);
+		Assert.Same(light.LightOff, light.guiTexture.texture);
+		Scene.Tap(clear.Next);
+		Assert.Equal<object>(6, Application.requestedLevel);
+		Scene.Tap(clear.Replay);
+		Assert.Equal<object>("Stage4", Application.requestedLevel);
+		Scene.Tap(clear.Menu);
+		Assert.Equal<object>("Menu", Application.requestedLevel);
+		Assert.Empty(Engine.errors);
+	}
+
+	[Fact]
+	public void Stage20GoalShowsItsOwnPopupAndSpecialGoalsMarkTheirIntroSeen()
+	{
+		Scene.New(21, "Stage20");
+		Scene.Sounds();
+		touchPlayer wd = Scene.Player();
+		PlayerPrefs.SetInt("TotalStar", 40);
+		GOAL goal = Scene.Add<GOAL>("Goal");
+		StageClear204060 last = Popup<StageClear204060>("StageClear");
+		Engine.Frame();
+		Scene.Trigger(goal.gameObject, wd.gameObject);
+		Engine.Frame();
+		Assert.True(last.Replay.enabled);
+		Assert.Equal(1, PlayerPrefs.GetInt("StarPoP"));
+		Scene.Tap(last.Menu);
+		Assert.Equal<object>(1, Application.requestedLevel);
+
+		foreach (var (type, level, key, open, opened, chapter) in new[] {
+			(typeof(StageGoalOne), "SpecialBatMan", "BATMAN", 41, 42, 1),
+			(typeof(StageGoalTwo), "SpecialSpider", "SPIDER", 5, 5, 2),
+			(typeof(StageGoalThree), "SpecialSuper", "SUPER", 20, 21, 0) })
+		{
+			Scene.New(62, level);
+			Scene.Sounds();
+			wd = Scene.Player();
+			PlayerPrefs.SetInt(key, 1);
+			PlayerPrefs.SetInt("OPEN", open);
+			PlayerPrefs.SetInt("MenuChapter", 5);
+			GameObject g = Scene.Obj("Goal");
+			g.AddComponent(type);
+			StageClear clear = Popup<StageClear>("StageClear");
+			Engine.Frame();
+			Scene.Trigger(g, wd.gameObject);
+			Engine.Frame();
+			Assert.Equal("excellent", Played("AMmanager2"));
+			Assert.Equal(opened, PlayerPrefs.GetInt("OPEN"));
+			Assert.Equal(chapter, PlayerPrefs.GetInt("MenuChapter"));
+			Assert.True(RabitCount.isPlay && clear.Next.enabled && !touchPlayer.hold);
+			Scene.Tap(clear.Next);
+			Assert.Equal<object>("Menu", Application.requestedLevel);
+			Object.Destroy(g);
+			Engine.Frame();
+			Assert.Equal(2, PlayerPrefs.GetInt(key));
+		}
+		Assert.Empty(Engine.errors);
+	}
+
+	[Fact]
+	public void RabbitIsPickedUpItsPopupPlaysAndExitsAndRestartLoadStage11Or12()
+	{
+		touchPlayer wd = Stage();
+		RabitRabit r = Scene.Add<RabitRabit>("Rabit", 1);
+		r.StarEffect = Effect();
+		RabitCount rc = Scene.Add<RabitCount>("RabitCount");
+		rc.PopText = Scene.Button("PopText", 300, 200);
+		rc.PopStar = Scene.Button("PopStar", 300, 300);
+		rc.PopText.enabled = false;
+		PopRabit pr = rc.PopStar.gameObject.AddComponent<PopRabit>();
+		pr.starTexture = new Texture[9];
+		for (int i = 0; i < 9; i++) pr.starTexture[i] = new Texture();
+		RestartTouchHandler rt = Scene.Add<RestartTouchHandler>("Restart");
+		rt.reStart = Scene.Button("reStart", 400, 300);
+		Stage11Exit e11 = Scene.Add<Stage11Exit>("Exit11");
+		Stage12Exit e12 = Scene.Add<Stage12Exit>("Exit12");
+		Engine.Frame();
+		Scene.Trigger(r.gameObject, wd.gameObject);
+		Engine.Frame();
+		Assert.True(r == null);
+		Assert.Equal(1f, GameObject.Find("Effect(Clone)").transform.position.x);
+		RabitCount.isPlay = true;
+		Engine.Run(1f);
+		Assert.True(rc.PopText.enabled);
+		Assert.Same(pr.starTexture[8], pr.guiTexture.texture);
+		Assert.Null(Application.requestedLevel);
+
+		Scene.Touch(Scene.At(rt.reStart), TouchPhase.Began);
+		Assert.Equal<object>("Stage11", Application.requestedLevel);
+		Scene.Trigger(e12.gameObject, wd.gameObject);
+		Engine.Frame();
+		Assert.Equal<object>("Stage12", Application.requestedLevel);
+		Object.Destroy(e12.gameObject);
+		Scene.Trigger(e11.gameObject, wd.gameObject);
+		Engine.Run(0.05f);
+		Assert.Equal<object>("Stage11", Application.requestedLevel);
+		Assert.Empty(Engine.errors);
+	}
+
+	[Fact]
+	public void FallingOutKillsThePlayerAndASecondLaterTheFailPopupReplaysOrGoesToMenu()
+	{
+		Scene.New(5, "Stage4");
+		Scene.Sounds();
+		touchPlayer wd = Scene.Player();
+		touchFallOut fall = Scene.Add<touchFallOut>("FallOut", 0, -5);
+		StageFail fail = Popup<StageFail>("StageFail");
+		fail.FailText.enabled = false;
+		Engine.Frame();
+		touchMenu.Work = true;
+		Scene.Trigger(fall.gameObject, wd.gameObject);
+		Engine.Frame();
+		Assert.True(GameObject.Find("WD") == null);
+		Assert.False(touchMenu.Work);
+		Engine.Run(0.9f);
+		Assert.False(fail.popF.enabled);
+		Engine.Run(0.2f);
+		Assert.Equal("StageFail", Played("AMmanager2"));
+		Assert.Equal(2, PoPUpLightOnOff.OnOff);
+		Assert.True(fail.popF.enabled && fail.Replay.enabled && fail.FailText.enabled);
+		Assert.False(touchPlayer.hold);
+		Scene.Tap(fail.Replay);
+		Assert.Equal<object>("Stage4", Application.requestedLevel);
+		Scene.Tap(fail.Menu);
+		Assert.Equal<object>(1, Application.requestedLevel);
+		Assert.Empty(Engine.errors);
+	}
+
+	[Fact]
+	public void KillZonesRemoveThePlayerWithEffectAndSoundsThenFailTheStage()
+	{
+		touchPlayer wd = Stage();
+		PlayerKillZone kz = Scene.Add<PlayerKillZone>("Zone");
+		kz.destroy = Effect();
+		Die(kz, wd, -0.1f, 2f);
+
+		wd = Stage();
+		PlayerKillZoneSimple simple = Scene.Add<PlayerKillZoneSimple>("Zone");
+		simple.destroy = Effect();
+		simple.PlayerObject = wd.gameObject;
+		simple.deadPos = 0.2f;
+		touchMenu.Work = true;
+		Die(simple, wd, 0.2f, 1f);
+		Assert.False(touchMenu.Work);
+		Assert.Equal("StageFail", Played("AMmanager2"));
+
+		wd = Stage();
+		PlayerKillZoneSound sound = Scene.Add<PlayerKillZoneSound>("Zone");
+		sound.destroy = Effect();
+		sound.PlayerObject = wd.gameObject;
+		sound.cnt = 1;
+		Die(sound, wd, 0, 1f);
+		Assert.Equal(new[] { "DeadArrow", "StageFail" }, GameObject.Find("AMmanager2").audio.played.ConvertAll(c => c.name));
+		Assert.Equal(2, PoPUpLightOnOff.OnOff);
 		Assert.Empty(Engine.errors);
 	}
 }
