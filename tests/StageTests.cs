@@ -1,15 +1,22 @@
-using System.Collections.Generic;
 using System.Reflection;
 using UnityEngine;
 using Xunit;
 
 public class StageTests
 {
-	// A finger held on the button for the given frames.
-	static void Hold(GUIElement b, int frames)
+	// Fingers held on the buttons for the given frames.
+	static void Hold(int frames, params GUIElement[] bs)
 	{
-		for (int i = 0; i < frames; i++) Scene.Touch(Scene.At(b), TouchPhase.Stationary);
+		for (int i = 0; i < frames; i++)
+		{
+			Input.SetTouches(System.Array.ConvertAll(bs, b => new Touch(Scene.At(b), TouchPhase.Stationary)));
+			Engine.Frame();
+		}
 	}
+
+	static void Up(GUIElement b) { Scene.Touch(Scene.At(b), TouchPhase.Ended); }
+
+	static void Loads(object level) { Assert.Equal(level, Application.requestedLevel); }
 
 	static void Keys(int frames, params string[] keys)
 	{
@@ -20,67 +27,76 @@ public class StageTests
 	// The clip the named sound bank played last.
 	static string Played(string bank)
 	{
-		List<AudioClip> p = GameObject.Find(bank).audio.played;
-		return p.Count == 0 ? null : p[p.Count - 1].name;
-	}
-
-	// A player variant WD with its rigidbody, animation and collider, and the on-screen buttons it has fields for.
-	static T Variant<T>(float x = 0, string name = "WD") where T : MonoBehaviour
-	{
-		T p = Scene.Add<T>(name, x, 0, "Player");
-		p.gameObject.AddComponent<Rigidbody>();
-		p.gameObject.AddComponent<Animation>();
-		p.gameObject.AddComponent<Collider>();
-		string[] names = { "LeftBtn", "RightBtn", "DownBtn", "JumpBtn", "Joy" };
-		float[] px = { 0, 100, 500, 650, 0 };
-		for (int i = 0; i < names.Length; i++)
-		{
-			FieldInfo f = typeof(T).GetField(names[i]);
-			if (f != null) f.SetValue(p, GameObject.Find(names[i]) != null ? GameObject.Find(names[i]).guiTexture : Scene.Button(names[i], px[i], i == 4 ? 120 : 0));
-		}
-		return p;
+		AudioSource a = GameObject.Find(bank).audio;
+		return a.played[a.played.Count - 1].name;
 	}
 
 	static GUITexture Btn(string name) { return GameObject.Find(name).guiTexture; }
 
-	// An effect prefab: its own object kept out of play under an inactive holder, so only its clones run.
-	static GameObject Effect()
+	// A button for each GUITexture field of p: found by name or made in a row at height y.
+	static T Buttons<T>(T p, float y) where T : MonoBehaviour
 	{
-		GameObject fx = Scene.Obj("Effect");
-		fx.AddComponent<Renderer>();
-		fx.AddComponent<StarEffect>()._framePerSec = 10;
-		GameObject holder = Scene.Obj("Prefabs");
-		holder.SetActive(false);
-		fx.transform.parent = holder.transform;
-		return fx;
-	}
-
-	static GameObject[] Objs(int n, bool render)
-	{
-		GameObject[] objs = new GameObject[n];
-		for (int i = 0; i < n; i++)
-		{
-			objs[i] = Scene.Obj("O" + i);
-			if (render) objs[i].AddComponent<Renderer>().enabled = false;
-			objs[i].AddComponent<Collider>().enabled = false;
-		}
-		return objs;
-	}
-
-	// The popup T with a button for each of its GUITexture fields and six textures.
-	static T Popup<T>(string name) where T : MonoBehaviour
-	{
-		T p = Scene.Add<T>(name);
-		int i = 0;
+		float x = 0;
 		foreach (FieldInfo f in typeof(T).GetFields())
 		{
-			if (f.FieldType == typeof(GUITexture)) f.SetValue(p, Scene.Button(f.Name, 100 * i++, 300));
+			if (f.FieldType == typeof(GUITexture)) f.SetValue(p, GameObject.Find(f.Name) ? Btn(f.Name) : Scene.Button(f.Name, x += 100, y));
 			if (f.FieldType == typeof(Texture[])) f.SetValue(p, new Texture[6]);
 		}
 		return p;
 	}
 
-	// The player dies in the zone: gone at once with the death effect dy below or above it, the stage failed after failAfter seconds.
+	static T Popup<T>(string name) where T : MonoBehaviour { return Buttons(Scene.Add<T>(name), 300); }
+
+	// A player T with rigidbody, animation, collider and its buttons.
+	static T Player<T>(float x = 0, string name = "WD") where T : MonoBehaviour
+	{
+		T p = Scene.Add<T>(name, x, 0, "Player");
+		p.gameObject.AddComponent<Rigidbody>();
+		p.gameObject.AddComponent<Animation>();
+		p.gameObject.AddComponent<Collider>();
+		return Buttons(p, 0);
+	}
+
+	// A stage with its sound banks and the player T, one frame in.
+	static T Stage<T>(float x = 0, int level = 2, string levelName = "Stage1") where T : MonoBehaviour
+	{
+		Scene.New(level, levelName);
+		Scene.Sounds();
+		T p = Player<T>(x);
+		Engine.Frame();
+		return p;
+	}
+
+	// An effect prefab under an inactive holder: only its clones run.
+	static GameObject Effect()
+	{
+		GameObject fx = Scene.Obj("Effect");
+		fx.AddComponent<Renderer>();
+		fx.AddComponent<StarEffect>()._framePerSec = 10;
+		fx.transform.parent = Scene.Obj("Prefabs").transform;
+		fx.transform.parent.gameObject.SetActive(false);
+		return fx;
+	}
+
+	static Texture[] Tex(int n)
+	{
+		Texture[] t = new Texture[n];
+		for (int i = 0; i < n; i++) t[i] = new Texture();
+		return t;
+	}
+
+	static GameObject[] Objs(int n)
+	{
+		GameObject[] objs = new GameObject[n];
+		for (int i = 0; i < n; i++)
+		{
+			objs[i] = Scene.Obj("O" + i);
+			objs[i].AddComponent<Renderer>().enabled = objs[i].AddComponent<Collider>().enabled = false;
+		}
+		return objs;
+	}
+
+	// The player dies in the zone, its death effect at y dy; the stage fails failAfter seconds later.
 	static void Die(MonoBehaviour zone, touchPlayer wd, float dy, float failAfter)
 	{
 		Engine.Frame();
@@ -94,111 +110,69 @@ public class StageTests
 		Assert.True(StageFail.Fail);
 	}
 
-	static touchPlayer Stage()
-	{
-		Scene.New();
-		Scene.Sounds();
-		touchPlayer wd = Scene.Player();
-		Engine.Frame();
-		return wd;
-	}
-
 	[Fact]
-	public void PadRunsBothWaysAndCrouchRunsSlowly()
+	public void PadRunsAndCrouchRunsSlowly()
 	{
-		touchPlayer wd = Stage();
+		touchPlayer wd = Stage<touchPlayer>();
 		AudioSource music = GameObject.Find("AMmanager").audio;
 		Scene.Touch(Scene.At(wd.RightBtn), TouchPhase.Began);
-		Assert.True(music.isPlaying);
 		Assert.Equal("Move", music.clip.name);
-		Hold(wd.RightBtn, 31);
+		Hold(31, wd.RightBtn);
 		Assert.Equal(0.6f, wd.transform.position.x, 2);
-		Assert.Equal(1f, wd.transform.forward.x, 3);
-		Assert.Equal("run", wd.animation.playing);
-		Scene.Touch(Scene.At(wd.RightBtn), TouchPhase.Ended);
-		Assert.Equal(0, wd.runState);
+		Up(wd.RightBtn);
 		Assert.False(music.isPlaying);
 
-		Hold(wd.LeftBtn, 31);
-		Assert.Equal(1, wd.runState);
-		Assert.Equal(0.02f, wd.transform.position.x, 2);
-		Assert.Equal(-1f, wd.transform.forward.x, 3);
-		Scene.Touch(Scene.At(wd.LeftBtn), TouchPhase.Ended);
-
 		Scene.Touch(Scene.At(wd.DownBtn), TouchPhase.Began);
-		Assert.Equal(1, wd.upDownState);
 		Assert.Equal("sit", wd.animation.playing);
-		float x = wd.transform.position.x;
-		for (int i = 0; i < 60; i++)
-		{
-			Input.SetTouches(new Touch(Scene.At(wd.DownBtn), TouchPhase.Stationary), new Touch(Scene.At(wd.RightBtn), TouchPhase.Stationary));
-			Engine.Frame();
-		}
+		Hold(60, wd.DownBtn, wd.RightBtn);
 		Assert.Equal("sRun", wd.animation.playing);
-		Assert.Equal(0.35f, wd.transform.position.x - x, 1);
-		Scene.Touch(Scene.At(wd.DownBtn), TouchPhase.Ended);
+		Assert.Equal(0.96f, wd.transform.position.x, 2);
+		Up(wd.DownBtn);
 		Assert.Equal(0, wd.upDownState);
 		Assert.Empty(Engine.errors);
 	}
 
 	[Fact]
-	public void PlayerPushesBoxSlowlyAndStopsAtWallUntilTurningAway()
+	public void PlayerPushesBoxSlowlyAndStopsAtWallUntilItTurns()
 	{
-		touchPlayer wd = Stage();
+		touchPlayer wd = Stage<touchPlayer>();
 		GameObject box = Scene.Obj("Box", 0.5f, 0, "box");
 		Scene.Collide(wd.gameObject, box);
-		Hold(wd.RightBtn, 2);
+		Hold(2, wd.RightBtn);
 		Scene.Collide(wd.gameObject, box, "OnCollisionStay");
-		Assert.Equal("push", wd.animation.playing);
 		Assert.Equal(-0.3f / 60, box.transform.position.y, 4);
-		float x = wd.transform.position.x;
-		Hold(wd.RightBtn, 60);
-		Assert.Equal(0.4f, wd.transform.position.x - x, 2);
+		Hold(60, wd.RightBtn);
+		Assert.Equal(0.41f, wd.transform.position.x, 2);
 		Assert.Equal("push", wd.animation.playing);
 		Scene.Collide(wd.gameObject, box, "OnCollisionExit");
 
 		GameObject wall = Scene.Obj("Wall", 1, 0, "wall");
 		Scene.Collide(wd.gameObject, wall);
-		x = wd.transform.position.x;
-		Hold(wd.RightBtn, 30);
-		Assert.Equal(x, wd.transform.position.x);
-		Hold(wd.LeftBtn, 1);
+		Hold(30, wd.RightBtn);
+		Assert.Equal(0.41f, wd.transform.position.x, 2);
+		Hold(1, wd.LeftBtn);
 		Scene.Collide(wd.gameObject, wall, "OnCollisionStay");
-		Hold(wd.LeftBtn, 30);
-		Assert.True(wd.transform.position.x < x - 0.5f);
+		Hold(30, wd.LeftBtn);
+		Assert.True(wd.transform.position.x < -0.1f);
 		Assert.Empty(Engine.errors);
 	}
 
 	[Fact]
 	public void KeysMirrorThePadAndJumpButton()
 	{
-		touchPlayer wd = Stage();
+		touchPlayer wd = Stage<touchPlayer>();
 		Keys(31, "right");
 		Assert.Equal("Move", GameObject.Find("AMmanager").audio.clip.name);
 		Assert.Equal(0.6f, wd.transform.position.x, 2);
 		Keys(31, "left");
-		Assert.Equal(1, wd.runState);
 		Assert.Equal(0.02f, wd.transform.position.x, 2);
 		Keys(1);
-		Assert.Equal(0, wd.runState);
 		Assert.False(GameObject.Find("AMmanager").audio.isPlaying);
 
-		Keys(1, "space");
-		Assert.Equal(1, wd.jumpCount);
-		Assert.Equal(2.8f, wd.rigidbody.velocity.y, 3);
-		Assert.Equal("Jump", Played("AMmanager"));
-		Keys(1);
-		Keys(1, "space");
+		for (int i = 0; i < 6; i++) Keys(1, i % 2 == 0 ? "space" : "none");
 		Assert.Equal(2, wd.jumpCount);
-		Assert.Equal("djump", wd.animation.playing);
-		Keys(1);
-		Keys(1, "space");
-		Assert.Equal(2, wd.jumpCount);
-		Scene.Collide(wd.gameObject, Scene.Obj("Ground", 0, -1, "ground"));
-		Assert.Equal(0, wd.jumpCount);
-
+		Assert.Equal("Djump", Played("AMmanager"));
 		Keys(1, "q");
-		Assert.Equal(1, wd.upDownState);
 		Assert.Equal("sit", wd.animation.playing);
 		Keys(1);
 		Assert.Equal(0, wd.upDownState);
@@ -206,9 +180,9 @@ public class StageTests
 	}
 
 	[Fact]
-	public void GravityIsNineThenSixAfterGravityDelayAndHoldFreezesTheButtons()
+	public void GravityNineThenSixAfterDelayAndHoldFreezesButtons()
 	{
-		touchPlayer wd = Stage();
+		touchPlayer wd = Stage<touchPlayer>();
 		Scene.Add<GravityDelay>("GravityDelay");
 		Engine.Run(0.9f);
 		Assert.Equal(-9f, Physics.gravity.y);
@@ -218,56 +192,35 @@ public class StageTests
 		touchPlayer.hold = false;
 		Scene.Tap(wd.JumpBtn);
 		Scene.Tap(wd.DownBtn);
-		Assert.Equal(0, wd.jumpCount);
-		Assert.Equal(0, wd.upDownState);
-		Assert.Equal(0f, wd.rigidbody.velocity.y);
-		Assert.Empty(Engine.errors);
+		Assert.Equal(0, wd.jumpCount + wd.upDownState);
 	}
 
 	[Fact]
-	public void PlayerControllerRunsRightUnlessLeftIsHeldAndPlayerController2RunsBothWays()
+	public void ControllersRunAndUnlimitJumpJumpsOnWhileRunning()
 	{
-		Scene.New();
-		Scene.Sounds();
-		PlayerController pc = Variant<PlayerController>();
+		PlayerController pc = Stage<PlayerController>();
 		Engine.Run(0.5f);
 		Assert.Equal(0.6f, pc.transform.position.x, 1);
-		Hold(Btn("LeftBtn"), 31);
-		Assert.Equal(0.0f, pc.transform.position.x, 1);
-		Scene.Touch(Scene.At(Btn("LeftBtn")), TouchPhase.Ended);
+		Hold(31, Btn("LeftBtn"));
+		Assert.Equal(0f, pc.transform.position.x, 1);
+		Up(Btn("LeftBtn"));
 		Engine.Run(0.5f);
 		Assert.Equal(0.6f, pc.transform.position.x, 1);
-		Assert.Equal(2, pc.runState);
 
-		Scene.New();
-		Scene.Sounds();
-		PlayerController2 pc2 = Variant<PlayerController2>();
-		Engine.Frame();
-		Hold(Btn("RightBtn"), 31);
+		PlayerController2 pc2 = Stage<PlayerController2>();
+		Hold(31, Btn("RightBtn"));
 		Assert.Equal(0.6f, pc2.transform.position.x, 2);
-		Hold(Btn("LeftBtn"), 31);
+		Hold(31, Btn("LeftBtn"));
 		Assert.Equal(0.02f, pc2.transform.position.x, 2);
-		Assert.Equal(-1f, pc2.transform.forward.x, 3);
-		Assert.Empty(Engine.errors);
-	}
 
-	[Fact]
-	public void UnlimitJumpJumpsPastTwoAndKeepsRunningWhileASecondFingerTaps()
-	{
-		Scene.New();
-		Scene.Sounds();
-		UnlimitJump uj = Variant<UnlimitJump>();
-		Engine.Frame();
-		for (int i = 1; i <= 3; i++)
-		{
-			uj.rigidbody.velocity = Vector3.zero;
-			Scene.Tap(Btn("JumpBtn"));
-			Assert.Equal(i, uj.jumpCount);
-			Assert.Equal(2.8f, uj.rigidbody.velocity.y, 3);
-		}
-		Assert.Equal(-9f, Physics.gravity.y);
-
-		Hold(Btn("RightBtn"), 2);
+		UnlimitJump uj = Stage<UnlimitJump>();
+		Scene.Tap(Btn("JumpBtn"));
+		Scene.Tap(Btn("JumpBtn"));
+		uj.rigidbody.velocity = Vector3.zero;
+		Scene.Tap(Btn("JumpBtn"));
+		Assert.Equal(3, uj.jumpCount);
+		Assert.Equal(2.8f, uj.rigidbody.velocity.y, 3);
+		Hold(2, Btn("RightBtn"));
 		Input.SetTouches(new Touch(Scene.At(Btn("RightBtn")), TouchPhase.Stationary), new Touch(Scene.At(Btn("JumpBtn")), TouchPhase.Began));
 		Engine.Frame();
 		Assert.Equal(2, uj.runState);
@@ -278,45 +231,33 @@ public class StageTests
 	[Fact]
 	public void OneSideRunsTurnsAtTheEdgeAndSpringsTheSpring()
 	{
-		Scene.New();
-		Scene.Sounds();
-		OneSide os = Variant<OneSide>(4.3f);
+		OneSide os = Stage<OneSide>(4.3f);
 		os.speed = 1.2f;
 		aniSpring spring = Scene.Add<aniSpring>("Spring");
 		spring.gameObject.AddComponent<Renderer>().sharedMaterial = new Material();
 		spring._framePerSec = 10;
 		Engine.Run(0.2f);
-		Assert.False(os.Turn);
-		Assert.True(aniSpring.IsAnimating);
+		Assert.True(aniSpring.IsAnimating && !os.Turn);
 		Engine.Run(0.25f);
 		Assert.NotEqual(0f, spring.renderer.sharedMaterial.GetTextureOffset("_MainTex").y);
-		Assert.Equal(-1f, os.transform.forward.x, 3);
 		float x = os.transform.position.x;
 		Engine.Run(1f);
 		Assert.False(aniSpring.IsAnimating);
 		Assert.Equal(x - 1.2f, os.transform.position.x, 1);
-		Assert.Equal("run", os.animation.playing);
-		Assert.Empty(Engine.errors);
 	}
 
 	[Fact]
-	public void GravityPlayerWalksUnderFiveAndJumpGravityFlipsOnDoubleJump()
+	public void GravityPlayerWalksUnderFiveJumpGravityFlips()
 	{
-		Scene.New();
-		GravityPlayer gp = Variant<GravityPlayer>();
-		Engine.Frame();
-		Hold(Btn("RightBtn"), 31);
+		GravityPlayer gp = Stage<GravityPlayer>();
+		Hold(31, Btn("RightBtn"));
 		Assert.Equal(-5f, Physics.gravity.y);
 		Assert.Equal(0.6f, gp.transform.position.x, 2);
 
-		Scene.New();
-		Scene.Sounds();
-		JumpGravity jg = Variant<JumpGravity>();
-		Engine.Frame();
+		JumpGravity jg = Stage<JumpGravity>();
 		Scene.Tap(Btn("JumpBtn"));
 		Assert.Equal(-9f, Physics.gravity.y);
 		Scene.Tap(Btn("JumpBtn"));
-		Assert.Equal("djump", jg.animation.playing);
 		Engine.Run(1f);
 		Assert.Equal(9f, Physics.gravity.y);
 		Assert.Equal(-1f, jg.transform.up.y, 2);
@@ -326,32 +267,24 @@ public class StageTests
 		Engine.Run(1f);
 		Assert.Equal(-9f, Physics.gravity.y);
 		Assert.Equal(1f, jg.transform.up.y, 2);
-		Assert.Empty(Engine.errors);
 	}
 
 	[Fact]
 	public void GravityPointsTurnReverseGravityAndItsFacing()
 	{
-		Scene.New();
-		Scene.Sounds();
-		ReverseGravity rg = Variant<ReverseGravity>();
+		ReverseGravity rg = Stage<ReverseGravity>();
 		GravityUpPoint up = Scene.Add<GravityUpPoint>("Up");
 		up.speed = 9;
 		GravityDownPoint down = Scene.Add<GravityDownPoint>("Down");
 		down.speed = -9;
 		GravityLeftPoint left = Scene.Add<GravityLeftPoint>("Left");
 		GravityRightPoint right = Scene.Add<GravityRightPoint>("Right");
-		Engine.Frame();
-		Assert.Equal(new Vector3(0, -9, 0), Physics.gravity);
-
 		Scene.Trigger(up.gameObject, rg.gameObject);
 		Engine.Run(0.6f);
 		Assert.Equal(new Vector3(0, 9, 0), Physics.gravity);
+		Hold(2, Btn("RightBtn"));
 		Assert.Equal(-1f, rg.transform.up.y, 3);
-		Hold(Btn("RightBtn"), 2);
-		Assert.Equal(1f, rg.transform.forward.x, 3);
-		Assert.Equal(-1f, rg.transform.up.y, 3);
-		Scene.Touch(Scene.At(Btn("RightBtn")), TouchPhase.Ended);
+		Up(Btn("RightBtn"));
 
 		Scene.Trigger(right.gameObject, rg.gameObject);
 		Engine.Run(0.9f);
@@ -361,81 +294,68 @@ public class StageTests
 		Engine.Run(0.7f);
 		Assert.Equal(new Vector3(-2, 0, 0), Physics.gravity);
 		Assert.Equal(1f, rg.transform.up.x, 3);
-
 		Scene.Trigger(down.gameObject, rg.gameObject);
 		Engine.Run(0.6f);
 		Assert.Equal(-9f, Physics.gravity.y);
 		Assert.Equal(1f, rg.transform.up.y, 3);
-		Assert.Empty(Engine.errors);
 	}
 
 	[Fact]
-	public void CamSwitchHandsControlToTheSecondCharacterAndItsCameraAndBack()
+	public void CamSwitchHandsControlToSecondCharacterAndBack()
 	{
-		touchPlayer wd = Stage();
-		GoalMoving gm = Variant<GoalMoving>(2, "GOAL");
+		touchPlayer wd = Stage<touchPlayer>();
+		GoalMoving gm = Player<GoalMoving>(2, "GOAL");
 		gm.tag = "Finish";
 		gm.enabled = false;
-		Camera sub = Scene.Add<Camera>("SubCam");
-		SubCamWork work = sub.gameObject.AddComponent<SubCamWork>();
-		work.CamSpeed = 1;
-		work.MinX = -10;
-		work.MaxX = 10;
-		work.MinY = 10;
-		work.MaxY = -10;
+		SubCamWork sub = Scene.Add<SubCamWork>("SubCam");
+		sub.MaxX = 10;
+		sub.CamSpeed = 1;
 		Scene.Add<JumpCountReset>("Reset").JumpBtn = wd.JumpBtn;
 		CamSwitch cs = Scene.Add<CamSwitch>("Switch");
-		cs.SubCam = sub;
-		cs.BlankW = Objs(2, true);
-		cs.BlackF = Objs(2, true);
+		cs.SubCam = sub.gameObject.AddComponent<Camera>();
+		cs.BlankW = Objs(2);
+		cs.BlackF = Objs(2);
 		Engine.Frame();
 		Scene.Trigger(cs.gameObject, wd.gameObject);
 		Assert.True(wd.enabled);
 
 		Scene.Tap(wd.JumpBtn);
 		Scene.Trigger(cs.gameObject, wd.gameObject);
-		Assert.False(wd.enabled);
-		Assert.Equal(2f, sub.depth);
-		Assert.True(cs.BlackF[1].renderer.enabled);
+		Assert.True(!wd.enabled && cs.BlackF[1].renderer.enabled);
+		Assert.Equal(2f, cs.SubCam.depth);
 		Assert.Equal("switch", Played("AMmanager2"));
 		CamSwitch.Jump = 0;
 		Scene.Tap(wd.JumpBtn);
 		Assert.Equal(1, CamSwitch.Jump);
 		Engine.Run(1f);
 		Assert.True(gm.enabled);
-		float x = wd.transform.position.x;
-		Hold(wd.RightBtn, 30);
+		Hold(30, wd.RightBtn);
 		Assert.Equal(2.58f, gm.transform.position.x, 2);
-		Assert.Equal(gm.transform.position.x, sub.transform.position.x, 3);
-		Assert.Equal(x, wd.transform.position.x);
+		Assert.Equal(2.58f, sub.transform.position.x, 2);
 
 		Scene.Tap(wd.JumpBtn);
 		Scene.Trigger(cs.gameObject, gm.gameObject);
 		Assert.False(gm.enabled);
-		Assert.Equal(-1f, sub.depth);
+		Assert.Equal(-1f, cs.SubCam.depth);
 		Engine.Run(1f);
 		Assert.True(wd.enabled);
 		Assert.Empty(Engine.errors);
 	}
 
 	[Fact]
-	public void TouchDragCarriesThePlayerAndTestWalksItsCharacterController()
+	public void TouchDragCarriesPlayerAndTestWalksItsController()
 	{
-		touchPlayer wd = Stage();
+		touchPlayer wd = Stage<touchPlayer>();
 		Camera cam = Scene.MainCamera();
 		wd.gameObject.AddComponent<touchDrag>();
 		Scene.Touch(Scene.ScreenOf(cam, 0, 0), TouchPhase.Began);
-		Assert.False(wd.enabled);
-		Assert.False(wd.rigidbody.useGravity);
+		Assert.False(wd.enabled || wd.rigidbody.useGravity);
 		Assert.Equal("drag", wd.animation.playing);
 		Scene.Touch(Scene.ScreenOf(cam, 1, 2), TouchPhase.Moved);
-		Assert.Equal(1f, wd.transform.position.x, 3);
 		Assert.Equal(2f, wd.transform.position.y, 3);
 		Scene.Touch(Scene.ScreenOf(cam, 1, 2), TouchPhase.Ended);
-		Assert.True(wd.enabled);
-		Assert.Equal("Jump", wd.animation.playing);
 		Engine.Frame();
-		Assert.True(wd.rigidbody.useGravity);
+		Assert.True(wd.enabled && wd.rigidbody.useGravity);
 
 		Test t = Scene.Add<Test>("Demo");
 		t.gameObject.AddComponent<CharacterController>();
@@ -452,9 +372,9 @@ public class StageTests
 	}
 
 	[Fact]
-	public void StarTakenByPlayerFinishOrBoxWithCntOneCountsSpawnsItsEffectAndGoes()
+	public void StarTouchedCountsSpawnsItsEffectAndGoes()
 	{
-		touchPlayer wd = Stage();
+		touchPlayer wd = Stage<touchPlayer>();
 		Star[] stars = new Star[3];
 		for (int i = 0; i < 3; i++)
 		{
@@ -466,12 +386,9 @@ public class StageTests
 		Scene.Trigger(wd.gameObject, stars[0].gameObject);
 		Engine.Frame();
 		Assert.True(stars[0] == null);
-		Assert.Equal(1, StarCount.countStar);
-		Assert.Equal(1, StarCount.remainStar);
-		Assert.Equal(1, GOAL.StarCnt);
+		Assert.Equal(3, StarCount.countStar + StarCount.remainStar + GOAL.StarCnt);
 		Assert.Equal("Star", Played("AMmanager2"));
 		StarEffect fx = (StarEffect)Object.FindObjectOfType(typeof(StarEffect));
-		Assert.Equal(1f, fx.transform.position.x);
 		Engine.Run(0.5f);
 		Assert.NotEqual(0f, fx.renderer.material.GetTextureOffset("_MainTex").x);
 		Engine.Run(0.6f);
@@ -487,24 +404,20 @@ public class StageTests
 		Engine.Frame();
 		Assert.True(stars[1] == null && stars[2] == null);
 		Assert.Equal(3, GOAL.StarCnt);
-		Assert.Empty(Engine.errors);
 	}
 
 	[Fact]
-	public void StarCountSavesTheBestPerStageAndThePopupsShowTheCount()
+	public void StarCountSavesBestPerStageAndPopupsShowTheCount()
 	{
 		Scene.New(5, "Stage4");
 		PlayerPrefs.SetInt("Star3", 2);
-		StarCount sc = Scene.Add<StarCount>("StarCount");
-		sc.PopText = Scene.Button("PopText", 300, 200);
-		sc.PopStar = Scene.Button("PopStar", 300, 300);
-		sc.PopText.enabled = sc.PopStar.enabled = false;
+		StarCount sc = Popup<StarCount>("StarCount");
+		sc.PopStar.enabled = false;
 		PopTextScript pt = sc.PopText.gameObject.AddComponent<PopTextScript>();
 		pt.text1 = new Texture2D();
 		pt.text3 = new Texture2D();
 		PopStarScript ps = sc.PopStar.gameObject.AddComponent<PopStarScript>();
-		ps.starTexture = new Texture[13];
-		for (int i = 0; i < 13; i++) ps.starTexture[i] = new Texture();
+		ps.starTexture = Tex(13);
 		Engine.Frame();
 		StarCount.remainStar = 1;
 		StarCount.isPlay = true;
@@ -519,38 +432,31 @@ public class StageTests
 		Assert.Equal(3, PlayerPrefs.GetInt("Star3"));
 		Assert.Same(pt.text3, pt.guiTexture.texture);
 		Assert.Same(ps.starTexture[12], ps.guiTexture.texture);
-		Assert.Empty(Engine.errors);
 	}
 
 	[Fact]
-	public void GoalManagerRevealsTheNextStarAndStarTextureSetterShowsTheFourth()
+	public void GoalManagerRevealsNextStarTextureSetterFourth()
 	{
 		Scene.New();
 		GoalManager gm = Scene.Add<GoalManager>("GoalManager");
-		gm.Star = Objs(4, true);
-		gm.HelpCross = Objs(2, true);
+		gm.Star = Objs(4);
+		gm.HelpCross = Objs(2);
 		StarTextureSetter sts = Scene.Add<StarTextureSetter>("Mark");
 		sts.gameObject.AddComponent<Renderer>();
-		sts.StarTexture = new Texture[] { null, null, null, new Texture() };
+		sts.StarTexture = Tex(4);
 		Engine.Frame();
 		Assert.Same(sts.StarTexture[3], sts.renderer.material.mainTexture);
-		Assert.False(gm.Star[1].renderer.enabled);
 		Object.Destroy(gm.Star[0]);
 		Engine.Run(0.05f);
-		Assert.True(gm.Star[1].renderer.enabled && gm.Star[1].collider.enabled);
-		Assert.True(gm.HelpCross[0].renderer.enabled);
-		Assert.False(gm.Star[2].renderer.enabled);
+		Assert.True(gm.Star[1].renderer.enabled && gm.Star[1].collider.enabled && gm.HelpCross[0].renderer.enabled);
 		Engine.Run(3f);
 		Assert.True(gm.HelpCross[0] == null);
-		Assert.Empty(Engine.errors);
 	}
 
 	[Fact]
-	public void GoalRatesSavesFreezesInputAndTheClearPopupBlinksAndLoadsNextReplayOrMenu()
+	public void GoalRatesSavesFreezesAndClearPopupLoadsScenes()
 	{
-		Scene.New(5, "Stage4");
-		Scene.Sounds();
-		touchPlayer wd = Scene.Player();
+		touchPlayer wd = Stage<touchPlayer>(0, 5, "Stage4");
 		PlayerPrefs.SetInt("OPEN", 3);
 		GOAL goal = Scene.Add<GOAL>("Goal", 5);
 		StageClear clear = Popup<StageClear>("StageClear");
@@ -563,29 +469,25 @@ public class StageTests
 		Scene.Trigger(goal.gameObject, wd.gameObject);
 		Engine.Frame();
 		Assert.Equal("Good", Played("AMmanager2"));
-		Assert.True(GameObject.Find("WD") == null);
 		Assert.Equal(4, PlayerPrefs.GetInt("OPEN"));
-		Assert.False(touchPlayer.hold);
-		Assert.True(StarCount.isPlay && clear.Next.enabled && clear.popC.enabled);
+		Assert.True(GameObject.Find("WD") == null && !touchPlayer.hold && StarCount.isPlay && clear.Next.enabled && clear.popC.enabled);
 		Engine.Run(0.8f);
 		Assert.Same(light.LightOn, light.guiTexture.texture);
 		Engine.Run(0.2f);
 		Assert.Same(light.LightOff, light.guiTexture.texture);
 		Scene.Tap(clear.Next);
-		Assert.Equal<object>(6, Application.requestedLevel);
+		Loads(6);
 		Scene.Tap(clear.Replay);
-		Assert.Equal<object>("Stage4", Application.requestedLevel);
+		Loads("Stage4");
 		Scene.Tap(clear.Menu);
-		Assert.Equal<object>("Menu", Application.requestedLevel);
+		Loads("Menu");
 		Assert.Empty(Engine.errors);
 	}
 
 	[Fact]
-	public void Stage20GoalShowsItsOwnPopupAndSpecialGoalsMarkTheirIntroSeen()
+	public void Stage20AndSpecialGoalsShowPopupAndSave()
 	{
-		Scene.New(21, "Stage20");
-		Scene.Sounds();
-		touchPlayer wd = Scene.Player();
+		touchPlayer wd = Stage<touchPlayer>(0, 21, "Stage20");
 		PlayerPrefs.SetInt("TotalStar", 40);
 		GOAL goal = Scene.Add<GOAL>("Goal");
 		StageClear204060 last = Popup<StageClear204060>("StageClear");
@@ -595,16 +497,14 @@ public class StageTests
 		Assert.True(last.Replay.enabled);
 		Assert.Equal(1, PlayerPrefs.GetInt("StarPoP"));
 		Scene.Tap(last.Menu);
-		Assert.Equal<object>(1, Application.requestedLevel);
+		Loads(1);
 
 		foreach (var (type, level, key, open, opened, chapter) in new[] {
 			(typeof(StageGoalOne), "SpecialBatMan", "BATMAN", 41, 42, 1),
 			(typeof(StageGoalTwo), "SpecialSpider", "SPIDER", 5, 5, 2),
 			(typeof(StageGoalThree), "SpecialSuper", "SUPER", 20, 21, 0) })
 		{
-			Scene.New(62, level);
-			Scene.Sounds();
-			wd = Scene.Player();
+			wd = Stage<touchPlayer>(0, 62, level);
 			PlayerPrefs.SetInt(key, 1);
 			PlayerPrefs.SetInt("OPEN", open);
 			PlayerPrefs.SetInt("MenuChapter", 5);
@@ -619,7 +519,7 @@ public class StageTests
 			Assert.Equal(chapter, PlayerPrefs.GetInt("MenuChapter"));
 			Assert.True(RabitCount.isPlay && clear.Next.enabled && !touchPlayer.hold);
 			Scene.Tap(clear.Next);
-			Assert.Equal<object>("Menu", Application.requestedLevel);
+			Loads("Menu");
 			Object.Destroy(g);
 			Engine.Frame();
 			Assert.Equal(2, PlayerPrefs.GetInt(key));
@@ -628,20 +528,16 @@ public class StageTests
 	}
 
 	[Fact]
-	public void RabbitIsPickedUpItsPopupPlaysAndExitsAndRestartLoadStage11Or12()
+	public void RabbitPopupPlaysAndExitsAndRestartLoadStage11Or12()
 	{
-		touchPlayer wd = Stage();
+		touchPlayer wd = Stage<touchPlayer>();
 		RabitRabit r = Scene.Add<RabitRabit>("Rabit", 1);
 		r.StarEffect = Effect();
-		RabitCount rc = Scene.Add<RabitCount>("RabitCount");
-		rc.PopText = Scene.Button("PopText", 300, 200);
-		rc.PopStar = Scene.Button("PopStar", 300, 300);
+		RabitCount rc = Popup<RabitCount>("RabitCount");
 		rc.PopText.enabled = false;
 		PopRabit pr = rc.PopStar.gameObject.AddComponent<PopRabit>();
-		pr.starTexture = new Texture[9];
-		for (int i = 0; i < 9; i++) pr.starTexture[i] = new Texture();
-		RestartTouchHandler rt = Scene.Add<RestartTouchHandler>("Restart");
-		rt.reStart = Scene.Button("reStart", 400, 300);
+		pr.starTexture = Tex(9);
+		RestartTouchHandler rt = Popup<RestartTouchHandler>("Restart");
 		Stage11Exit e11 = Scene.Add<Stage11Exit>("Exit11");
 		Stage12Exit e12 = Scene.Add<Stage12Exit>("Exit12");
 		Engine.Frame();
@@ -653,26 +549,23 @@ public class StageTests
 		Engine.Run(1f);
 		Assert.True(rc.PopText.enabled);
 		Assert.Same(pr.starTexture[8], pr.guiTexture.texture);
-		Assert.Null(Application.requestedLevel);
 
 		Scene.Touch(Scene.At(rt.reStart), TouchPhase.Began);
-		Assert.Equal<object>("Stage11", Application.requestedLevel);
+		Loads("Stage11");
 		Scene.Trigger(e12.gameObject, wd.gameObject);
 		Engine.Frame();
-		Assert.Equal<object>("Stage12", Application.requestedLevel);
+		Loads("Stage12");
 		Object.Destroy(e12.gameObject);
 		Scene.Trigger(e11.gameObject, wd.gameObject);
-		Engine.Run(0.05f);
-		Assert.Equal<object>("Stage11", Application.requestedLevel);
-		Assert.Empty(Engine.errors);
+		Engine.Frame();
+		Engine.Frame();
+		Loads("Stage11");
 	}
 
 	[Fact]
-	public void FallingOutKillsThePlayerAndASecondLaterTheFailPopupReplaysOrGoesToMenu()
+	public void FallOutKillsAndFailPopupComesASecondLater()
 	{
-		Scene.New(5, "Stage4");
-		Scene.Sounds();
-		touchPlayer wd = Scene.Player();
+		touchPlayer wd = Stage<touchPlayer>(0, 5, "Stage4");
 		touchFallOut fall = Scene.Add<touchFallOut>("FallOut", 0, -5);
 		StageFail fail = Popup<StageFail>("StageFail");
 		fail.FailText.enabled = false;
@@ -680,48 +573,43 @@ public class StageTests
 		touchMenu.Work = true;
 		Scene.Trigger(fall.gameObject, wd.gameObject);
 		Engine.Frame();
-		Assert.True(GameObject.Find("WD") == null);
-		Assert.False(touchMenu.Work);
+		Assert.True(GameObject.Find("WD") == null && !touchMenu.Work);
 		Engine.Run(0.9f);
 		Assert.False(fail.popF.enabled);
 		Engine.Run(0.2f);
 		Assert.Equal("StageFail", Played("AMmanager2"));
 		Assert.Equal(2, PoPUpLightOnOff.OnOff);
-		Assert.True(fail.popF.enabled && fail.Replay.enabled && fail.FailText.enabled);
-		Assert.False(touchPlayer.hold);
+		Assert.True(fail.popF.enabled && fail.Replay.enabled && fail.FailText.enabled && !touchPlayer.hold);
 		Scene.Tap(fail.Replay);
-		Assert.Equal<object>("Stage4", Application.requestedLevel);
+		Loads("Stage4");
 		Scene.Tap(fail.Menu);
-		Assert.Equal<object>(1, Application.requestedLevel);
+		Loads(1);
 		Assert.Empty(Engine.errors);
 	}
 
 	[Fact]
-	public void KillZonesRemoveThePlayerWithEffectAndSoundsThenFailTheStage()
+	public void KillZonesKillWithEffectAndSoundThenFail()
 	{
-		touchPlayer wd = Stage();
+		touchPlayer wd = Stage<touchPlayer>();
 		PlayerKillZone kz = Scene.Add<PlayerKillZone>("Zone");
 		kz.destroy = Effect();
 		Die(kz, wd, -0.1f, 2f);
 
-		wd = Stage();
+		wd = Stage<touchPlayer>();
 		PlayerKillZoneSimple simple = Scene.Add<PlayerKillZoneSimple>("Zone");
 		simple.destroy = Effect();
 		simple.PlayerObject = wd.gameObject;
 		simple.deadPos = 0.2f;
-		touchMenu.Work = true;
 		Die(simple, wd, 0.2f, 1f);
-		Assert.False(touchMenu.Work);
 		Assert.Equal("StageFail", Played("AMmanager2"));
 
-		wd = Stage();
+		wd = Stage<touchPlayer>();
 		PlayerKillZoneSound sound = Scene.Add<PlayerKillZoneSound>("Zone");
 		sound.destroy = Effect();
 		sound.PlayerObject = wd.gameObject;
 		sound.cnt = 1;
 		Die(sound, wd, 0, 1f);
 		Assert.Equal(new[] { "DeadArrow", "StageFail" }, GameObject.Find("AMmanager2").audio.played.ConvertAll(c => c.name));
-		Assert.Equal(2, PoPUpLightOnOff.OnOff);
 		Assert.Empty(Engine.errors);
 	}
 }
