@@ -184,4 +184,94 @@ public class BlockTests
 		}
 		Assert.Empty(Engine.errors);
 	}
+
+	// Job 15
+	static void Finger(Camera c, float x, float y, TouchPhase phase) { Scene.Touch(Scene.ScreenOf(c, x, y), phase); }
+
+	static void AssertAt(Component c, float x, float y)
+	{
+		Assert.Equal(x, c.transform.position.x, 3);
+		Assert.Equal(y, c.transform.position.y, 3);
+	}
+
+	[Fact]
+	public void BlockHitOnMvFollowsTheFingerUntilItLifts()
+	{
+		Scene.New();
+		Camera cam = Scene.MainCamera();
+		touchMoveBlock b = Scene.Add<touchMoveBlock>("Block", 1, 1, "MV");
+		b.gameObject.AddComponent<Collider>();
+		Solid("Other", -3, 0);
+		Engine.Frame();
+
+		Finger(cam, -3, 0, TouchPhase.Began);
+		Finger(cam, -2, 1, TouchPhase.Moved);
+		AssertAt(b, 1, 1);
+
+		Finger(cam, 1.2f, 0.8f, TouchPhase.Began);
+		AssertAt(b, 1.2f, 0.8f);
+		Finger(cam, 3, -2, TouchPhase.Moved);
+		AssertAt(b, 3, -2);
+		Assert.Equal(0f, b.transform.position.z, 3);
+		Finger(cam, 3, -2, TouchPhase.Ended);
+		Finger(cam, -1, 0, TouchPhase.Moved);
+		AssertAt(b, 3, -2);
+		Assert.Empty(Engine.errors);
+	}
+
+	[Fact]
+	public void SecondFingerOnMv2CarriesTheBlockAndItsEndDisarms()
+	{
+		Scene.New();
+		Camera cam = Scene.MainCamera();
+		touchMoveBlock2 b = Scene.Add<touchMoveBlock2>("Block", 1, 1, "MV2");
+		b.gameObject.AddComponent<Collider>();
+		touchMoveBlock mv = Scene.Add<touchMoveBlock>("MVBlock", 4, 0);
+		Engine.Frame();
+		Vector2 rest = Scene.ScreenOf(cam, -3, -3);
+		Input.SetTouches(new Touch(rest, TouchPhase.Stationary), new Touch(Scene.ScreenOf(cam, 1, 1), TouchPhase.Began));
+		Engine.Frame();
+		Input.SetTouches(new Touch(rest, TouchPhase.Stationary), new Touch(Scene.ScreenOf(cam, 2, 2), TouchPhase.Moved));
+		Engine.Frame();
+		AssertAt(b, 2, 2);
+		Input.SetTouches(new Touch(Scene.ScreenOf(cam, 2, 2), TouchPhase.Ended), new Touch(Scene.ScreenOf(cam, -1, -2), TouchPhase.Moved));
+		Engine.Frame();
+		AssertAt(b, 2, 2);
+		AssertAt(mv, 4, 0);
+		Assert.Empty(Engine.errors);
+	}
+
+	[Fact]
+	public void SliderMovesOnlyVerticallyWhileTheFingerStaysOnItsZone()
+	{
+		Scene.New();
+		Camera cam = Scene.MainCamera();
+		Camera sub = Scene.Add<Camera>("Sub", 17, 0);
+		sub.transform.position = new Vector3(17, 0, -10);
+		touchMoveBlock3 main = Scene.Add<touchMoveBlock3>("Slider", 0, 0);
+		main.touchZone = Solid("Zone", 0, 0);
+		main.touchZone.transform.localScale = new Vector3(1, 4, 1);
+		touchMoveBlock4 other = Scene.Add<touchMoveBlock4>("Slider4", 20, 0);
+		other.Sub = sub;
+		other.touchZone = Solid("Zone4", 20, 0);
+		other.touchZone.transform.localScale = new Vector3(1, 4, 1);
+		Engine.Frame();
+
+		Finger(cam, 0.3f, 0, TouchPhase.Began);
+		Finger(cam, 0.3f, 1.5f, TouchPhase.Moved);
+		Finger(cam, -3, -1, TouchPhase.Moved);
+		AssertAt(main, 0, 1.5f);
+		AssertAt(other, 20, 0);
+		Finger(sub, 20.3f, -1.5f, TouchPhase.Began);
+		Finger(sub, 20.3f, -1, TouchPhase.Moved);
+		AssertAt(other, 20, -1);
+		AssertAt(main, 0, 1.5f);
+
+		other.transform.position = new Vector3(21, 0, 0);
+		Engine.Frame();
+		Assert.False(other.canMove);
+		Finger(sub, 20, 1, TouchPhase.Moved);
+		AssertAt(other, 21, 1);
+		Assert.Empty(Engine.errors);
+	}
 }
