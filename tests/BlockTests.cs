@@ -274,4 +274,206 @@ public class BlockTests
 		AssertAt(other, 21, 1);
 		Assert.Empty(Engine.errors);
 	}
+
+	// Job 16
+	static GameObject Shown(string name)
+	{
+		GameObject go = Scene.Obj(name);
+		go.AddComponent<Renderer>().enabled = false;
+		return go;
+	}
+
+	static T Field<T>(MonoBehaviour b, string name, object value)
+	{
+		b.GetType().GetField(name).SetValue(b, value);
+		return (T)(object)b;
+	}
+
+	[Fact]
+	public void MovingBlocksCarryThePlayerAndHideTheirTrail()
+	{
+		foreach (Type t in new[] { typeof(blockLR), typeof(blockRL) })
+		{
+			Scene.New();
+			MonoBehaviour block = (MonoBehaviour)Scene.Obj("Block").AddComponent(t);
+			Field<MonoBehaviour>(block, "speed", 1f);
+			Field<MonoBehaviour>(block, "PlusMinus", 2f);
+			GameObject trail = Shown("Trail");
+			trail.renderer.enabled = true;
+			Field<MonoBehaviour>(block, "Trail", trail);
+			GameObject wd = Scene.Obj("WD", 0, 0.6f, "Player");
+			Scene.Collide(block.gameObject, wd);
+			Assert.False(trail.renderer.enabled);
+			Engine.Run(1);
+			Assert.Equal(block.transform.position.x, wd.transform.position.x, 3);
+			Assert.InRange(wd.transform.position.x, -1.1f, -0.9f);
+			Scene.Collide(block.gameObject, wd, "OnCollisionExit");
+			Engine.Run(1);
+			Assert.True(trail.renderer.enabled);
+			Assert.Null(wd.transform.parent);
+			Assert.InRange(wd.transform.position.x, -1.1f, -0.9f);
+		}
+		Assert.Empty(Engine.errors);
+	}
+
+	// The lowest and highest value of one coordinate over the given seconds, and the first step.
+	static float[] Swing(Component c, int axis, float seconds)
+	{
+		float start = Axis(c, axis);
+		Engine.Frame();
+		float first = Axis(c, axis) - start, min = start, max = start;
+		for (float t = 0; t < seconds; t += 1f / 60)
+		{
+			Engine.Frame();
+			min = Math.Min(min, Axis(c, axis));
+			max = Math.Max(max, Axis(c, axis));
+		}
+		return new[] { Math.Sign(first), min, max };
+	}
+
+	static float Axis(Component c, int axis) { return axis == 0 ? c.transform.position.x : c.transform.position.y; }
+
+	static void AssertSwing(float dir, float min, float max, float[] swing)
+	{
+		Assert.Equal(dir, swing[0]);
+		Assert.InRange(swing[1], min - 0.05f, min + 0.001f);
+		Assert.InRange(swing[2], max - 0.001f, max + 0.05f);
+	}
+
+	[Fact]
+	public void BackAndForthBlocksTurnAtTheirBounds()
+	{
+		string[] names = { "blockLR", "blockRL", "blockUpDown", "blockDownUp", "UpDown" };
+		float[][] expect = { new float[] { -1, 1, 3, 0 }, new float[] { -1, 1, 3, 0 }, new float[] { 1, -1, 1, 1 },
+			new float[] { -1, -1, 1, 1 }, new float[] { 1, 0, 1, 1 } };
+		for (int i = 0; i < names.Length; i++)
+		{
+			Scene.New();
+			MonoBehaviour b = (MonoBehaviour)Scene.Obj(names[i], 2, 0).AddComponent(T(names[i]));
+			Field<MonoBehaviour>(b, "speed", 1f);
+			Field<MonoBehaviour>(b, "PlusMinus", 1f);
+			AssertSwing(expect[i][0], expect[i][1], expect[i][2], Swing(b, (int)expect[i][3], 6));
+		}
+		for (int bcase = 0; bcase < 2; bcase++)
+		{
+			Scene.New();
+			UpAndDown u = Scene.Add<UpAndDown>("Lift", 0, 2);
+			u.speed = 1; u.PlusMinus = 1; u.Bcase = bcase;
+			AssertSwing(-1, 1, bcase == 0 ? 3 : 2, Swing(u, 1, 6));
+		}
+		foreach (Type t in new[] { typeof(Crain1), typeof(Crain3) })
+		{
+			Scene.New();
+			MonoBehaviour c = (MonoBehaviour)Scene.Obj("Crane", 0, 2).AddComponent(t);
+			Field<MonoBehaviour>(c, "speed", 1f);
+			Field<MonoBehaviour>(c, "LastPoint", 0.5f);
+			AssertSwing(-1, 0.5f, 2, Swing(c, 1, 6));
+		}
+		Scene.New();
+		MovingWalker w = Scene.Add<MovingWalker>("Walker", 0, 0);
+		w.speed = 1; w.StartPoint = -1; w.TurnPoint = 1;
+		AssertSwing(1, -1, 1, Swing(w, 0, 6));
+		for (int cnt = 0; cnt < 4; cnt++)
+		{
+			Scene.New();
+			One one = Scene.Add<One>("One", cnt % 2 == 0 ? 3.6f : 2.4f, 0);
+			one.gameObject.AddComponent<Renderer>();
+			one.cnt = cnt; one.speed = 0.3f;
+			AssertSwing(cnt == 0 ? -1 : cnt == 1 ? 1 : 0, cnt % 2 == 0 ? 3.3f : 2.3f, cnt % 2 == 0 ? 3.67f : 2.67f, Swing(one, 0, 8));
+		}
+		Assert.Empty(Engine.errors);
+	}
+
+	[Fact]
+	public void PlatformsWaitThenRunAndWrapBackToTheirStart()
+	{
+		Scene.New();
+		MovingPlatform p = Scene.Add<MovingPlatform>("Platform", -2, 0);
+		p.LeftSide = true; p.OutPos = 2;
+		WaypointPlatform w = Scene.Add<WaypointPlatform>("Waypoint", -2, 1);
+		w.OutPos = 2;
+		BUILDING b = Scene.Add<BUILDING>("Building", 4, 1);
+		b.speed = 1; b.limitY = 0;
+		Engine.Run(4.9f);
+		Assert.Equal(-2f, p.transform.position.x);
+		Assert.InRange(b.transform.position.x, 0, 4);
+		Engine.Run(2.5f);
+		Assert.InRange(p.transform.position.x, 1, 1.9f);
+		Assert.Equal(-2f, w.transform.position.x);
+		Scene.Trigger(p.gameObject, Scene.Obj("Box", 0, 0, "MV2"));
+		Assert.Equal(-2f, p.transform.position.x);
+		Assert.InRange(p.speed, 0.8f, 1.2f);
+		Engine.Run(4);
+		Assert.InRange(p.transform.position.x, -2, 2);
+		Assert.InRange(w.transform.position.x, -2, 2);
+		Assert.Equal(3.5f, b.transform.position.z);
+		Engine.Run(3);
+		Assert.True(w.speed == 1 || w.speed == 2);
+		Assert.Empty(Engine.errors);
+	}
+
+	[Fact]
+	public void ElevatorFollowsItsPathAndStopsAtTheEnd()
+	{
+		Scene.New();
+		Elevator e = Scene.Add<Elevator>("Elevator", -3, 0);
+		e.speed = 2;
+		Engine.Run(1);
+		Assert.Equal(-1f, e.transform.position.y, 1);
+		Assert.Equal(Elevator35.Right, e.currentState);
+		Engine.Run(1.5f);
+		Assert.Equal(-1.7f, e.transform.position.x, 1);
+		Assert.Equal(Elevator35.Up, e.currentState);
+		Engine.Run(5);
+		Assert.Equal(0.3f, e.transform.position.x, 1);
+		Assert.Equal(-1.12f, e.transform.position.y, 1);
+		Assert.Equal(5, e.direction);
+		Assert.Empty(Engine.errors);
+	}
+
+	[Fact]
+	public void CraneLowersOpensThePadsThenRisesAndComesBack()
+	{
+		Scene.New();
+		touchSprite p1 = Scene.Add<touchSprite>("P1"), p2 = Scene.Add<touchSprite>("P2");
+		p1.enabled = p2.enabled = false;
+		GameObject crane = Scene.Obj("Crane", 0, 1.7f);
+		crane.AddComponent<CrainDown>();
+		crane.AddComponent<CrainUp>().enabled = false;
+		Engine.Run(1);
+		Assert.Equal(0.45f, crane.transform.position.y);
+		Assert.True(p1.enabled && p2.enabled);
+		Engine.Run(1.5f);
+		Assert.False(p1.enabled || p2.enabled);
+		Assert.Equal(1.7f, crane.transform.position.y);
+		Engine.Run(2);
+		Assert.True(crane.transform.position.y < 1.7f);
+		Engine.Run(1);
+		Assert.Equal(0.45f, crane.transform.position.y);
+		Assert.True(p1.enabled);
+		Assert.Empty(Engine.errors);
+	}
+
+	[Fact]
+	public void FallingBlocksSinkUnderThePlayerAndRiseBackToTheirStart()
+	{
+		for (int n = 1; n <= 5; n++)
+		{
+			Scene.New();
+			MonoBehaviour b = (MonoBehaviour)Scene.Obj("Block", 0, 1).AddComponent(T("FallingBlock" + n));
+			Field<MonoBehaviour>(b, "fallingSpeed", 1f);
+			Field<MonoBehaviour>(b, "risingSpeed", 2f);
+			GameObject wd = Scene.Obj("WD", 0, 1.5f, "Player");
+			Engine.Frame();
+			Scene.Collide(b.gameObject, wd);
+			Engine.Run(1);
+			Assert.Equal(0f, b.transform.position.y, 1);
+			Scene.Collide(b.gameObject, wd, "OnCollisionExit");
+			Engine.Run(0.25f);
+			Assert.Equal(0.5f, b.transform.position.y, 1);
+			Engine.Run(1);
+			Assert.Equal(1f, b.transform.position.y);
+		}
+		Assert.Empty(Engine.errors);
+	}
 }
