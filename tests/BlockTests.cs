@@ -476,4 +476,114 @@ public class BlockTests
 		}
 		Assert.Empty(Engine.errors);
 	}
+
+	static GameObject Next(string name)
+	{
+		GameObject go = Shown(name);
+		go.AddComponent<Collider>().isTrigger = true;
+		return go;
+	}
+
+	[Fact]
+	public void BlocksBreakOrAppearOnlyWhenThePlayerIsHighEnough()
+	{
+		Scene.New();
+		GameObject wd = Scene.Obj("WD", 0, 0.5f, "Player"), ground = Scene.Obj("Ground", 0, 0, "ground");
+		DBlock d = Scene.Add<DBlock>("D");
+		d.WD = wd; d.tTime = 1; d.PlusMinus = 0.4f;
+		DestroyBlock k = Scene.Add<DestroyBlock>("K");
+		k.tTime = 1; k.PlusMinus = 0.6f;
+		CloakBlock c = Scene.Add<CloakBlock>("C", 0, 0.2f);
+		c.WD = wd; c.alpha = 0.4f; c.DestroyBlock = Scene.Obj("Old"); c.NextBlock = Next("New");
+		JumpCountCheck j = Scene.Add<JumpCountCheck>("J");
+		j.DestroyBlock = Scene.Obj("Old2"); j.NextBlock = Next("New2");
+		Engine.Frame();
+		Scene.Collide(d.gameObject, wd);
+		Scene.Collide(k.gameObject, wd);
+		Scene.Collide(c.gameObject, wd, "OnCollisionExit");
+		Engine.Run(0.9f);
+		Assert.True(d && c.DestroyBlock);
+		wd.transform.position = new Vector3(0, 0.7f, 0);
+		Scene.Collide(c.gameObject, wd, "OnCollisionExit");
+		for (int i = 0; i < 3; i++)
+		{
+			Scene.Collide(j.gameObject, ground, "OnCollisionExit");
+			Engine.Frame();
+			Assert.True(j.DestroyBlock);
+			Input.SetKeys("space");
+			Engine.Frame();
+			Input.SetKeys();
+		}
+		Scene.Collide(j.gameObject, ground, "OnCollisionExit");
+		Engine.Run(0.2f);
+		Assert.False(d || c.DestroyBlock || j.DestroyBlock);
+		Assert.True(k);
+		foreach (GameObject n in new[] { c.NextBlock, j.NextBlock })
+			Assert.True(n.renderer.enabled && !n.collider.isTrigger);
+		Assert.Empty(Engine.errors);
+	}
+
+	[Fact]
+	public void CloakedBlocksShowForTheirTimeThenGo()
+	{
+		Scene.New();
+		GameObject wd = Scene.Obj("WD", 0, 1, "Player");
+		CloakingBlock a = Scene.Add<CloakingBlock>("A");
+		CloakingBlock2 b = Scene.Add<CloakingBlock2>("B");
+		a.CloakPartA = Shown("A1"); a.CloakPartB = Shown("A2"); a.Block = Solid("A3", 0, 0);
+		b.CloakPartA = Shown("B1"); b.CloakPartB = Shown("B2"); b.Block = Solid("B3", 0, 0);
+		FallingCloakBlock f = Scene.Add<FallingCloakBlock>("F");
+		DestroyMe m = Shown("Me").AddComponent<DestroyMe>();
+		Engine.Frame();
+		Assert.False(a.Block.collider.enabled || b.Block.collider.enabled);
+		foreach (Component c in new Component[] { a, b, f }) Scene.Collide(c.gameObject, wd);
+		Engine.Run(0.1f);
+		Assert.True(a.CloakPartA.renderer.enabled && b.CloakPartB.renderer.enabled && b.Block.collider.enabled);
+		Assert.Equal(0f, f.transform.position.z);
+		Engine.Run(0.2f);
+		Assert.Equal(2f, f.transform.position.z);
+		Engine.Run(2);
+		Assert.False(a.CloakPartB.renderer.enabled || b.CloakPartA.renderer.enabled || a.Block.collider.enabled);
+		Assert.True(m.renderer.enabled);
+		Engine.Run(3);
+		Assert.Equal(0f, f.transform.position.z);
+		Assert.False(m);
+		Assert.Empty(Engine.errors);
+	}
+
+	[Fact]
+	public void CollidersTurnSolidByHeight()
+	{
+		Scene.New();
+		GameObject wd = Scene.Obj("WD", 0, 0), goal = Scene.Obj("GOAL", 0, 0), box2 = Scene.Obj("Box2", 0, 0);
+		Collider[] c = new Collider[5];
+		string[] names = { "BlockTrigger", "BlockTrigger2", "BlockTrigger3", "BlockGoalTrigger", "IsHandTrigger" };
+		for (int i = 0; i < 5; i++)
+		{
+			c[i] = Solid(names[i], 0, 1).collider;
+			MonoBehaviour b = (MonoBehaviour)c[i].gameObject.AddComponent(T(names[i]));
+			if (i > 0 && i < 4) Field<MonoBehaviour>(b, "PlusMinus", 0.5f);
+		}
+		Stage14Block s = Scene.Add<Stage14Block>("Pusher");
+		s.Block = Scene.Obj("Wall14");
+		float[] heights = { 0.3f, 0.8f, 1.2f, 1.7f, 0.8f };
+		bool[][] trigger = {
+			new[] { true, true, true, true, false },
+			new[] { true, false, true, false, false },
+			new[] { false, false, true, false, true },
+			new[] { false, false, false, false, true },
+			new[] { true, false, false, false, false } };
+		for (int h = 0; h < heights.Length; h++)
+		{
+			wd.transform.position = goal.transform.position = new Vector3(0, heights[h], 0);
+			box2.transform.position = new Vector3(0, 2.1f - heights[h], 0);
+			Engine.Frame();
+			for (int i = 0; i < 5; i++) Assert.Equal(trigger[h][i], c[i].isTrigger);
+		}
+		Assert.True(s.Block);
+		s.transform.position = new Vector3(0.4f, 0, 0);
+		Engine.Frame();
+		Assert.False(s.Block);
+		Assert.Empty(Engine.errors);
+	}
 }
