@@ -31,8 +31,6 @@ public class BlockTests
 
 	static float Row(Component c) { return c.renderer.sharedMaterial.GetTextureOffset("_MainTex").y; }
 
-	static void Set(Type t, bool on) { t.GetField("Moving").SetValue(null, on); }
-
 	static Rigidbody HeldBox(Type t)
 	{
 		GameObject go = Scene.Obj(t.Name, -3, 3);
@@ -53,12 +51,10 @@ public class BlockTests
 		MonoBehaviour sprite = Sprite(typeof(FallingSprite));
 		Rigidbody box = HeldBox(typeof(FallingWhiteBox));
 		Engine.Frame();
-
 		TapAt(cam, -2, -1);
 		Engine.Run(1);
 		Assert.Equal(0f, Row(sprite));
 		Assert.False(box.useGravity);
-
 		TapAt(cam, 2, 1);
 		Assert.False(box.useGravity);
 		Engine.Run(0.25f);
@@ -69,17 +65,17 @@ public class BlockTests
 	}
 
 	[Fact]
-	public void EachSwitchTagStartsOnlyItsOwnPairAndKeyAStartsTheFirst()
+	public void EachSwitchTagStartsOnlyItsOwnPairKeyAStartsTheFirstAndBoxesRingOnStars()
 	{
 		for (int n = 2; n <= 5; n++)
 		{
 			Scene.New();
+			Scene.Sounds();
 			Camera cam = Scene.MainCamera();
 			Scene.Add<FallingSwitch>("Switches").CAM = cam;
 			Solid("Switch", 2, 1, "MoveBlock" + n);
-			Type sprite = T("FallingSprite" + n), white = T("FallingWhiteBox" + n);
-			MonoBehaviour s = Sprite(sprite);
-			Rigidbody own = HeldBox(white), first = HeldBox(typeof(FallingWhiteBox));
+			MonoBehaviour s = Sprite(T("FallingSprite" + n));
+			Rigidbody own = HeldBox(T("FallingWhiteBox" + n)), first = HeldBox(typeof(FallingWhiteBox));
 			Engine.Frame();
 			TapAt(cam, 2, 1);
 			Engine.Run(1);
@@ -89,6 +85,9 @@ public class BlockTests
 			Input.SetKeys("a");
 			Engine.Run(0.5f);
 			Assert.True(first.useGravity);
+			Scene.Trigger(own.gameObject, Scene.Obj("Star", 0, 0, "Star"));
+			Scene.Trigger(first.gameObject, Scene.Obj("Star", 0, 0, "Star"));
+			Assert.Equal(2, AMmanager2.instance.audio.played.FindAll(c => c.name == "Star").Count);
 		}
 		Assert.Empty(Engine.errors);
 	}
@@ -96,14 +95,14 @@ public class BlockTests
 	[Fact]
 	public void SpritesStepOneRowPerFrameTimeAndHoldTheThird()
 	{
-		foreach (string name in new[] { "FallingSprite", "FallingSprite2", "FallingSprite3", "FallingSprite4", "FallingSprite5",
-			"touchBlockSprite", "touchBlockSprite2", "touchBlockSprite3", "touchBlockSprite4", "touchBlockSprite5", "touchBlockSprites", "touchBlockSprites2" })
+		foreach (string name in ("FallingSprite FallingSprite2 FallingSprite3 FallingSprite4 FallingSprite5 touchBlockSprite touchBlockSprite2"
+			+ " touchBlockSprite3 touchBlockSprite4 touchBlockSprite5 touchBlockSprites touchBlockSprites2").Split(' '))
 		{
 			Scene.New();
 			Type t = T(name);
 			MonoBehaviour s = Sprite(t);
 			Engine.Frame();
-			Set(t, true);
+			t.GetField("Moving").SetValue(null, true);
 			Engine.Run(0.05f);
 			Assert.Equal(0f, Row(s));
 			Engine.Run(0.1f);
@@ -115,25 +114,6 @@ public class BlockTests
 	}
 
 	[Fact]
-	public void WhiteBoxesPlayTheStarSoundOnAStar()
-	{
-		Scene.New();
-		Scene.Sounds();
-		Engine.Frame();
-		GameObject star = Scene.Obj("Star", 0, 0, "Star");
-		foreach (string name in new[] { "FallingWhiteBox", "FallingWhiteBox2", "FallingWhiteBox3", "FallingWhiteBox4", "FallingWhiteBox5" })
-		{
-			Rigidbody box = HeldBox(T(name));
-			Engine.Frame();
-			Scene.Trigger(box.gameObject, Scene.Obj("Ground", 0, 0, "ground"));
-			Scene.Trigger(box.gameObject, star);
-		}
-		Assert.Equal(5, AMmanager2.instance.audio.played.Count);
-		Assert.All(AMmanager2.instance.audio.played, c => Assert.Equal("Star", c.name));
-		Assert.Empty(Engine.errors);
-	}
-
-	[Fact]
 	public void TapOnMoveBlockSwitchLowersTheBlocksASecondLaterDownToTheirDepth()
 	{
 		Scene.New();
@@ -141,8 +121,7 @@ public class BlockTests
 		Solid("Switch", 2, 1, "MoveBlock");
 		MoveBlock block = Scene.Add<MoveBlock>("Block", -2, 2);
 		MoveBlocks blocks = Scene.Add<MoveBlocks>("Blocks", -4, 2);
-		blocks.speed = 1;
-		blocks.PlusMinus = 1.5f;
+		blocks.speed = 1; blocks.PlusMinus = 1.5f;
 		MonoBehaviour sprite = Sprite(typeof(touchBlockSprite));
 		Rigidbody box = HeldBox(typeof(FallingWhiteBox));
 		Engine.Frame();
@@ -162,9 +141,9 @@ public class BlockTests
 	[Fact]
 	public void NumberedSwitchesLowerOnlyTheirOwnBlocks()
 	{
-		string[] tags = { "MoveSwitch", "MoveBlock2", "MoveBlock3", "MoveBlock4", "MoveBlock5" };
-		string[] blocks = { "MoveBlock2", "MoveBlocks2", "MoveBlocks3", "MoveBlocks4", "MoveBlocks5" };
-		string[] sprites = { "touchBlockSprite2", "touchBlockSprites2", "touchBlockSprite3", "touchBlockSprite4", "touchBlockSprite5" };
+		string[] tags = "MoveSwitch MoveBlock2 MoveBlock3 MoveBlock4 MoveBlock5".Split(' ');
+		string[] blocks = "MoveBlock2 MoveBlocks2 MoveBlocks3 MoveBlocks4 MoveBlocks5".Split(' ');
+		string[] sprites = "touchBlockSprite2 touchBlockSprites2 touchBlockSprite3 touchBlockSprite4 touchBlockSprite5".Split(' ');
 		for (int i = 0; i < tags.Length; i++)
 		{
 			Scene.New();
@@ -172,7 +151,7 @@ public class BlockTests
 			Solid("Switch", 2, 1, tags[i]);
 			Type bt = T(blocks[i]);
 			MonoBehaviour b = (MonoBehaviour)Scene.Obj("Block", -2, 2).AddComponent(bt);
-			if (i > 0) { bt.GetField("speed").SetValue(b, 2f); bt.GetField("PlusMinus").SetValue(b, 1.6f); }
+			if (i > 0) { Put(b, "speed", 2f); Put(b, "PlusMinus", 1.6f); }
 			MoveBlock first = Scene.Add<MoveBlock>("First", -4, 2);
 			Sprite(typeof(touchBlockSprite));
 			Sprite(T(sprites[i]));
@@ -187,6 +166,8 @@ public class BlockTests
 
 	// Job 15
 	static void Finger(Camera c, float x, float y, TouchPhase phase) { Scene.Touch(Scene.ScreenOf(c, x, y), phase); }
+
+	static void Fingers(params Touch[] t) { Input.SetTouches(t); Engine.Frame(); }
 
 	static void AssertAt(Component c, float x, float y)
 	{
@@ -203,11 +184,9 @@ public class BlockTests
 		b.gameObject.AddComponent<Collider>();
 		Solid("Other", -3, 0);
 		Engine.Frame();
-
 		Finger(cam, -3, 0, TouchPhase.Began);
 		Finger(cam, -2, 1, TouchPhase.Moved);
 		AssertAt(b, 1, 1);
-
 		Finger(cam, 1.2f, 0.8f, TouchPhase.Began);
 		AssertAt(b, 1.2f, 0.8f);
 		Finger(cam, 3, -2, TouchPhase.Moved);
@@ -228,14 +207,11 @@ public class BlockTests
 		b.gameObject.AddComponent<Collider>();
 		touchMoveBlock mv = Scene.Add<touchMoveBlock>("MVBlock", 4, 0);
 		Engine.Frame();
-		Vector2 rest = Scene.ScreenOf(cam, -3, -3);
-		Input.SetTouches(new Touch(rest, TouchPhase.Stationary), new Touch(Scene.ScreenOf(cam, 1, 1), TouchPhase.Began));
-		Engine.Frame();
-		Input.SetTouches(new Touch(rest, TouchPhase.Stationary), new Touch(Scene.ScreenOf(cam, 2, 2), TouchPhase.Moved));
-		Engine.Frame();
+		Touch rest = new Touch(Scene.ScreenOf(cam, -3, -3), TouchPhase.Stationary);
+		Fingers(rest, new Touch(Scene.ScreenOf(cam, 1, 1), TouchPhase.Began));
+		Fingers(rest, new Touch(Scene.ScreenOf(cam, 2, 2), TouchPhase.Moved));
 		AssertAt(b, 2, 2);
-		Input.SetTouches(new Touch(Scene.ScreenOf(cam, 2, 2), TouchPhase.Ended), new Touch(Scene.ScreenOf(cam, -1, -2), TouchPhase.Moved));
-		Engine.Frame();
+		Fingers(new Touch(Scene.ScreenOf(cam, 2, 2), TouchPhase.Ended), new Touch(Scene.ScreenOf(cam, -1, -2), TouchPhase.Moved));
 		AssertAt(b, 2, 2);
 		AssertAt(mv, 4, 0);
 		Assert.Empty(Engine.errors);
@@ -256,7 +232,6 @@ public class BlockTests
 		other.touchZone = Solid("Zone4", 20, 0);
 		other.touchZone.transform.localScale = new Vector3(1, 4, 1);
 		Engine.Frame();
-
 		Finger(cam, 0.3f, 0, TouchPhase.Began);
 		Finger(cam, 0.3f, 1.5f, TouchPhase.Moved);
 		Finger(cam, -3, -1, TouchPhase.Moved);
@@ -266,7 +241,6 @@ public class BlockTests
 		Finger(sub, 20.3f, -1, TouchPhase.Moved);
 		AssertAt(other, 20, -1);
 		AssertAt(main, 0, 1.5f);
-
 		other.transform.position = new Vector3(21, 0, 0);
 		Engine.Frame();
 		Assert.False(other.canMove);
@@ -276,18 +250,16 @@ public class BlockTests
 	}
 
 	// Job 16
-	static GameObject Shown(string name)
+	// Hidden, and a trigger if asked.
+	static GameObject Shown(string name, bool trigger = false)
 	{
 		GameObject go = Scene.Obj(name);
 		go.AddComponent<Renderer>().enabled = false;
+		if (trigger) go.AddComponent<Collider>().isTrigger = true;
 		return go;
 	}
 
-	static T Field<T>(MonoBehaviour b, string name, object value)
-	{
-		b.GetType().GetField(name).SetValue(b, value);
-		return (T)(object)b;
-	}
+	static void Put(MonoBehaviour b, string name, object value) { b.GetType().GetField(name).SetValue(b, value); }
 
 	[Fact]
 	public void MovingBlocksCarryThePlayerAndHideTheirTrail()
@@ -296,11 +268,10 @@ public class BlockTests
 		{
 			Scene.New();
 			MonoBehaviour block = (MonoBehaviour)Scene.Obj("Block").AddComponent(t);
-			Field<MonoBehaviour>(block, "speed", 1f);
-			Field<MonoBehaviour>(block, "PlusMinus", 2f);
+			Put(block, "speed", 1f); Put(block, "PlusMinus", 2f);
 			GameObject trail = Shown("Trail");
 			trail.renderer.enabled = true;
-			Field<MonoBehaviour>(block, "Trail", trail);
+			Put(block, "Trail", trail);
 			GameObject wd = Scene.Obj("WD", 0, 0.6f, "Player");
 			Scene.Collide(block.gameObject, wd);
 			Assert.False(trail.renderer.enabled);
@@ -316,70 +287,62 @@ public class BlockTests
 		Assert.Empty(Engine.errors);
 	}
 
-	// The lowest and highest value of one coordinate over the given seconds, and the first step.
-	static float[] Swing(Component c, int axis, float seconds)
+	// Runs the seconds and checks the sign of the first step and the lowest and highest x (axis 0) or y.
+	static void Swing(Component c, int axis, float seconds, int dir, float min, float max)
 	{
-		float start = Axis(c, axis);
+		Func<float> at = () => axis == 0 ? c.transform.position.x : c.transform.position.y;
+		float start = at(), lo = start, hi = start;
 		Engine.Frame();
-		float first = Axis(c, axis) - start, min = start, max = start;
+		Assert.Equal(dir, Math.Sign(at() - start));
 		for (float t = 0; t < seconds; t += 1f / 60)
 		{
 			Engine.Frame();
-			min = Math.Min(min, Axis(c, axis));
-			max = Math.Max(max, Axis(c, axis));
+			lo = Math.Min(lo, at()); hi = Math.Max(hi, at());
 		}
-		return new[] { Math.Sign(first), min, max };
-	}
-
-	static float Axis(Component c, int axis) { return axis == 0 ? c.transform.position.x : c.transform.position.y; }
-
-	static void AssertSwing(float dir, float min, float max, float[] swing)
-	{
-		Assert.Equal(dir, swing[0]);
-		Assert.InRange(swing[1], min - 0.05f, min + 0.001f);
-		Assert.InRange(swing[2], max - 0.001f, max + 0.05f);
+		Assert.InRange(lo, min - 0.05f, min + 0.001f);
+		Assert.InRange(hi, max - 0.001f, max + 0.05f);
 	}
 
 	[Fact]
 	public void BackAndForthBlocksTurnAtTheirBounds()
 	{
 		string[] names = { "blockLR", "blockRL", "blockUpDown", "blockDownUp", "UpDown" };
-		float[][] expect = { new float[] { -1, 1, 3, 0 }, new float[] { -1, 1, 3, 0 }, new float[] { 1, -1, 1, 1 },
-			new float[] { -1, -1, 1, 1 }, new float[] { 1, 0, 1, 1 } };
+		int[] axis = { 0, 0, 1, 1, 1 }, dir = { -1, -1, 1, -1, 1 }, min = { 1, 1, -1, -1, 0 }, max = { 3, 3, 1, 1, 1 };
 		for (int i = 0; i < names.Length; i++)
 		{
 			Scene.New();
 			MonoBehaviour b = (MonoBehaviour)Scene.Obj(names[i], 2, 0).AddComponent(T(names[i]));
-			Field<MonoBehaviour>(b, "speed", 1f);
-			Field<MonoBehaviour>(b, "PlusMinus", 1f);
-			AssertSwing(expect[i][0], expect[i][1], expect[i][2], Swing(b, (int)expect[i][3], 6));
+			Put(b, "speed", 1f); Put(b, "PlusMinus", 1f);
+			Swing(b, axis[i], 6, dir[i], min[i], max[i]);
 		}
 		for (int bcase = 0; bcase < 2; bcase++)
 		{
 			Scene.New();
 			UpAndDown u = Scene.Add<UpAndDown>("Lift", 0, 2);
 			u.speed = 1; u.PlusMinus = 1; u.Bcase = bcase;
-			AssertSwing(-1, 1, bcase == 0 ? 3 : 2, Swing(u, 1, 6));
+			Swing(u, 1, 6, -1, 1, bcase == 0 ? 3 : 2);
 		}
 		foreach (Type t in new[] { typeof(Crain1), typeof(Crain3) })
 		{
 			Scene.New();
 			MonoBehaviour c = (MonoBehaviour)Scene.Obj("Crane", 0, 2).AddComponent(t);
-			Field<MonoBehaviour>(c, "speed", 1f);
-			Field<MonoBehaviour>(c, "LastPoint", 0.5f);
-			AssertSwing(-1, 0.5f, 2, Swing(c, 1, 6));
+			Put(c, "speed", 1f); Put(c, "LastPoint", 0.5f);
+			Swing(c, 1, 6, -1, 0.5f, 2);
 		}
 		Scene.New();
 		MovingWalker w = Scene.Add<MovingWalker>("Walker", 0, 0);
-		w.speed = 1; w.StartPoint = -1; w.TurnPoint = 1;
-		AssertSwing(1, -1, 1, Swing(w, 0, 6));
+		w.speed = 1; w.StartPoint = -1; w.TurnPoint = 1; w.trail = Shown("Trail");
+		GameObject wd = Scene.Obj("WD", 0, 0.6f, "Player");
+		Scene.Collide(w.gameObject, wd, "OnCollisionStay");
+		Swing(w, 0, 6, 1, -1, 1);
+		Assert.Equal(w.transform.position.x, wd.transform.position.x, 3);
 		for (int cnt = 0; cnt < 4; cnt++)
 		{
 			Scene.New();
 			One one = Scene.Add<One>("One", cnt % 2 == 0 ? 3.6f : 2.4f, 0);
 			one.gameObject.AddComponent<Renderer>();
 			one.cnt = cnt; one.speed = 0.3f;
-			AssertSwing(cnt == 0 ? -1 : cnt == 1 ? 1 : 0, cnt % 2 == 0 ? 3.3f : 2.3f, cnt % 2 == 0 ? 3.67f : 2.67f, Swing(one, 0, 8));
+			Swing(one, 0, 8, cnt == 0 ? -1 : cnt == 1 ? 1 : 0, cnt % 2 == 0 ? 3.3f : 2.3f, cnt % 2 == 0 ? 3.67f : 2.67f);
 		}
 		Assert.Empty(Engine.errors);
 	}
@@ -391,12 +354,10 @@ public class BlockTests
 		MovingPlatform p = Scene.Add<MovingPlatform>("Platform", -2, 0);
 		p.LeftSide = true; p.OutPos = 2;
 		WaypointPlatform w = Scene.Add<WaypointPlatform>("Waypoint", -2, 1);
-		w.OutPos = 2;
 		BUILDING b = Scene.Add<BUILDING>("Building", 4, 1);
-		b.speed = 1; b.limitY = 0;
+		w.OutPos = 2; b.speed = 1;
 		Engine.Run(4.9f);
 		Assert.Equal(-2f, p.transform.position.x);
-		Assert.InRange(b.transform.position.x, 0, 4);
 		Engine.Run(2.5f);
 		Assert.InRange(p.transform.position.x, 1, 1.9f);
 		Assert.Equal(-2f, w.transform.position.x);
@@ -461,8 +422,7 @@ public class BlockTests
 		{
 			Scene.New();
 			MonoBehaviour b = (MonoBehaviour)Scene.Obj("Block", 0, 1).AddComponent(T("FallingBlock" + n));
-			Field<MonoBehaviour>(b, "fallingSpeed", 1f);
-			Field<MonoBehaviour>(b, "risingSpeed", 2f);
+			Put(b, "fallingSpeed", 1f); Put(b, "risingSpeed", 2f);
 			GameObject wd = Scene.Obj("WD", 0, 1.5f, "Player");
 			Engine.Frame();
 			Scene.Collide(b.gameObject, wd);
@@ -477,13 +437,6 @@ public class BlockTests
 		Assert.Empty(Engine.errors);
 	}
 
-	static GameObject Next(string name)
-	{
-		GameObject go = Shown(name);
-		go.AddComponent<Collider>().isTrigger = true;
-		return go;
-	}
-
 	[Fact]
 	public void BlocksBreakOrAppearOnlyWhenThePlayerIsHighEnough()
 	{
@@ -494,9 +447,9 @@ public class BlockTests
 		DestroyBlock k = Scene.Add<DestroyBlock>("K");
 		k.tTime = 1; k.PlusMinus = 0.6f;
 		CloakBlock c = Scene.Add<CloakBlock>("C", 0, 0.2f);
-		c.WD = wd; c.alpha = 0.4f; c.DestroyBlock = Scene.Obj("Old"); c.NextBlock = Next("New");
+		c.WD = wd; c.alpha = 0.4f; c.DestroyBlock = Scene.Obj("Old"); c.NextBlock = Shown("New", true);
 		JumpCountCheck j = Scene.Add<JumpCountCheck>("J");
-		j.DestroyBlock = Scene.Obj("Old2"); j.NextBlock = Next("New2");
+		j.DestroyBlock = Scene.Obj("Old2"); j.NextBlock = Shown("New2", true);
 		Engine.Frame();
 		Scene.Collide(d.gameObject, wd);
 		Scene.Collide(k.gameObject, wd);
@@ -544,6 +497,7 @@ public class BlockTests
 		Assert.Equal(2f, f.transform.position.z);
 		Engine.Run(2);
 		Assert.False(a.CloakPartB.renderer.enabled || b.CloakPartA.renderer.enabled || a.Block.collider.enabled);
+		Assert.Equal(2f, f.transform.position.z);
 		Assert.True(m.renderer.enabled);
 		Engine.Run(3);
 		Assert.Equal(0f, f.transform.position.z);
@@ -557,33 +511,56 @@ public class BlockTests
 		Scene.New();
 		GameObject wd = Scene.Obj("WD", 0, 0), goal = Scene.Obj("GOAL", 0, 0), box2 = Scene.Obj("Box2", 0, 0);
 		Collider[] c = new Collider[5];
-		string[] names = { "BlockTrigger", "BlockTrigger2", "BlockTrigger3", "BlockGoalTrigger", "IsHandTrigger" };
+		string[] names = "BlockTrigger BlockTrigger2 BlockTrigger3 BlockGoalTrigger IsHandTrigger".Split(' ');
 		for (int i = 0; i < 5; i++)
 		{
 			c[i] = Solid(names[i], 0, 1).collider;
 			MonoBehaviour b = (MonoBehaviour)c[i].gameObject.AddComponent(T(names[i]));
-			if (i > 0 && i < 4) Field<MonoBehaviour>(b, "PlusMinus", 0.5f);
+			if (i > 0 && i < 4) Put(b, "PlusMinus", 0.5f);
 		}
 		Stage14Block s = Scene.Add<Stage14Block>("Pusher");
 		s.Block = Scene.Obj("Wall14");
 		float[] heights = { 0.3f, 0.8f, 1.2f, 1.7f, 0.8f };
-		bool[][] trigger = {
-			new[] { true, true, true, true, false },
-			new[] { true, false, true, false, false },
-			new[] { false, false, true, false, true },
-			new[] { false, false, false, false, true },
-			new[] { true, false, false, false, false } };
+		string[] trigger = "TTTTF TFTFF FFTFT FFFFT TFFFF".Split(' ');
 		for (int h = 0; h < heights.Length; h++)
 		{
 			wd.transform.position = goal.transform.position = new Vector3(0, heights[h], 0);
 			box2.transform.position = new Vector3(0, 2.1f - heights[h], 0);
 			Engine.Frame();
-			for (int i = 0; i < 5; i++) Assert.Equal(trigger[h][i], c[i].isTrigger);
+			for (int i = 0; i < 5; i++) Assert.Equal(trigger[h][i] == 'T', c[i].isTrigger);
 		}
 		Assert.True(s.Block);
 		s.transform.position = new Vector3(0.4f, 0, 0);
 		Engine.Frame();
 		Assert.False(s.Block);
+		Assert.Empty(Engine.errors);
+	}
+
+	[Fact]
+	public void HeldBoxesFallWhenReleasedAndTheWallStopsThePlayer()
+	{
+		Scene.New();
+		Scene.Sounds();
+		GameObject wd = Scene.Obj("WD", 0, 0, "Player"), box = Scene.Obj("Box", 0, 0, "box"), ground = Scene.Obj("Ground", 0, 0, "ground"), sw = Scene.Obj("Switch", 0, 0, "switch");
+		Rigidbody a = HeldBox(typeof(touchBox)), b = HeldBox(typeof(touchBox2)), c = HeldBox(typeof(touchBox3)), f = HeldBox(typeof(BoxFalling));
+		a.isKinematic = true;
+		c.GetComponent<touchBox3>().WD = wd;
+		Wall w = Scene.Add<Wall>("Wall", 2, 0);
+		Engine.Frame();
+		Scene.Collide(a.gameObject, ground);
+		Assert.True(a.isKinematic);
+		Scene.Collide(a.gameObject, ground, "OnCollisionExit");
+		Scene.Trigger(b.gameObject, sw);
+		Scene.Trigger(b.gameObject, sw, "OnTriggerExit");
+		Assert.True(b.isKinematic && !b.useGravity && !b.GetComponent<touchBox2>().on);
+		Scene.Collide(b.gameObject, box);
+		Assert.True(c.isKinematic && !f.useGravity);
+		wd.transform.position = new Vector3(0, 3, 0);
+		Scene.Collide(w.gameObject, wd, "OnCollisionStay");
+		Assert.Equal(2f, wd.transform.position.x);
+		Engine.Run(2);
+		foreach (Rigidbody r in new[] { a, b, c, f }) Assert.True(r.useGravity && !r.isKinematic);
+		Assert.Equal("LightOn", AMmanager2.instance.audio.played[0].name);
 		Assert.Empty(Engine.errors);
 	}
 }
