@@ -108,15 +108,23 @@ public static class Scene
 	// The main player WD with touchPlayer, its rigidbody and animation, and its four on-screen buttons.
 	public static touchPlayer Player(float x = 0, float y = 0)
 	{
-		touchPlayer p = Add<touchPlayer>("WD", x, y, "Player");
+		return Player<touchPlayer>(x, y);
+	}
+
+	// A player WD of controller T, with the on-screen buttons (Left, Right, Down, Jump, Joy) that T has.
+	public static T Player<T>(float x = 0, float y = 0) where T : MonoBehaviour
+	{
+		T p = Add<T>("WD", x, y, "Player");
 		p.gameObject.AddComponent<Rigidbody>();
 		p.gameObject.AddComponent<Animation>();
 		p.gameObject.AddComponent<Collider>();
-		p.LeftBtn = Button("Left", 0, 0);
-		p.RightBtn = Button("Right", 100, 0);
-		p.DownBtn = Button("Down", 500, 0);
-		p.JumpBtn = Button("Jump", 650, 0);
-		p.Joy = Button("Joy", 0, 120);
+		string[] fields = { "LeftBtn", "RightBtn", "DownBtn", "JumpBtn", "Joy" };
+		float[] px = { 0, 100, 500, 650, 0 }, py = { 0, 0, 0, 0, 120 };
+		for (int i = 0; i < fields.Length; i++)
+		{
+			FieldInfo f = typeof(T).GetField(fields[i]);
+			if (f != null) f.SetValue(p, Button(fields[i].Replace("Btn", ""), px[i], py[i]));
+		}
 		return p;
 	}
 }

@@ -1,24 +1,14 @@
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 
 // The slips mended in the gravity stages, the player controllers, stage select and the goal.
 public class SlipTests
 {
-	// A player of controller T named WD, with the on-screen buttons that T has, laid out as Scene.Player lays them.
+	// The sound banks and a player of controller T, one frame in.
 	static T Controller<T>() where T : MonoBehaviour
 	{
 		Scene.Sounds();
-		T c = Scene.Add<T>("WD", 0, 0, "Player");
-		c.gameObject.AddComponent<Rigidbody>();
-		c.gameObject.AddComponent<Animation>();
-		string[] names = { "LeftBtn", "RightBtn", "DownBtn", "JumpBtn", "Joy" };
-		float[] xs = { 0, 100, 500, 650, 0 };
-		for (int i = 0; i < names.Length; i++)
-		{
-			FieldInfo f = typeof(T).GetField(names[i]);
-			if (f != null) f.SetValue(c, Scene.Button(names[i], xs[i], i == 4 ? 120 : 0));
-		}
+		T c = Scene.Player<T>();
 		Engine.Frame();
 		return c;
 	}
