@@ -4,12 +4,6 @@ using Xunit;
 
 public class BlockTests
 {
-	static void TapAt(Camera c, float x, float y)
-	{
-		Scene.Touch(Scene.ScreenOf(c, x, y), TouchPhase.Began);
-		Scene.Touch(Scene.ScreenOf(c, x, y), TouchPhase.Ended);
-	}
-
 	static GameObject Solid(string name, float x, float y, string tag = "Untagged")
 	{
 		GameObject go = Scene.Obj(name, x, y, tag);
@@ -51,11 +45,11 @@ public class BlockTests
 		MonoBehaviour sprite = Sprite(typeof(FallingSprite));
 		Rigidbody box = HeldBox(typeof(FallingWhiteBox));
 		Engine.Frame();
-		TapAt(cam, -2, -1);
+		Scene.TapAt(cam, -2, -1);
 		Engine.Run(1);
 		Assert.Equal(0f, Row(sprite));
 		Assert.False(box.useGravity);
-		TapAt(cam, 2, 1);
+		Scene.TapAt(cam, 2, 1);
 		Assert.False(box.useGravity);
 		Engine.Run(0.25f);
 		Assert.True(box.useGravity);
@@ -77,7 +71,7 @@ public class BlockTests
 			MonoBehaviour s = Sprite(T("FallingSprite" + n));
 			Rigidbody own = HeldBox(T("FallingWhiteBox" + n)), first = HeldBox(typeof(FallingWhiteBox));
 			Engine.Frame();
-			TapAt(cam, 2, 1);
+			Scene.TapAt(cam, 2, 1);
 			Engine.Run(1);
 			Assert.True(own.useGravity);
 			Assert.Equal(0.75f, Row(s), 3);
@@ -125,7 +119,7 @@ public class BlockTests
 		MonoBehaviour sprite = Sprite(typeof(touchBlockSprite));
 		Rigidbody box = HeldBox(typeof(FallingWhiteBox));
 		Engine.Frame();
-		TapAt(Camera.main, 2, 1);
+		Scene.TapAt(Camera.main, 2, 1);
 		Engine.Run(0.9f);
 		Assert.Equal(2f, block.transform.position.y);
 		Assert.Equal(0.75f, Row(sprite), 3);
@@ -156,7 +150,7 @@ public class BlockTests
 			Sprite(typeof(touchBlockSprite));
 			Sprite(T(sprites[i]));
 			Engine.Frame();
-			TapAt(Camera.main, 2, 1);
+			Scene.TapAt(Camera.main, 2, 1);
 			Engine.Run(4);
 			Assert.Equal(0.4f, b.transform.position.y, 3);
 			Assert.Equal(2f, first.transform.position.y);

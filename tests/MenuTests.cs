@@ -19,8 +19,6 @@ public class MenuTests
 		music.gameObject.AddComponent<AudioSource>();
 	}
 
-	static Texture[] Tex(int n) => Enumerable.Range(0, n).Select(i => new Texture()).ToArray();
-
 	// n buttons (renderer and collider) ten to a row from (x, y), or only hidden renderers.
 	static GameObject[] Grid(int n, float x, float y, float z = 0, bool hit = true)
 	{
@@ -43,12 +41,7 @@ public class MenuTests
 		return b;
 	}
 
-	static void Tap(GameObject o)
-	{
-		Vector2 p = Scene.ScreenOf(cam, o.transform.position.x, o.transform.position.y);
-		Scene.Touch(p, TouchPhase.Began);
-		Scene.Touch(p, TouchPhase.Ended);
-	}
+	static void Tap(GameObject o) => Scene.TapAt(cam, o.transform.position.x, o.transform.position.y);
 
 	static void Hide(GameObject o)
 	{
@@ -81,8 +74,8 @@ public class MenuTests
 		m.ResetObject = Grid(3, -6, 0);
 		foreach (GameObject r in m.ResetObject) Hide(r);
 		m.LoadingView = Grid(2, 0, -4, 0, false);
-		m.OptionTexture = Tex(26);
-		m.Test = Tex(4);
+		m.OptionTexture = Scene.Textures(26);
+		m.Test = Scene.Textures(4);
 		Engine.Frame();
 		return m;
 	}
@@ -171,7 +164,7 @@ public class MenuTests
 		Menu(0, "Main");
 		MainSprite s = Scene.Add<MainSprite>("Sprite");
 		s.gameObject.AddComponent<Renderer>();
-		s.mainTexture = Tex(16);
+		s.mainTexture = Scene.Textures(16);
 		s.speed = 10;
 		MaingBg bg = Scene.Add<MaingBg>("Bg", 5.9f, 1.2f);
 		bg.transform.rotation = Quaternion.Euler(90, 180, 0);
@@ -196,7 +189,7 @@ public class MenuTests
 		T t = Scene.Add<T>("Movie");
 		t.gameObject.AddComponent<Renderer>();
 		dynamic d = t;
-		d.mainTexture = Tex(frames);
+		d.mainTexture = Scene.Textures(frames);
 		d.speed = 10f;
 		d.BG = Box(0, 0);
 		d.skip = Box(6, -4);
@@ -280,7 +273,7 @@ public class MenuTests
 		for (int i = 0; i < open; i++) PlayerPrefs.SetInt("Star" + i, stars[System.Math.Min(i, stars.Length - 1)]);
 		SavedData d = Scene.Add<SavedData>("SavedData");
 		d.TotalStarText = Scene.Add<GUIText>("Total");
-		d.StarTexture = Tex(4);
+		d.StarTexture = Scene.Textures(4);
 		d.MarkStar = Grid(60, 0, 0, 0, false);
 		StageTile t = Scene.Add<StageTile>("StageTile");
 		t.StageCount = 20;
@@ -299,9 +292,9 @@ public class MenuTests
 		t.TextOff = Grid(3, 0, 0, 0, false);
 		foreach (GameObject o in t.TextOff) o.renderer.enabled = true;
 		t.Began = new Texture();
-		t.TileColor = Tex(3);
-		t.NSColor = Tex(3);
-		t.SSColor = Tex(6);
+		t.TileColor = Scene.Textures(3);
+		t.NSColor = Scene.Textures(3);
+		t.SSColor = Scene.Textures(6);
 		Engine.Frame();
 		return t;
 	}

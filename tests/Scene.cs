@@ -82,6 +82,20 @@ public static class Scene
 		return new Vector2(Screen.width / 2f + (x - c.transform.position.x) / unit, Screen.height / 2f + (y - c.transform.position.y) / unit);
 	}
 
+	// A finger down and up on the world point (x, y) as camera c shows it, a frame each.
+	public static void TapAt(Camera c, float x, float y)
+	{
+		Touch(ScreenOf(c, x, y), TouchPhase.Began);
+		Touch(ScreenOf(c, x, y), TouchPhase.Ended);
+	}
+
+	public static Texture[] Textures(int n)
+	{
+		Texture[] t = new Texture[n];
+		for (int i = 0; i < n; i++) t[i] = new Texture();
+		return t;
+	}
+
 	// The physics engine's reports: a trigger or a collision between receiver and other.
 	public static void Trigger(GameObject receiver, GameObject other, string message = "OnTriggerEnter")
 	{

@@ -78,13 +78,6 @@ public class StageTests
 		return fx;
 	}
 
-	static Texture[] Tex(int n)
-	{
-		Texture[] t = new Texture[n];
-		for (int i = 0; i < n; i++) t[i] = new Texture();
-		return t;
-	}
-
 	static GameObject[] Objs(int n)
 	{
 		GameObject[] objs = new GameObject[n];
@@ -417,7 +410,7 @@ public class StageTests
 		pt.text1 = new Texture2D();
 		pt.text3 = new Texture2D();
 		PopStarScript ps = sc.PopStar.gameObject.AddComponent<PopStarScript>();
-		ps.starTexture = Tex(13);
+		ps.starTexture = Scene.Textures(13);
 		Engine.Frame();
 		StarCount.remainStar = 1;
 		StarCount.isPlay = true;
@@ -443,7 +436,7 @@ public class StageTests
 		gm.HelpCross = Objs(2);
 		StarTextureSetter sts = Scene.Add<StarTextureSetter>("Mark");
 		sts.gameObject.AddComponent<Renderer>();
-		sts.StarTexture = Tex(4);
+		sts.StarTexture = Scene.Textures(4);
 		Engine.Frame();
 		Assert.Same(sts.StarTexture[3], sts.renderer.material.mainTexture);
 		Object.Destroy(gm.Star[0]);
@@ -536,7 +529,7 @@ public class StageTests
 		RabitCount rc = Popup<RabitCount>("RabitCount");
 		rc.PopText.enabled = false;
 		PopRabit pr = rc.PopStar.gameObject.AddComponent<PopRabit>();
-		pr.starTexture = Tex(9);
+		pr.starTexture = Scene.Textures(9);
 		RestartTouchHandler rt = Popup<RestartTouchHandler>("Restart");
 		Stage11Exit e11 = Scene.Add<Stage11Exit>("Exit11");
 		Stage12Exit e12 = Scene.Add<Stage12Exit>("Exit12");
