@@ -67,14 +67,12 @@ public class StageTests
 		return p;
 	}
 
-	// An effect prefab under an inactive holder: only its clones run.
+	// An effect prefab, kept out of the scene: only its clones run.
 	static GameObject Effect()
 	{
-		GameObject fx = Scene.Obj("Effect");
+		GameObject fx = Engine.Prefab(Scene.Obj("Effect"));
 		fx.AddComponent<Renderer>();
 		fx.AddComponent<StarEffect>()._framePerSec = 10;
-		fx.transform.parent = Scene.Obj("Prefabs").transform;
-		fx.transform.parent.gameObject.SetActive(false);
 		return fx;
 	}
 
