@@ -16,9 +16,11 @@ namespace UnityEngine
 		// Exceptions thrown by the scripts' callbacks, logged as the engine logs them.
 		public static List<Exception> errors = new List<Exception>();
 
-		// Host: empties the scene and starts time, input and the recorded requests anew.
+		// Host: leaves the scene as a scene load does (every object destroyed, OnDestroy run), then
+		// starts time, input, the log and the recorded requests anew.
 		public static void Reset()
 		{
+			foreach (GameObject go in objects.ToArray()) DestroyNow(go);
 			objects.Clear();
 			coroutines.Clear();
 			destroys.Clear();

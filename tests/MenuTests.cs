@@ -49,13 +49,6 @@ public class MenuTests
 		o.collider.enabled = false;
 	}
 
-	// The scene is unloaded: every object is destroyed.
-	static void Leave()
-	{
-		foreach (GameObject go in (GameObject[])Object.FindObjectsOfType(typeof(GameObject))) Object.Destroy(go);
-		Engine.Frame();
-	}
-
 	static float[] Volumes() => new[] { am.audio.volume, AMmanager2.instance.audio.volume, music.audio.volume };
 
 	// 1. Title screen
@@ -112,9 +105,9 @@ public class MenuTests
 
 		Tap(m.OptionPrefab[4]);
 		Assert.False(m.OptionPrefab[1].renderer.enabled || m.OptionPrefab[1].collider.enabled || m.OptionPrefab[9].renderer.enabled);
-		Leave();
-		Assert.Equal(1, PlayerPrefs.GetInt("SD"));
 		Assert.Empty(Engine.errors);
+		Engine.Reset();
+		Assert.Equal(1, PlayerPrefs.GetInt("SD"));
 	}
 
 	[Fact]
@@ -211,9 +204,9 @@ public class MenuTests
 		Tap(m.BG);
 		Assert.True(m.Load[0].renderer.enabled && m.Load[1].renderer.enabled);
 		Assert.Equal("Menu", Application.requestedLevel);
-		Leave();
-		Assert.Equal(1, PlayerPrefs.GetInt("IntroCount"));
 		Assert.Empty(Engine.errors);
+		Engine.Reset();
+		Assert.Equal(1, PlayerPrefs.GetInt("IntroCount"));
 	}
 
 	static void Special<T>(int frames, string key, string stage) where T : MonoBehaviour
@@ -227,14 +220,14 @@ public class MenuTests
 		Assert.Same(m.mainTexture[frames - 1], m.renderer.material.mainTexture);
 		Tap(m.BG);
 		Assert.Equal(stage, Application.requestedLevel);
-		Leave();
+		Engine.Reset();
 		Assert.Equal(1, PlayerPrefs.GetInt(key));
 
 		m = Intro<T>(frames, key, 2);
 		Tap(m.skip);
 		Tap(m.skip);
 		Assert.Equal("Main", Application.requestedLevel);
-		Leave();
+		Engine.Reset();
 		Assert.Equal(2, PlayerPrefs.GetInt(key));
 		Assert.Empty(Engine.errors);
 	}
@@ -369,7 +362,7 @@ public class MenuTests
 		Assert.Same(t.NSColor[1], t.NS.renderer.material.mainTexture);
 		Tap(t.NS);
 		Assert.False(t.NS.renderer.enabled || t.NS.collider.enabled);
-		Leave();
+		Engine.Reset();
 		Assert.Equal(0, PlayerPrefs.GetInt("StarPoP"));
 	}
 
@@ -528,7 +521,7 @@ public class MenuTests
 		Scene.Tap(m.SoundKey);
 		Assert.Equal(On, Volumes());
 		Scene.Tap(m.SoundKey);
-		Leave();
+		Engine.Reset();
 		Assert.Equal(1, PlayerPrefs.GetInt("SD"));
 
 		m = Pause(1);
@@ -575,7 +568,7 @@ public class MenuTests
 		Assert.Equal(Off, Volumes());
 		Assert.True(music.audio.isPlaying && am.audio.isPlaying);
 		music.SoundOn();
-		Leave();
+		Engine.Reset();
 		Assert.Equal(0, PlayerPrefs.GetInt("SD"));
 	}
 
