@@ -349,6 +349,7 @@ public class MainBtn:MonoBehaviour{
 					
 					if(hit.collider.gameObject == OptionPrefab[8]){
 						SliteCnt= SliteCnt-1;
+						if(SliteCnt<0) SliteCnt = 0;
 						
 						OptionPrefab[8].renderer.material.mainTexture = OptionTexture[11];
 						OptionPrefab[8].renderer.material.SetTexture("_MainTex",OptionTexture[11]);

@@ -149,6 +149,7 @@ public class MenuTests
 		Assert.Equal("BatIntro", Replay(1, 1, 0, 3));
 		Assert.Equal("SpiderIntro", Replay(1, 1, 1, 4));
 		Assert.Equal("BatIntro", Replay(1, 1, 1, 3, 1));
+		Assert.Equal("Intro", Replay(0, 0, 0, 0, 1));
 	}
 
 	[Fact]
