@@ -31,7 +31,7 @@ public class GOAL:MonoBehaviour{
 			
 			touchMenu.Work = false;
 			
-			if(num == 0 && Application.loadedLevel > StageCount)
+			if(num == 0 && Application.loadedLevel > StageCount + (Application.loadedLevel < 22 ? 1 : 0))
 				StageCount=StageCount+1;
 			
 			if(num == 1 && Application.loadedLevel >=StageCount)
@@ -67,7 +67,7 @@ public class GOAL:MonoBehaviour{
 			GameObject obj = GameObject.Find("WD2");				
 			Destroy(obj);
 			
-			if(Application.loadedLevel > StageCount)
+			if(Application.loadedLevel > StageCount + (Application.loadedLevel < 22 ? 1 : 0))
 				StageCount=StageCount+1;
 			
 			PlayerPrefs.SetInt("OPEN", StageCount);

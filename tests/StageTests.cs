@@ -476,6 +476,22 @@ public class StageTests
 	}
 
 	[Fact]
+	public void GoalOpensOneStageOnTheFirstClearOnly()
+	{
+		foreach (var (level, open, opened) in new[] { (2, 0, 1), (2, 1, 1), (3, 1, 2), (21, 19, 20), (21, 20, 20), (22, 21, 22), (22, 22, 22) })
+		{
+			touchPlayer wd = Stage<touchPlayer>(0, level, "Stage");
+			PlayerPrefs.SetInt("OPEN", open);
+			GOAL goal = Scene.Add<GOAL>("Goal", 5);
+			Popup<StageClear>("StageClear");
+			Engine.Frame();
+			Scene.Trigger(goal.gameObject, wd.gameObject);
+			Assert.Equal(opened, PlayerPrefs.GetInt("OPEN"));
+			Assert.Empty(Engine.errors);
+		}
+	}
+
+	[Fact]
 	public void Stage20AndSpecialGoalsShowPopupAndSave()
 	{
 		touchPlayer wd = Stage<touchPlayer>(0, 21, "Stage20");
