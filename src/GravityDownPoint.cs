@@ -17,12 +17,17 @@ public class GravityDownPoint : MonoBehaviour {
 			On = false;
 			ReverseGravity.RotationZ1 = 0;
 			ReverseGravity.RotationZ2 = 0;
+			ReverseGravity.RotationY1 = 270;
+			ReverseGravity.RotationY2 = 90;
+			ReverseGravity.RotationX1 = 0;
+			ReverseGravity.RotationX2 = 0;
 			WD.transform.rotation = Quaternion.Euler(0,270,0);
 		}
 	}
 	
 	public void Update () {
 		if(On){
+			ReverseGravity.GravitySpeedX = 0;
 			ReverseGravity.GravitySpeedY = speed;
 		}
 	}

@@ -22,6 +22,10 @@ public class GravityUpPoint : MonoBehaviour
 
 			ReverseGravity.RotationZ1 = -180;
 			ReverseGravity.RotationZ2 = -180;
+			ReverseGravity.RotationY1 = 270;
+			ReverseGravity.RotationY2 = 90;
+			ReverseGravity.RotationX1 = 0;
+			ReverseGravity.RotationX2 = 0;
 
 			world.transform.rotation = UnityEngine.Quaternion.Euler(0,270,-180);
 		}
@@ -30,6 +34,9 @@ public class GravityUpPoint : MonoBehaviour
 	public void  Update()
 	{
 		if(On)
+		{
+			ReverseGravity.GravitySpeedX = 0;
 			ReverseGravity.GravitySpeedY = speed;
+		}
 	}
 }

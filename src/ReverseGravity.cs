@@ -54,6 +54,7 @@ public class ReverseGravity : MonoBehaviour
 		Moving = true;
 		hold = true;
 		GravitySpeedY = -9;
+		GravitySpeedX = 0;
 		RotationX1 = 0;
 		RotationY1 = 270;
 		RotationZ1 = 0;

@@ -287,8 +287,18 @@ public class StageTests
 		Assert.Equal(1f, rg.transform.up.x, 3);
 		Scene.Trigger(down.gameObject, rg.gameObject);
 		Engine.Run(0.6f);
-		Assert.Equal(-9f, Physics.gravity.y);
+		Assert.Equal(new Vector3(0, -9, 0), Physics.gravity);
+		Hold(2, Btn("LeftBtn"));
 		Assert.Equal(1f, rg.transform.up.y, 3);
+		Up(Btn("LeftBtn"));
+
+		Scene.Trigger(right.gameObject, rg.gameObject);
+		Engine.Run(0.9f);
+		Engine.Reset();
+		Scene.Sounds();
+		Player<ReverseGravity>();
+		Engine.Frame();
+		Assert.Equal(new Vector3(0, -9, 0), Physics.gravity);
 	}
 
 	[Fact]
