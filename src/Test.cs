@@ -13,7 +13,7 @@ void Update () {
   transform.Rotate(0, Input.GetAxis("Horizontal") * rotateSpeed, 0);
   Vector3 forward = transform.TransformDirection(Vector3.forward);
   float curSpeed = speed * Input.GetAxis("Vertical");
-  controller.SimpleMove(forward * speed * curSpeed);  
+  controller.SimpleMove(forward * curSpeed);  
 
 
   if (Input.GetButtonDown("Jump"))

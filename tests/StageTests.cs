@@ -360,13 +360,13 @@ public class StageTests
 
 		Test t = Scene.Add<Test>("Demo");
 		t.gameObject.AddComponent<CharacterController>();
-		t.speed = 1;
+		t.speed = 2;
 		t.rotateSpeed = 90;
 		t.bullet = Scene.Obj("Bullet");
 		Scene.Obj("respwan", 3, 4);
 		Keys(1, "right");
 		Keys(60, "up");
-		Assert.Equal(1f, t.transform.position.x, 1);
+		Assert.Equal(2f, t.transform.position.x, 1);
 		Keys(1, "space");
 		Assert.Equal(4f, GameObject.Find("Bullet(Clone)").transform.position.y);
 		Assert.Empty(Engine.errors);
