@@ -65,11 +65,11 @@ public class CameraFollow2 : MonoBehaviour {
 			moveFloat = CamSpeed;
 			transform.position = new Vector3(transform.position.x, Mathf.Lerp(transform.position.y,obj.transform.position.y,moveFloat), transform.position.z);
 		 	
-	   		if(transform.position.y > MinY)
-			transform.position = new Vector3(transform.position.x, MinY, transform.position.z);
-		 
-		 	if(transform.position.y < MaxY)
+	   		if(transform.position.y > MaxY)
 			transform.position = new Vector3(transform.position.x, MaxY, transform.position.z);
+		 
+		 	if(transform.position.y < MinY)
+			transform.position = new Vector3(transform.position.x, MinY, transform.position.z);
 		
 		}
 		}

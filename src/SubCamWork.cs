@@ -33,8 +33,8 @@ public class SubCamWork : MonoBehaviour {
 			
 			if (transform.position.x >  MaxX  ) {pos = transform.position; pos.x = MaxX; transform.position = pos;}
 			if (transform.position.x <  MinX ) {pos = transform.position; pos.x = MinX; transform.position = pos;}
-			if (transform.position.y >  MinY) {pos = transform.position; pos.y =  MinY; transform.position = pos;}
-			if (transform.position.y <  MaxY ) {pos = transform.position; pos.y = MaxY; transform.position = pos;}
+			if (transform.position.y >  MaxY) {pos = transform.position; pos.y =  MaxY; transform.position = pos;}
+			if (transform.position.y <  MinY ) {pos = transform.position; pos.y = MinY; transform.position = pos;}
 		
 		}
 	}

@@ -110,6 +110,16 @@ public class PuzzleTests
 			Assert.Equal(1f, cs.transform.position.y, 4);
 		}
 		Assert.Single(AMmanager2.instance.audio.played);
+
+		GameObject player = GameObject.Find("Player"), box = GameObject.Find("box");
+		Scene.Trigger(cs.gameObject, player);
+		Scene.Trigger(cs.gameObject, box);
+		Scene.Trigger(cs.gameObject, player, "OnTriggerExit");
+		Engine.Run(1);
+		Assert.Equal("BoxM", Tex(cs.Box));
+		Scene.Trigger(cs.gameObject, box, "OnTriggerExit");
+		Engine.Frame();
+		Assert.Equal("whiteMaterial", Tex(cs.Box));
 		Assert.Empty(Engine.errors);
 	}
 
@@ -335,7 +345,7 @@ public class PuzzleTests
 		Assert.Empty(Engine.errors);
 	}
 
-	// Job 19: CameraFollow2 starts following x once WD leaves the start area and keeps inside MinX..MaxX; y follows past lastY within its two bounds; the simple camera and FollowTransform track always.
+	// Job 19: CameraFollow2 starts following x once WD leaves the start area and keeps inside MinX..MaxX; y follows past lastY and keeps inside MinY..MaxY; the simple camera and FollowTransform track always.
 	[Fact]
 	public void FreeCamerasFollowWithinBoundsAndFollowTransformCopiesTarget()
 	{
@@ -343,7 +353,7 @@ public class PuzzleTests
 		GameObject wd = Scene.Obj("WD", 0, 0, "Player");
 		CameraFollow2 c2 = Scene.Add<CameraFollow2>("Cam2", 0, 1);
 		c2.CamSpeed = 1; c2.startX = 1; c2.lastX = -1; c2.startY = -1; c2.lastY = 3;
-		c2.MinX = -2; c2.MaxX = 4; c2.MinY = 5; c2.MaxY = 1;
+		c2.MinX = -2; c2.MaxX = 4; c2.MinY = 1; c2.MaxY = 5;
 		CameraFollowSimple cs = Scene.Add<CameraFollowSimple>("Cam", 0, 0);
 		cs.moveFloat = 0.5f;
 		FollowTransform ft = Scene.Add<FollowTransform>("Shadow");
@@ -368,6 +378,9 @@ public class PuzzleTests
 		wd.transform.position = new Vector3(0, 9, 0);
 		Engine.Frame();
 		Assert.Equal(5f, c2.transform.position.y);
+		wd.transform.position = new Vector3(0, -3, 0);
+		Engine.Frame();
+		Assert.Equal(1f, c2.transform.position.y);
 		Assert.Empty(Engine.errors);
 	}
 

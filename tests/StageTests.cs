@@ -310,6 +310,8 @@ public class StageTests
 		gm.enabled = false;
 		SubCamWork sub = Scene.Add<SubCamWork>("SubCam");
 		sub.MaxX = 10;
+		sub.MinY = -1;
+		sub.MaxY = 1;
 		sub.CamSpeed = 1;
 		Scene.Add<JumpCountReset>("Reset").JumpBtn = wd.JumpBtn;
 		CamSwitch cs = Scene.Add<CamSwitch>("Switch");
@@ -333,6 +335,7 @@ public class StageTests
 		Hold(30, wd.RightBtn);
 		Assert.Equal(2.58f, gm.transform.position.x, 2);
 		Assert.Equal(2.58f, sub.transform.position.x, 2);
+		Assert.Equal(0f, sub.transform.position.y, 2);
 
 		Scene.Tap(wd.JumpBtn);
 		Scene.Trigger(cs.gameObject, gm.gameObject);
