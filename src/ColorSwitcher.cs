@@ -33,21 +33,25 @@ public class ColorSwitcher : MonoBehaviour {
 	public GameObject Head;
 	
 	public float speed;
+	private int onSwitch;
 
 	public void OnTriggerEnter(Collider col) {
 		if(col.gameObject.tag=="Player") {
 			change=false;
+			onSwitch++;
 			AMmanager2.instance.SoundPlay(0);
 		}
-		if(col.gameObject.tag=="box")
+		if(col.gameObject.tag=="box") {
 			change=false;
+			onSwitch++;
+		}
 	}
 
 	public void OnTriggerExit(Collider col) {
 		if(col.gameObject.tag=="Player")
-			change=true;
+			change=--onSwitch==0;
 		if(col.gameObject.tag=="box")
-			change=true;
+			change=--onSwitch==0;
 	}
 
 	public void Update () {

@@ -11,12 +11,14 @@ public class GateOnOff : MonoBehaviour {
 
 	public GameObject GateBottom;
 	public GameObject GateMid;
+	private int onSwitch;
 
 	public void OnTriggerEnter(Collider col)
 	{
 		if (col.gameObject.tag == "Player" || col.gameObject.tag == "box")
 		{
 			OnOff = true;
+			onSwitch++;
 			AMmanager2.instance.SoundPlay(0);
 			AMmanager2.instance.SoundPlay(1);
 		}
@@ -25,7 +27,7 @@ public class GateOnOff : MonoBehaviour {
 	public void OnTriggerExit(Collider col)
 	{
 		if (col.gameObject.tag == "Player" || col.gameObject.tag == "box")
-			OnOff = false;
+			OnOff = --onSwitch > 0;
 	}
 
 	void Start () {

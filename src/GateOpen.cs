@@ -6,10 +6,12 @@ public class GateOpen : MonoBehaviour {
 	public float GateBottomPos;
 	public float speed;
 	public GameObject GateBottom;
+	private int onSwitch;
 
 	public void OnTriggerEnter(Collider col){
 		if(col.gameObject.tag=="Player" || col.gameObject.tag=="box"){
 			OnOff=true;
+			onSwitch++;
 
 			AMmanager2.instance.SoundPlay(0);
 			AMmanager2.instance.SoundPlay(1);
@@ -18,7 +20,7 @@ public class GateOpen : MonoBehaviour {
 	}
 	public void OnTriggerExit(Collider col){
 		if(col.gameObject.tag=="Player" || col.gameObject.tag=="box")
-			OnOff=false;
+			OnOff=--onSwitch>0;
 	}
 
 	public void Start () {

@@ -450,6 +450,8 @@ public class TrapTests
 		Assert.Equal(1f, mid.transform.position.y);
 		Scene.Trigger(on.gameObject, wd.gameObject);
 		Scene.Trigger(open.gameObject, Scene.Obj("box", 0, 1, "box"));
+		Scene.Trigger(on.gameObject, GameObject.Find("box"));
+		Scene.Trigger(open.gameObject, wd.gameObject);
 		Engine.Run(2);
 		Assert.Equal(2f, mid.transform.position.y, 4);
 		Assert.Equal(1.8f, bottom.transform.position.y, 4);
@@ -458,6 +460,11 @@ public class TrapTests
 		Assert.Equal(0.455f, open.transform.position.y, 4);
 		Scene.Trigger(on.gameObject, wd.gameObject, "OnTriggerExit");
 		Scene.Trigger(open.gameObject, GameObject.Find("box"), "OnTriggerExit");
+		Engine.Run(2);
+		Assert.Equal(2f, mid.transform.position.y, 4);
+		Assert.Equal(-1.3f, low.transform.position.y, 4);
+		Scene.Trigger(on.gameObject, GameObject.Find("box"), "OnTriggerExit");
+		Scene.Trigger(open.gameObject, wd.gameObject, "OnTriggerExit");
 		Engine.Run(2);
 		Assert.Equal(1f, mid.transform.position.y);
 		Assert.Equal(0f, bottom.transform.position.y);
