@@ -12,14 +12,18 @@ public class CloakingBlock : MonoBehaviour {
 	public GameObject CloakPartB;
 	
 	public GameObject Block;
+	
+	private int touches;
 
 public virtual IEnumerator OnCollisionEnter( Collision col  )
 {
 	if( col.gameObject.tag == "Player" )
 	{
 		num = true;
+		touches++;
 		yield return new WaitForSeconds( 2 );
-		num = false;
+		if( --touches == 0 )
+			num = false;
 	}
 }
 

@@ -9,6 +9,8 @@ public class FallingCloakBlock : MonoBehaviour {
 	public bool Falling;
 	
 	public float StartZ;
+	
+	private bool resetting;
 
 public virtual IEnumerator OnCollisionEnter( Collision col  )
 {
@@ -34,7 +36,8 @@ public virtual void Update()
 		fallenPos = this.transform.position;
 		fallenPos.z = fallenZ;
 		this.transform.position = fallenPos;
-		StartCoroutine(Reset());
+		if( !resetting )
+			StartCoroutine(Reset());
 	}
 	
 	
@@ -42,12 +45,14 @@ public virtual void Update()
 
 public virtual IEnumerator Reset()
 {
+	resetting = true;
 	yield return new WaitForSeconds(5);
 	float resetZ = StartZ;
 	Vector3 resetPos = this.transform.position;
 	resetPos.z = resetZ;
 	this.transform.position = resetPos;
 	Falling = false;
+	resetting = false;
 }
 
 public virtual void Main()

@@ -18,6 +18,7 @@ public class SuperIconAni : MonoBehaviour
 	private Vector2 _texOffset;
 	public int i;
 	public bool StopAni;
+	private bool _resting;
 	public SuperIconAni()
 	{
 		this.StopAni = true;
@@ -49,7 +50,7 @@ public class SuperIconAni : MonoBehaviour
 				this.StopAni = false;
 			}
 		}
-		else
+		else if (!this._resting)
 		{
 			this.StartCoroutine(this.Reset());
 		}
@@ -57,7 +58,9 @@ public class SuperIconAni : MonoBehaviour
 
 	public virtual IEnumerator Reset()
 	{
+		this._resting = true;
 		yield return new WaitForSeconds((float)2);
+		this._resting = false;
 		this.StopAni = true;
 	}
 }

@@ -496,6 +496,16 @@ public class BlockTests
 		Engine.Run(3);
 		Assert.Equal(0f, f.transform.position.z);
 		Assert.False(m);
+
+		Scene.Collide(a.gameObject, wd);
+		Scene.Collide(f.gameObject, wd);
+		Engine.Run(1);
+		Scene.Collide(a.gameObject, wd);
+		Engine.Run(1.5f);
+		Assert.True(a.Block.collider.enabled);
+		Assert.Equal(2f, f.transform.position.z);
+		Engine.Run(0.6f);
+		Assert.False(a.Block.collider.enabled);
 		Assert.Empty(Engine.errors);
 	}
 

@@ -228,7 +228,7 @@ public class MiscTests
 	{
 		Scene.New();
 		SuperIconAni icon = Sheet<SuperIconAni>("SuperIcon", 10);
-		float[] y = new float[30];
+		float[] y = new float[60];
 		for (int k = 0; k < y.Length; k++)
 		{
 			Engine.Frame(0.1f);
@@ -238,6 +238,7 @@ public class MiscTests
 		Assert.Equal(new[] { 0.2f, 0.4f, 0.6f, 0.8f, 0f }, y[..5], (a, b) => Math.Abs(a - b) < 1e-5f);
 		Assert.All(y[4..24], v => Assert.Equal(0f, v));
 		Assert.Contains(0.2f, y[24..]);
+		Assert.All(y[31..51], v => Assert.Equal(0f, v));
 		Assert.Empty(Engine.errors);
 	}
 
