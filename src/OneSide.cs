@@ -107,7 +107,7 @@ public class OneSide : MonoBehaviour
 								jumpPress=0;
 								 JumpBtn.texture = JumpBtn_ori;
 							}
-							if (DownBtn.HitTest(myTouch.position)&&jumpCount==0){
+							if (DownBtn.HitTest(myTouch.position)){
 								sitPress=0;
 								 DownBtn.texture = DownBtn_ori;
 								 animation.Play("run");

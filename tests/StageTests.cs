@@ -235,6 +235,13 @@ public class StageTests
 		Engine.Run(1f);
 		Assert.False(aniSpring.IsAnimating);
 		Assert.Equal(x - 1.2f, os.transform.position.x, 1);
+
+		Scene.Tap(Btn("JumpBtn"));
+		Scene.Tap(Btn("DownBtn"));
+		Scene.Collide(os.gameObject, Scene.Obj("Ground", 0, -1, "ground"));
+		Scene.Tap(Btn("JumpBtn"));
+		Assert.Equal(1, os.jumpCount);
+		Assert.Equal(1.2f, os.speed);
 	}
 
 	[Fact]
