@@ -145,14 +145,14 @@ public void Update () {
 					
 					boxState = boxState+1;
 					
-					if(2*jumpCount+1 != 0){
+					if(jumpCount == 1){
 						jumpState = 1;
 						AMmanager.instance.SoundPlay(0);
 						currentState = playerState11.JUMP;
 						CharacterState(currentState);
 						animation.Play ("jump");
 					}
-					if(2*jumpCount != 0){
+					if(jumpCount > 1){
 						jumpState = 2;
 						AMmanager.instance.SoundPlay(1);
 						currentState = playerState11.JUMP;
@@ -292,13 +292,13 @@ public void Update () {
 	if (Input.GetButtonDown ("Jump")) {
 		jumpCount++;
 		boxState = boxState+1;
-		if(2*jumpCount+1 != 0){
+		if(jumpCount == 1){
 			jumpState = 1;
 			currentState = playerState11.JUMP;
 			CharacterState(currentState);
 			animation.Play ("jump");
 		}
-		if(2*jumpCount != 0){
+		if(jumpCount > 1){
 			jumpState = 2;
 			currentState = playerState11.JUMP;
 			CharacterState(currentState);

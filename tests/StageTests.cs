@@ -206,7 +206,10 @@ public class StageTests
 
 		UnlimitJump uj = Stage<UnlimitJump>();
 		Scene.Tap(Btn("JumpBtn"));
+		Assert.Equal("jump", uj.animation.playing);
+		Assert.Equal("Jump", Played("AMmanager"));
 		Scene.Tap(Btn("JumpBtn"));
+		Assert.Equal("djump", uj.animation.playing);
 		uj.rigidbody.velocity = Vector3.zero;
 		Scene.Tap(Btn("JumpBtn"));
 		Assert.Equal(3, uj.jumpCount);
@@ -216,6 +219,10 @@ public class StageTests
 		Engine.Frame();
 		Assert.Equal(2, uj.runState);
 		Assert.Equal(4, uj.jumpCount);
+		Scene.Collide(uj.gameObject, Scene.Obj("Ground", 0, -1, "ground"));
+		Keys(1, "space");
+		Assert.Equal(1, uj.jumpState);
+		Assert.Equal("jump", uj.animation.playing);
 		Assert.Empty(Engine.errors);
 	}
 
