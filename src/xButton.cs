@@ -115,7 +115,7 @@ public class xButton :MonoBehaviour
                        PromoTextures[currentIndex].enabled = true ;        // 気將設定視窗按鈕貼上
                     }
                     MainButton.texture = PRimg[0] ;        // 気將主按鈕回復
-                }else if(PromoTextures[0].HitTest(touch.position)){    // 気點擊畫面滿足選項按鈕，且為Ended狀態。
+                }else if(PromoTextures[0].enabled && PromoTextures[0].HitTest(touch.position)){    // 気點擊畫面滿足選項按鈕，且為Ended狀態。
                    Application.OpenURL("http://promo.example/");
                    PromoTextures[0].texture = PRimg[3];            // 気變更按鈕圖片為未按下時
                 }else if(PromoTextures[1].HitTest(touch.position)){   // 気點擊畫面滿足BUy按鈕，且為Ended狀態。

@@ -306,6 +306,7 @@ public class MiscTests
 		Scene.Touch(Scene.At(x.PromoTextures[1]), TouchPhase.Ended);
 		Assert.Same(x.PRimg[5], option.texture);
 		Assert.All(x.PromoTextures, t => Assert.False(t.enabled));
+		Scene.Tap(option);
 		Assert.Null(Application.openedURL);
 
 		Texture kept = x.PRimg[6];
