@@ -20,6 +20,7 @@ public class aDrawCalls : MonoBehaviour {
 		Renderer i;
 		
 		foreach (GameObject a in allObjects) {
+			if (!a) continue;
 			i = (Renderer)a.GetComponent(typeof(Renderer));
 			if (i && i.isVisible) {
 				drawcalls ++;
