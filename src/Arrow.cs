@@ -49,13 +49,13 @@ public class Arrow : MonoBehaviour {
             transform.position = transform.position = new Vector3(transform.position.x + speed * Time.deltaTime, transform.position.y, transform.position.z);
             if (transform.position.x > OutPos) {
                 transform.position = transform.position = new Vector3(StartPosX, transform.position.y, transform.position.z);
-                speed = UnityEngine.Random.Range((int)1, (int)2);
+                speed = UnityEngine.Random.Range(1f, 2f);
             }
         }else {
             transform.position = transform.position = new Vector3(transform.position.x - speed * Time.deltaTime, transform.position.y, transform.position.z);
             if (transform.position.x < OutPos) {
                 transform.position = transform.position = new Vector3(StartPosX, transform.position.y, transform.position.z);
-                speed = UnityEngine.Random.Range((int)1, (int)2);
+                speed = UnityEngine.Random.Range(1f, 2f);
             }
         }
         }

@@ -188,8 +188,8 @@ public class TrapTests
 		Near(2, s[0].y);
 		Near(-2, s[1].x);
 		Near(2, s[1].y);
-		Assert.Equal(1f, right.speed);
-		Assert.Equal(1f, left.speed);
+		Assert.InRange(right.speed, 1f, 2f);
+		Assert.InRange(left.speed, 1f, 2f);
 
 		right.transform.position = new Vector3(0, 0, 0);
 		Scene.Trigger(right.gameObject, Scene.Obj("MV", 0, 0, "MV"));
