@@ -181,7 +181,7 @@ public class GravityPlayer : MonoBehaviour
 				}
 			}
 			
-			if(touch.phase==TouchPhase.Ended && hold == holdOn)
+			if((touch.phase==TouchPhase.Ended || touch.phase==TouchPhase.Canceled) && hold == holdOn)
 				if(RightBtn.HitTest(touch.position) || LeftBtn.HitTest(touch.position)) runState = 0;
 			index = index + 1;
 		}
@@ -283,7 +283,7 @@ public class GravityPlayer : MonoBehaviour
 
 		if(lastX == transform.position.x && jumpCount == 0 && upDownState==0)
 		{
-			if(!animation.IsPlaying("run") || animation.IsPlaying("jump") || animation.IsPlaying("djump"))
+			if(!animation.IsPlaying("run") && !animation.IsPlaying("jumpDown") && !animation.IsPlaying("djumpDown") || animation.IsPlaying("jump") || animation.IsPlaying("djump"))
 			{
 				animation.Play("rest");
 				animation["rest"].speed = 0.3f;

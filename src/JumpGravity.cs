@@ -292,7 +292,7 @@ public class JumpGravity : MonoBehaviour
             }
 
             // When ended value is true 
-            if (touch.phase == TouchPhase.Ended && hold == touchCheck)
+            if ((touch.phase == TouchPhase.Ended || touch.phase == TouchPhase.Canceled) && hold == touchCheck)
             {
 
                 if ( DownBtn.HitTest(touch.position))
@@ -484,7 +484,7 @@ public class JumpGravity : MonoBehaviour
 
         if (lastX == transform.position.x && jumpCount == 0 && upDownState == 0)
         {
-            if (!animation.IsPlaying("run")|| animation.IsPlaying("jump") || animation.IsPlaying("djump"))
+            if (!animation.IsPlaying("run") && !animation.IsPlaying("jumpDown") && !animation.IsPlaying("djumpDown")|| animation.IsPlaying("jump") || animation.IsPlaying("djump"))
             {
                 animation.Play("rest");
                 animation["rest"].speed = 0.3f;

@@ -190,7 +190,7 @@ public class PlayerController : MonoBehaviour {
 					Joy.texture = LeftBtn_press;
 				}
 			}
-			if(touch.phase == TouchPhase.Ended && hold == true) {
+			if((touch.phase == TouchPhase.Ended || touch.phase == TouchPhase.Canceled) && hold == true) {
 				if(DownBtn.HitTest(touch.position)) {
 					DownBtn.texture = DownBtn_Ori;
 					currentState = playerState24.UP;
@@ -289,7 +289,7 @@ public class PlayerController : MonoBehaviour {
 		}
 		
 		if(lastX == transform.position.x && jumpCount == 0 && upDownState == 0) {
-			if(!animation.IsPlaying("run") || animation.IsPlaying("jump") || animation.IsPlaying("djump")) {
+			if(!animation.IsPlaying("run") && !animation.IsPlaying("jumpDown") && !animation.IsPlaying("djumpDown") || animation.IsPlaying("jump") || animation.IsPlaying("djump")) {
 				animation.Play("rest");
 				animation["rest"].speed = 0.3f;
 			}

@@ -311,7 +311,7 @@ public class PlayerController2 : MonoBehaviour {
 			
 			// Releasing Down stands the player up. Releasing a run button resets the pad texture,
 			// clears runState and stops the sound.
-			if(touch.phase == TouchPhase.Ended && hold == aa) {
+			if((touch.phase == TouchPhase.Ended || touch.phase == TouchPhase.Canceled) && hold == aa) {
 
 				if(DownBtn.HitTest(touch.position) ) {
 					
@@ -375,7 +375,7 @@ public class PlayerController2 : MonoBehaviour {
 					animation.Play ("run");}
 			}
 			
-			if(jumpCount==0 &&  upDownState==1 && boxState==0){
+			if(jumpCount==0 &&  upDownState==1){
 				speed = 0.35f;
 				animation.Play("sRun");
 				animation["sRun"].speed = 0.5f;
@@ -448,7 +448,7 @@ public class PlayerController2 : MonoBehaviour {
 			// lastX still holds the previous frame's x. So this runs when x did not change since
 			// last frame and the player is on the ground, standing and without run input; rest
 			// then plays at 0.3 speed.
-			if(!animation.IsPlaying("run") || animation.IsPlaying("jump") || animation.IsPlaying("djump")){
+			if(!animation.IsPlaying("run") && !animation.IsPlaying("jumpDown") && !animation.IsPlaying("djumpDown") || animation.IsPlaying("jump") || animation.IsPlaying("djump")){
 				animation.Play ("rest");
 				animation["rest"].speed = 0.3f;
 			}

@@ -293,7 +293,7 @@ public class ReverseGravity : MonoBehaviour
 				}
 			}
 			
-			if(touch.phase==TouchPhase.Ended && hold == holdOn)
+			if((touch.phase==TouchPhase.Ended || touch.phase==TouchPhase.Canceled) && hold == holdOn)
 			{
 				if(DownBtn.HitTest(touch.position))
 				{
@@ -455,7 +455,7 @@ public class ReverseGravity : MonoBehaviour
 		
 		if(lastX == transform.position.x && jumpCount == 0 && upDownState==0)
 		{
-			if(!animation.IsPlaying("run") || animation.IsPlaying("jump") || animation.IsPlaying("djump"))
+			if(!animation.IsPlaying("run") && !animation.IsPlaying("jumpDown") && !animation.IsPlaying("djumpDown") || animation.IsPlaying("jump") || animation.IsPlaying("djump"))
 			{
 				animation.Play("rest");
 				animation["rest"].speed = 0.3f;

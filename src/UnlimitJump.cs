@@ -263,7 +263,7 @@ public void Update () {
 			}
 		}
 
-		if(touch.phase == TouchPhase.Ended)
+		if(touch.phase == TouchPhase.Ended || touch.phase == TouchPhase.Canceled)
 			if(hold == true)
 			{
 				if(DownBtn.HitTest(touch.position))
@@ -396,7 +396,7 @@ public void Update () {
 			animation.Stop();
 		
 	if(lastX == transform.position.x && jumpCount == 0 && upDownState == 0){
-		if(!animation.IsPlaying("run") || animation.IsPlaying("jump") || animation.IsPlaying("djump")){
+		if(!animation.IsPlaying("run") && !animation.IsPlaying("jumpDown") && !animation.IsPlaying("djumpDown") || animation.IsPlaying("jump") || animation.IsPlaying("djump")){
 			animation.Play ("rest");
 			animation["rest"].speed = 0.30f;
 		}

@@ -382,7 +382,7 @@ public class touchPlayer : MonoBehaviour
 					}
 				}
 			}
-			if (touch.phase == TouchPhase.Ended)
+			if (touch.phase == TouchPhase.Ended || touch.phase == TouchPhase.Canceled)
 			{
 				if (touchPlayer.hold)
 				{
@@ -571,7 +571,7 @@ public class touchPlayer : MonoBehaviour
 		}
 		if (this.lastX == this.transform.position.x && this.jumpCount == 0 && this.upDownState == 0)
 		{
-			if (!this.animation.IsPlaying("run") || this.animation.IsPlaying("jump") || this.animation.IsPlaying("djump") || this.animation.IsPlaying("sRun"))
+			if (!this.animation.IsPlaying("run") && !this.animation.IsPlaying("jumpDown") && !this.animation.IsPlaying("djumpDown") || this.animation.IsPlaying("jump") || this.animation.IsPlaying("djump") || this.animation.IsPlaying("sRun"))
 			{
 				this.animation.Play("rest");
 				this.animation["rest"].speed = 0.3f;
