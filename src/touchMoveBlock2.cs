@@ -37,6 +37,7 @@ public class touchMoveBlock2 : MonoBehaviour {
 				}
 				break;
 				
+				case TouchPhase.Canceled:
 				case TouchPhase.Ended:
 				canMove = false;
 				break;
