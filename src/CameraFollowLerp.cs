@@ -17,6 +17,7 @@ public class CameraFollowLerp : MonoBehaviour {
 
 	public void Update () {
 		GameObject player = GameObject.Find("WD");
+		if(player == null) return;
 		if(player.transform.position.x != 0)
 			Moving = true;
 		if(player.transform.position.x <= 2.5f && player.transform.position.x >= -2.5f) {
@@ -32,6 +33,7 @@ public class CameraFollowLerp : MonoBehaviour {
 		
 		// Move towards the target position
 		GameObject player = GameObject.Find("WD");
+		if(player == null) return;
 		if(Moving == X_axis) {
 			moveFloat += Time.deltaTime * 0.1f;
 			transform.position = new Vector3(Mathf.Lerp(this.transform.position.x, player.transform.position.x, moveFloat), 1, -1);

@@ -13,7 +13,8 @@ public class Sly : MonoBehaviour {
 	public IEnumerator OnTriggerEnter(Collider col){
 		if(col.gameObject.tag=="Player"){
 			yield return new WaitForSeconds(5);
-			AMmanager2.instance.SoundPlay(1);
+			if(Working)
+				AMmanager2.instance.SoundPlay(1);
 		}
 	}
 	public void OnTriggerStay(Collider col){

@@ -26,7 +26,7 @@ public class WarpEffect : MonoBehaviour {
  _accumTimeAterUpdate += Time.deltaTime;
  if (_accumTimeAterUpdate < _updateTime)
  return;
- _currentFrame = (_currentFrame + 1) % 9;
+ _currentFrame = (_currentFrame + 1) % 8;
  _texOffset.y = _currentFrame * 0.125f;
  _material.SetTextureOffset("_MainTex", _texOffset);
  _accumTimeAterUpdate = 0;

@@ -61,8 +61,8 @@ public class touchDrag : MonoBehaviour {
                 {
                     canMove = true;
                     (this.GetComponent<touchPlayer>()).enabled = false;
-                    // MotionCnt 1 marks a drag in progress, so the Ended branch acts only after a
-                    // drag. Touching "ground" sets it back to 0.
+                    // MotionCnt 1 marks a drag in progress, so the Ended branch acts only once after
+                    // a drag. Ending the drag or touching "ground" sets it back to 0.
                     MotionCnt = 1;
                 }
             }
@@ -81,6 +81,7 @@ public class touchDrag : MonoBehaviour {
                 if(MotionCnt ==1)
             {
                     canMove = false;
+                    MotionCnt = 0;
                     (this.GetComponent<touchPlayer>()).enabled = true;
                 this.animation.Play("Jump");
             }

@@ -74,10 +74,8 @@ public void Update () {
 int touchCount = Input.touchCount;
 	GameObject PD =  GameObject.Find("WD");
 
-	// GetKey is true on every frame the key is held, so holding n or m loads the next or previous
-	// build index again on each frame.
-	if (Input.GetKey("n")) Application.LoadLevel(Application.loadedLevel +1);
-		if (Input.GetKey("m")) Application.LoadLevel(Application.loadedLevel -1);
+	if (Input.GetKeyDown("n")) Application.LoadLevel(Application.loadedLevel +1);
+		if (Input.GetKeyDown("m")) Application.LoadLevel(Application.loadedLevel -1);
 
 
 		// Only touch 0 is read, so other fingers never press menu buttons.
