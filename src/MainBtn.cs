@@ -271,6 +271,7 @@ public class MainBtn:MonoBehaviour{
 						ResetObject[1].renderer.material.SetTexture("_MainTex", OptionTexture[22]);
 						
 						PlayerPrefs.DeleteAll();
+						IntroCount = IntroSuper = IntroBat = IntroSpider = SliteCnt = 0;
 					}
 					
 					if(hit.collider.gameObject == ResetObject[2]){
@@ -317,8 +318,8 @@ public class MainBtn:MonoBehaviour{
 						}
 						
 						if(SliteCnt == 3){
-							OptionPrefab[9].renderer.material.mainTexture = OptionTexture[14];
-							OptionPrefab[9].renderer.material.SetTexture("_MainTex",OptionTexture[14]);
+							OptionPrefab[9].renderer.material.mainTexture = OptionTexture[15];
+							OptionPrefab[9].renderer.material.SetTexture("_MainTex",OptionTexture[15]);
 								
 							Application.LoadLevel("SpiderIntro");
 						}
