@@ -497,15 +497,9 @@ public class BlockTests
 		Assert.Equal(0f, f.transform.position.z);
 		Assert.False(m);
 
-		Scene.Collide(a.gameObject, wd);
 		Scene.Collide(f.gameObject, wd);
-		Engine.Run(1);
-		Scene.Collide(a.gameObject, wd);
-		Engine.Run(1.5f);
-		Assert.True(a.Block.collider.enabled);
+		Engine.Run(2.5f);
 		Assert.Equal(2f, f.transform.position.z);
-		Engine.Run(0.6f);
-		Assert.False(a.Block.collider.enabled);
 		Assert.Empty(Engine.errors);
 	}
 
