@@ -34,7 +34,7 @@ public class BlockTests
 		return r;
 	}
 
-	// Job 14
+	// Tap switches and falling boxes.
 	[Fact]
 	public void TapOnTaggedSwitchPlaysItsSpriteThenDropsItsBox()
 	{
@@ -158,7 +158,7 @@ public class BlockTests
 		Assert.Empty(Engine.errors);
 	}
 
-	// Job 15
+	// Drag puzzles.
 	static void Finger(Camera c, float x, float y, TouchPhase phase) { Scene.Touch(Scene.ScreenOf(c, x, y), phase); }
 
 	static void Fingers(params Touch[] t) { Input.SetTouches(t); Engine.Frame(); }
@@ -243,7 +243,7 @@ public class BlockTests
 		Assert.Empty(Engine.errors);
 	}
 
-	// Job 16
+	// Platforms and blocks.
 	// Hidden, and a trigger if asked.
 	static GameObject Shown(string name, bool trigger = false)
 	{

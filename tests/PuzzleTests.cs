@@ -26,7 +26,7 @@ public class PuzzleTests
 		return go.renderer.material.mainTexture.name;
 	}
 
-	// Job 17: the player on the light switch hides the white blocks, darkens the changing ones and brings the hidden ones forward; the second switch undoes it.
+	// The player on the light switch hides the white blocks, darkens the changing ones and brings the hidden ones forward; the second switch undoes it.
 	[Fact]
 	public void LightSwitchesHideShowAndRecolourTheBlocks()
 	{
@@ -69,7 +69,7 @@ public class PuzzleTests
 		Assert.Empty(Engine.errors);
 	}
 
-	// Job 17: the colour switch is dark (white and black materials) until the player or a box stands on it; then it sinks and colours come on.
+	// The colour switch is dark (white and black materials) until the player or a box stands on it; then it sinks and colours come on.
 	[Fact]
 	public void ColorSwitcherShowsColoursWhilePressedAndSinks()
 	{
@@ -123,7 +123,7 @@ public class PuzzleTests
 		Assert.Empty(Engine.errors);
 	}
 
-	// Job 17: three cameras take turns along the stage; the last one turns the changing blocks dark.
+	// Three cameras take turns along the stage; the last one turns the changing blocks dark.
 	[Fact]
 	public void ChangeCameraPicksTheCameraOfWdsSectionAndDarkensTheLast()
 	{
@@ -150,7 +150,7 @@ public class PuzzleTests
 		Assert.Empty(Engine.errors);
 	}
 
-	// Job 17: ChangeMaterial whitens the block, neck and trail once the player touched it, and only while Sphere05 is there; the timed ones change after a second.
+	// ChangeMaterial whitens the block, neck and trail once the player touched it, and only while Sphere05 is there; the timed ones change after a second.
 	[Fact]
 	public void ChangeMaterialWaitsForThePlayerAndTimedSwapsWaitASecond()
 	{
@@ -196,7 +196,7 @@ public class PuzzleTests
 		Assert.Empty(Engine.errors);
 	}
 
-	// Job 18: the player in the warp trigger is moved to the far point half a second later, turned to face the stage; its trail hides and shows again; the goal warps to its own point.
+	// The player in the warp trigger is moved to the far point half a second later, turned to face the stage; its trail hides and shows again; the goal warps to its own point.
 	[Fact]
 	public void WarpTriggerMovesWdAndTheGoalAfterHalfASecond()
 	{
@@ -225,7 +225,7 @@ public class PuzzleTests
 		Assert.Empty(Engine.errors);
 	}
 
-	// Job 18: NEWwarp warps only after a full second in the gate, with the warp sound; leaving earlier starts the second again.
+	// NEWwarp warps only after a full second in the gate, with the warp sound; leaving earlier starts the second again.
 	[Fact]
 	public void NewWarpWaitsOneSecondInTheGateAndRestartsOnLeaving()
 	{
@@ -249,7 +249,7 @@ public class PuzzleTests
 		Assert.Empty(Engine.errors);
 	}
 
-	// Job 18: the start point hides the trail and moves WD on the next frame, facing the stage, and the trail shows again; edges wrap; the warp sheet steps a frame per period.
+	// The start point hides the trail and moves WD on the next frame, facing the stage, and the trail shows again; edges wrap; the warp sheet steps a frame per period.
 	[Fact]
 	public void WarpStartPointEdgeWarpAndWarpEffect()
 	{
@@ -285,7 +285,7 @@ public class PuzzleTests
 		Assert.Empty(Engine.errors);
 	}
 
-	// Job 19: the camera follows WD's x while WD is in its section, at height 1 and z -1, and stays put outside.
+	// The camera follows WD's x while WD is in its section, at height 1 and z -1, and stays put outside.
 	[Fact]
 	public void CameraFollowsWdInsideItsSectionOnly()
 	{
@@ -300,7 +300,7 @@ public class PuzzleTests
 		Assert.Empty(Engine.errors);
 	}
 
-	// Job 19: each section camera follows only while WD's x lies in its own open range.
+	// Each section camera follows only while WD's x lies in its own open range.
 	[Fact]
 	public void SectionCamerasFollowWithinTheirOwnRanges()
 	{
@@ -325,7 +325,7 @@ public class PuzzleTests
 		}
 	}
 
-	// Job 19: CameraFollow follows WD left of 0 and, once WD has been past x -2, anywhere up to 2.4.
+	// CameraFollow follows WD left of 0 and, once WD has been past x -2, anywhere up to 2.4.
 	[Fact]
 	public void CameraFollowWidensItsRangeOnceWdWentFarLeft()
 	{
@@ -345,7 +345,7 @@ public class PuzzleTests
 		Assert.Empty(Engine.errors);
 	}
 
-	// Job 19: CameraFollow2 starts following x once WD leaves the start area and keeps inside MinX..MaxX; y follows past lastY and keeps inside MinY..MaxY; the simple camera and FollowTransform track always.
+	// CameraFollow2 starts following x once WD leaves the start area and keeps inside MinX..MaxX; y follows past lastY and keeps inside MinY..MaxY; the simple camera and FollowTransform track always.
 	[Fact]
 	public void FreeCamerasFollowWithinBoundsAndFollowTransformCopiesTarget()
 	{
@@ -384,7 +384,7 @@ public class PuzzleTests
 		Assert.Empty(Engine.errors);
 	}
 
-	// Job 20: WD walking off the side of the stage is held at its edge, y and z as they were.
+	// WD walking off the side of the stage is held at its edge, y and z as they were.
 	[Fact]
 	public void PlayerIsHeldAtTheStageEdge()
 	{
@@ -399,7 +399,7 @@ public class PuzzleTests
 		Assert.Empty(Engine.errors);
 	}
 
-	// Job 20: every clamp keeps x inside its own bounds and leaves y, z and an x inside alone.
+	// Every clamp keeps x inside its own bounds and leaves y, z and an x inside alone.
 	[Fact]
 	public void EveryClampHoldsXInsideItsBounds()
 	{
@@ -431,7 +431,7 @@ public class PuzzleTests
 		Assert.Empty(Engine.errors);
 	}
 
-	// Job 20: WDoutDead15 holds only the right edge at 2.3 until Moving opens the stage to 5.5 either way.
+	// WDoutDead15 holds only the right edge at 2.3 until Moving opens the stage to 5.5 either way.
 	[Fact]
 	public void WdOutDead15WidensItsBoundsWhenMoving()
 	{
@@ -449,7 +449,7 @@ public class PuzzleTests
 		Assert.Empty(Engine.errors);
 	}
 
-	// Job 20: a fall-out hit removes the box, respawns the player at the start with the camera back, and other hits do nothing.
+	// A fall-out hit removes the box, respawns the player at the start with the camera back, and other hits do nothing.
 	[Fact]
 	public void FalloutDestroysOrRespawnsOnlyOnTheFalloutTag()
 	{

@@ -389,7 +389,7 @@ public class TrapTests
 		Assert.Empty(Engine.errors);
 	}
 
-	// Job 13: switches and gates.
+	// Switches and gates.
 
 	[Fact]
 	public void DestroySwitchRemovesTheGateAndSinksWhilePressed()

@@ -1,8 +1,8 @@
 using UnityEngine;
 using Xunit;
 
-// The slips mended in the gravity stages, the player controllers, stage select and the goal.
-public class SlipTests
+// Rules that the gravity stages, the player controllers, stage select and the goal rest on.
+public class RuleTests
 {
 	// The sound banks and a player of controller T, one frame in.
 	static T Controller<T>() where T : MonoBehaviour
