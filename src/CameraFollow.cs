@@ -22,7 +22,6 @@ public class CameraFollow : MonoBehaviour
 
     public virtual void Update()
     {
-        var flag = true;
         var gameObject = GameObject.Find("WD");
         if (gameObject != null)
         {
@@ -44,7 +43,7 @@ public class CameraFollow : MonoBehaviour
             }
         }
 
-        if ((gameObject != null) && this.Moving2 == flag)
+        if ((gameObject != null) && this.Moving2)
         {
             if (gameObject.transform.position.x < 2.4f)
             {
@@ -58,11 +57,10 @@ public class CameraFollow : MonoBehaviour
 
     public virtual void LateUpdate()
     {
-        var flag = true;
         var gameObject = GameObject.Find("WD");
         if (gameObject != null)
         {
-            if (this.Moving == flag)
+            if (this.Moving)
             {
                 this.moveFloat += Time.deltaTime * 0.1f;
                 transform.position = new Vector3(

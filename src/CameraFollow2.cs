@@ -31,8 +31,6 @@ public class CameraFollow2 : MonoBehaviour {
 	firstMoveY = 0;}
 	public void LateUpdate () 
 	{
-		bool TRUE = true;
-		
 		
 		GameObject obj = GameObject.Find("WD");
 		
@@ -50,7 +48,7 @@ public class CameraFollow2 : MonoBehaviour {
 	 
      	if(obj != null){
 	  
-	   if(MovingX == TRUE){
+	   if(MovingX){
 				moveFloat = CamSpeed;
        transform.position = new Vector3(Mathf.Lerp(transform.position.x,obj.transform.position.x,moveFloat), transform.position.y, transform.position.z);
 	   		if(transform.position.x > MaxX)

@@ -39,10 +39,9 @@ public class CameraFollow3 : MonoBehaviour {
 	}
 		
 		void LateUpdate(){
-		bool M = true;
 			GameObject player = GameObject.Find("WD");
 				if (player != null ) {
-				if ( Moving == M  ) {
+				if ( Moving ) {
 					// The Lerp factor only grows, and Lerp clamps it at 1. Starting from 0, it
 					// reaches 1 after ten seconds of following, and from then on the camera sits
 					// exactly on WD's x.

@@ -28,11 +28,9 @@ public class CameraFollowConditional : MonoBehaviour {
 	}
 	
 	public void LateUpdate () {
-		bool enableX = true;
-		
 		// Move towards the target position
 		GameObject player = GameObject.Find("WD");
-		if(player!=null && Moving == enableX ) {
+		if(player!=null && Moving) {
 			moveFloat += Time.deltaTime * 0.1f;
 			transform.position = new Vector3(Mathf.Lerp(this.transform.position.x, player.transform.position.x, moveFloat), 1, -1);
 		}

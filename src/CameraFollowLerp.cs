@@ -29,12 +29,10 @@ public class CameraFollowLerp : MonoBehaviour {
 	}
 	
 	public void LateUpdate () {
-		bool X_axis = true;
-		
 		// Move towards the target position
 		GameObject player = GameObject.Find("WD");
 		if(player == null) return;
-		if(Moving == X_axis) {
+		if(Moving) {
 			moveFloat += Time.deltaTime * 0.1f;
 			transform.position = new Vector3(Mathf.Lerp(this.transform.position.x, player.transform.position.x, moveFloat), 1, -1);
 		}

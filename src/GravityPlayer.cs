@@ -83,7 +83,6 @@ public class GravityPlayer : MonoBehaviour
 
 	public void Update()
 	{
-		bool holdOn = true;
 		UnityEngine.Physics.gravity = new UnityEngine.Vector3(0, -5f, 0);
 		int touchCount = UnityEngine.Input.touchCount;
 		
@@ -181,7 +180,7 @@ public class GravityPlayer : MonoBehaviour
 				}
 			}
 			
-			if((touch.phase==TouchPhase.Ended || touch.phase==TouchPhase.Canceled) && hold == holdOn)
+			if((touch.phase==TouchPhase.Ended || touch.phase==TouchPhase.Canceled) && hold)
 				if(RightBtn.HitTest(touch.position) || LeftBtn.HitTest(touch.position)) runState = 0;
 			index = index + 1;
 		}
