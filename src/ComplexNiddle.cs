@@ -15,11 +15,8 @@ public class ComplexNiddle : MonoBehaviour {
 	
 	public virtual void Update()
 	{
-		float risingY;
 		Vector3 risingPos;
-		float resetY;
 		Vector3 resetPos;
-		float startY;
 		Vector3 startPos;
 		GameObject dest = GameObject.Find( "WD" );
 		if( dest != null )
@@ -28,24 +25,21 @@ public class ComplexNiddle : MonoBehaviour {
 			{
 				if( !(dest.transform.position.x >= FinalPonit) )
 				{
-					risingY = this.transform.position.y + speed * Time.deltaTime;
 					risingPos = this.transform.position;
-					risingPos.y = risingY;
+					risingPos.y += speed * Time.deltaTime;
 					this.transform.position = risingPos;
 				}
 				else
 				{
-					resetY = ResetPoint;
 					resetPos = this.transform.position;
-					resetPos.y = resetY;
+					resetPos.y = ResetPoint;
 					this.transform.position = resetPos;
 				}
 			}
 			else
 			{
-				startY = ResetPoint;
 				startPos = this.transform.position;
-				startPos.y = startY;
+				startPos.y = ResetPoint;
 				this.transform.position = startPos;
 			}
 		}

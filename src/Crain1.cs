@@ -24,15 +24,12 @@ public virtual void Start()
 
 public virtual void Update()
 {
-	float upY;
 	Vector3 upPos;
-	float downY;
 	Vector3 downPos;
 	if( Direction )
 	{
-		upY = this.transform.position.y + speed * Time.deltaTime;
 		upPos = this.transform.position;
-		upPos.y = upY;
+		upPos.y += speed * Time.deltaTime;
 		this.transform.position = upPos;
 		if( this.transform.position.y >= StartPoint )
 		{
@@ -41,9 +38,8 @@ public virtual void Update()
 	}
 	else
 	{
-		downY = this.transform.position.y - speed * Time.deltaTime;
 		downPos = this.transform.position;
-		downPos.y = downY;
+		downPos.y -= speed * Time.deltaTime;
 		this.transform.position = downPos;
 		if( this.transform.position.y < LastPoint )
 		{

@@ -18,18 +18,16 @@ public class FallingBlock : MonoBehaviour
     {
         if (transform.position.x > 4.5f)
         {
-            float num = 4.5f;
             var position = transform.position;
-            position.x = num;
+            position.x = 4.5f;
             transform.position = position;
         }
 
         if (transform.position.x < -2.3f)
         {
-            float num2 = -2.3f;
-            var position2 = transform.position;
-            position2.x = num2;
-            transform.position = position2;
+            var position = transform.position;
+            position.x = -2.3f;
+            transform.position = position;
         }
     }
 

@@ -30,11 +30,10 @@ public virtual void Update()
 {
 	if( Falling )
 	{
-		int fallenZ = 2;
 		Vector3 fallenPos;
 		
 		fallenPos = this.transform.position;
-		fallenPos.z = fallenZ;
+		fallenPos.z = 2;
 		this.transform.position = fallenPos;
 		if( !resetting )
 			StartCoroutine(Reset());
@@ -47,9 +46,8 @@ public virtual IEnumerator Reset()
 {
 	resetting = true;
 	yield return new WaitForSeconds(5);
-	float resetZ = StartZ;
 	Vector3 resetPos = this.transform.position;
-	resetPos.z = resetZ;
+	resetPos.z = StartZ;
 	this.transform.position = resetPos;
 	Falling = false;
 	resetting = false;
