@@ -46,15 +46,15 @@ public class Arrow : MonoBehaviour {
         if (dead)
             StartCoroutine(Fail());
         if (LeftSide) {
-            transform.position = transform.position = new Vector3(transform.position.x + speed * Time.deltaTime, transform.position.y, transform.position.z);
+            transform.position = new Vector3(transform.position.x + speed * Time.deltaTime, transform.position.y, transform.position.z);
             if (transform.position.x > OutPos) {
-                transform.position = transform.position = new Vector3(StartPosX, transform.position.y, transform.position.z);
+                transform.position = new Vector3(StartPosX, transform.position.y, transform.position.z);
                 speed = UnityEngine.Random.Range(1f, 2f);
             }
         }else {
-            transform.position = transform.position = new Vector3(transform.position.x - speed * Time.deltaTime, transform.position.y, transform.position.z);
+            transform.position = new Vector3(transform.position.x - speed * Time.deltaTime, transform.position.y, transform.position.z);
             if (transform.position.x < OutPos) {
-                transform.position = transform.position = new Vector3(StartPosX, transform.position.y, transform.position.z);
+                transform.position = new Vector3(StartPosX, transform.position.y, transform.position.z);
                 speed = UnityEngine.Random.Range(1f, 2f);
             }
         }

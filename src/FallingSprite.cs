@@ -35,7 +35,7 @@ public class FallingSprite : MonoBehaviour
 	if(_accumTimeAterUpdate >= _updateTime && _framesPlayed < 3)
 	{
 		// Frames run 1, 2, 3, giving offsets 0.25, 0.5, 0.75.
-		_currentFrame = ++_currentFrame % 4;
+		_currentFrame = (_currentFrame + 1) % 4;
 		_texOffset.y = _currentFrame * 0.25f;
 		_material.SetTextureOffset("_MainTex", _texOffset);
 		_accumTimeAterUpdate = 0;

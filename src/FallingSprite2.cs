@@ -33,7 +33,7 @@ public class FallingSprite2 : MonoBehaviour
 	_accumTimeAterUpdate = _accumTimeAterUpdate + Time.deltaTime;
 	if(_accumTimeAterUpdate >= _updateTime && _framesPlayed < 3)
 	{
-		_currentFrame = ++_currentFrame % 4;
+		_currentFrame = (_currentFrame + 1) % 4;
 		// Rows 1 to 3 set the y offset to 0.25, 0.5 and 0.75.
 		_texOffset.y = _currentFrame * 0.25f;
 		_material.SetTextureOffset("_MainTex", _texOffset);

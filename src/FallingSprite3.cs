@@ -34,7 +34,7 @@ public class FallingSprite3 : MonoBehaviour
 	if(_accumTimeAterUpdate >= _updateTime && _framesPlayed < 3)
 	{
 		// Three frames move the offset to 0.25, 0.5, then 0.75.
-		_currentFrame = ++_currentFrame % 4;
+		_currentFrame = (_currentFrame + 1) % 4;
 		_texOffset.y = _currentFrame * 0.25f;
 		_material.SetTextureOffset("_MainTex", _texOffset);
 		_accumTimeAterUpdate = 0;

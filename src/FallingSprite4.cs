@@ -34,7 +34,7 @@ public class FallingSprite4 : MonoBehaviour
 	if(_accumTimeAterUpdate >= _updateTime && _framesPlayed < 3)
 	{
 		// The offset becomes 0.25, 0.5 and 0.75 over the three frames.
-		_currentFrame = ++_currentFrame % 4;
+		_currentFrame = (_currentFrame + 1) % 4;
 		_texOffset.y = _currentFrame * 0.25f;
 		_material.SetTextureOffset("_MainTex", _texOffset);
 		_accumTimeAterUpdate = 0;

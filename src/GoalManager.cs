@@ -27,9 +27,8 @@ public class GoalManager : MonoBehaviour
 
 	public virtual void Update()
 	{
-		object cnt;
-		cnt = this.cnt;
-		if (cnt is int && (int)cnt == 0)
+		int cnt = this.cnt;
+		if (cnt == 0)
 		{
 			// Unity's == reports a destroyed object as null, so this turns true once the star has
 			// been destroyed elsewhere.
@@ -41,11 +40,11 @@ public class GoalManager : MonoBehaviour
 				if (this.num == 0)
 				{
 					this.HelpCross[0].renderer.enabled = true;
-					UnityEngine.Object.Destroy(this.HelpCross[0], (float)3);
+					UnityEngine.Object.Destroy(this.HelpCross[0], 3f);
 				}
 			}
 		}
-		else if (cnt is int && (int)cnt == 1)
+		else if (cnt == 1)
 		{
 			if (this.Star[1] == null)
 			{
@@ -55,11 +54,11 @@ public class GoalManager : MonoBehaviour
 				if (this.num == 0)
 				{
 					this.HelpCross[1].renderer.enabled = true;
-					UnityEngine.Object.Destroy(this.HelpCross[1], (float)3);
+					UnityEngine.Object.Destroy(this.HelpCross[1], 3f);
 				}
 			}
 		}
-		else if (cnt is int && (int)cnt == 2)
+		else if (cnt == 2)
 		{
 			// No later stage follows, so cnt stays 2 and Star[3] is re-enabled every frame.
 			if (this.Star[2] == null)

@@ -70,7 +70,7 @@ public class GoalMoving : MonoBehaviour {
 		{   jumpCount = 0;
 	boxState = 0;
     // Keeps x and y and sets z to 0 each time the player lands on ground.
-    transform.position = new Vector3((transform.position = new Vector3(transform.position.x, transform.position.y, (int)(0))).x, (transform.position = new Vector3(transform.position.x, transform.position.y, (int)(0))).y, (transform.position = new Vector3(transform.position.x, transform.position.y, (int)(0))).z);
+    transform.position = new Vector3(transform.position.x, transform.position.y, 0);
 }
 		
 		if(col.gameObject.tag == "box")
