@@ -33,7 +33,7 @@ public virtual IEnumerator OnTriggerEnter( Collider col  )
 	{
 		if( Jump == 1 )
 		{
-			{int i = 0;bool more = (i < 2);while( more ){BlackF[ i ].renderer.enabled = true;BlankW[ i ].renderer.enabled = false;++i;more = (i < 2);}}
+			for (int i = 0; i < 2; i++) {BlackF[ i ].renderer.enabled = true;BlankW[ i ].renderer.enabled = false;}
 			AMmanager.instance.SoundStop();
 			AMmanager2.instance.SoundPlay( 0 );
 			SubCam.depth = 2;
@@ -46,7 +46,7 @@ public virtual IEnumerator OnTriggerEnter( Collider col  )
 	}
 	else if( (col.gameObject.tag == "Finish") && (WD != null) && (GOAL != null) && (Jump == 1) )
 	{
-		{int i = 0;bool more = (i < 2);while( more ){BlackF[ i ].renderer.enabled = false;BlankW[ i ].renderer.enabled = true;++i;more = (i < 2);}}
+		for (int i = 0; i < 2; i++) {BlackF[ i ].renderer.enabled = false;BlankW[ i ].renderer.enabled = true;}
 		AMmanager.instance.SoundStop();
 		AMmanager2.instance.SoundPlay( 0 );
 		SubCam.depth = -1;

@@ -86,8 +86,7 @@ public class GravityPlayer : MonoBehaviour
 		UnityEngine.Physics.gravity = new UnityEngine.Vector3(0, -5f, 0);
 		int touchCount = UnityEngine.Input.touchCount;
 		
-		int index = 0;
-		while(index < touchCount)
+		for(int index = 0; index < touchCount; index++)
 		{
 			UnityEngine.Touch touch = UnityEngine.Input.GetTouch(index);
 			if(touch.phase==TouchPhase.Began || touch.phase==TouchPhase.Moved)
@@ -182,7 +181,6 @@ public class GravityPlayer : MonoBehaviour
 			
 			if((touch.phase==TouchPhase.Ended || touch.phase==TouchPhase.Canceled) && hold)
 				if(RightBtn.HitTest(touch.position) || LeftBtn.HitTest(touch.position)) runState = 0;
-			index = index + 1;
 		}
 
 		if(UnityEngine.Input.GetKeyUp(KeyCode.LeftArrow) || UnityEngine.Input.GetKeyUp(KeyCode.RightArrow)) runState = 0;
