@@ -9,11 +9,11 @@ public class BlockGoalTrigger : MonoBehaviour {
 	}
 	
 	public void Update () {
-	GameObject obj = GameObject.Find("GOAL");
+	GameObject GOAL = GameObject.Find("GOAL");
 		StartPos = transform.position.y;
-		if(obj != null)
+		if(GOAL != null)
 		{
-			if(obj.transform.position.y <= StartPos - PlusMinus){
+			if(GOAL.transform.position.y <= StartPos - PlusMinus){
 				collider.isTrigger = true;
 			}
 			else{

@@ -22,10 +22,10 @@ public class CameraFollow : MonoBehaviour
 
     public virtual void Update()
     {
-        var gameObject = GameObject.Find("WD");
-        if (gameObject != null)
+        var WD = GameObject.Find("WD");
+        if (WD != null)
         {
-            if (gameObject.transform.position.x < 0f && !(gameObject.transform.position.x <= -2.2f))
+            if (WD.transform.position.x < 0f && !(WD.transform.position.x <= -2.2f))
             {
                 this.Moving = true;
             }
@@ -35,19 +35,19 @@ public class CameraFollow : MonoBehaviour
             }
         }
 
-        if (gameObject != null)
+        if (WD != null)
         {
-            if (gameObject.transform.position.x < -2f)
+            if (WD.transform.position.x < -2f)
             {
                 this.Moving2 = true;
             }
         }
 
-        if ((gameObject != null) && this.Moving2)
+        if ((WD != null) && this.Moving2)
         {
-            if (gameObject.transform.position.x < 2.4f)
+            if (WD.transform.position.x < 2.4f)
             {
-                if (gameObject.transform.position.x > -2.5f)
+                if (WD.transform.position.x > -2.5f)
                 {
                     this.Moving = true;
                 }
@@ -57,14 +57,14 @@ public class CameraFollow : MonoBehaviour
 
     public virtual void LateUpdate()
     {
-        var gameObject = GameObject.Find("WD");
-        if (gameObject != null)
+        var WD = GameObject.Find("WD");
+        if (WD != null)
         {
             if (this.Moving)
             {
                 this.moveFloat += Time.deltaTime * 0.1f;
                 transform.position = new Vector3(
-                    Mathf.Lerp(transform.position.x, gameObject.transform.position.x, this.moveFloat), 1f, -1f);
+                    Mathf.Lerp(transform.position.x, WD.transform.position.x, this.moveFloat), 1f, -1f);
             }
         }
     }

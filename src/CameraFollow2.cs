@@ -32,25 +32,25 @@ public class CameraFollow2 : MonoBehaviour {
 	public void LateUpdate () 
 	{
 		
-		GameObject obj = GameObject.Find("WD");
+		GameObject WD = GameObject.Find("WD");
 		
-		if(obj != null){
-			if(obj.transform.position.x > startX)
+		if(WD != null){
+			if(WD.transform.position.x > startX)
 			MovingX = true;
-			else if(obj.transform.position.x <lastX)
+			else if(WD.transform.position.x <lastX)
 			MovingX = true;
-			else if(obj.transform.position.y > lastY || obj.transform.position.y < startY)
+			else if(WD.transform.position.y > lastY || WD.transform.position.y < startY)
 			MovingY = true;
 		}
 
 
 	   
 	 
-     	if(obj != null){
+     	if(WD != null){
 	  
 	   if(MovingX){
 				moveFloat = CamSpeed;
-       transform.position = new Vector3(Mathf.Lerp(transform.position.x,obj.transform.position.x,moveFloat), transform.position.y, transform.position.z);
+       transform.position = new Vector3(Mathf.Lerp(transform.position.x,WD.transform.position.x,moveFloat), transform.position.y, transform.position.z);
 	   		if(transform.position.x > MaxX)
 			transform.position = new Vector3(MaxX, transform.position.y, transform.position.z);
 	   	
@@ -61,7 +61,7 @@ public class CameraFollow2 : MonoBehaviour {
 	   
 		if(MovingY){
 			moveFloat = CamSpeed;
-			transform.position = new Vector3(transform.position.x, Mathf.Lerp(transform.position.y,obj.transform.position.y,moveFloat), transform.position.z);
+			transform.position = new Vector3(transform.position.x, Mathf.Lerp(transform.position.y,WD.transform.position.y,moveFloat), transform.position.z);
 		 	
 	   		if(transform.position.y > MaxY)
 			transform.position = new Vector3(transform.position.x, MaxY, transform.position.z);

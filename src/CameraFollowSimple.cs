@@ -33,11 +33,11 @@ public class CameraFollowSimple : MonoBehaviour {
 	public void LateUpdate () 
 	{
 		
-		GameObject obj = GameObject.Find("WD");
+		GameObject WD = GameObject.Find("WD");
 		
-		if(obj != null){
-       transform.position = new Vector3(Mathf.Lerp(transform.position.x,obj.transform.position.x,moveFloat), transform.position.y, transform.position.z);
-		transform.position = new Vector3(transform.position.x, Mathf.Lerp(transform.position.y,obj.transform.position.y,moveFloat), transform.position.z);   
+		if(WD != null){
+       transform.position = new Vector3(Mathf.Lerp(transform.position.x,WD.transform.position.x,moveFloat), transform.position.y, transform.position.z);
+		transform.position = new Vector3(transform.position.x, Mathf.Lerp(transform.position.y,WD.transform.position.y,moveFloat), transform.position.z);   
 		
 		
 		}

@@ -18,12 +18,12 @@ public class ComplexNiddle : MonoBehaviour {
 		Vector3 risingPos;
 		Vector3 resetPos;
 		Vector3 startPos;
-		GameObject dest = GameObject.Find( "WD" );
-		if( dest != null )
+		GameObject WD = GameObject.Find( "WD" );
+		if( WD != null )
 		{
-			if( !(dest.transform.position.x <= StartPoint) )
+			if( !(WD.transform.position.x <= StartPoint) )
 			{
-				if( !(dest.transform.position.x >= FinalPonit) )
+				if( !(WD.transform.position.x >= FinalPonit) )
 				{
 					risingPos = this.transform.position;
 					risingPos.y += speed * Time.deltaTime;

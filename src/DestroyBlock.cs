@@ -19,8 +19,8 @@ public virtual void OnCollisionEnter( Collision col  )
 {
 	if( col.gameObject.tag == "Player" )
 	{
-		GameObject dest = GameObject.Find( "WD" );
-		if( !(dest.transform.position.y <= (StartPos + PlusMinus)) )
+		GameObject WD = GameObject.Find( "WD" );
+		if( !(WD.transform.position.y <= (StartPos + PlusMinus)) )
 		{
 			Destroy( this.gameObject, tTime );
 		}

@@ -26,8 +26,8 @@ public class GOAL:MonoBehaviour{
 			else if(StarCnt==0)
 				AMmanager2.instance.SoundPlay(8);
 			
-			GameObject obj = GameObject.Find("WD");				
-			Destroy(obj);
+			GameObject WD = GameObject.Find("WD");				
+			Destroy(WD);
 			
 			touchMenu.Work = false;
 			
@@ -64,8 +64,8 @@ public class GOAL:MonoBehaviour{
 				AMmanager.instance.SoundPlay(5);
 			}
 			
-			GameObject obj = GameObject.Find("WD2");				
-			Destroy(obj);
+			GameObject WD2 = GameObject.Find("WD2");				
+			Destroy(WD2);
 			
 			if(Application.loadedLevel > StageCount + (Application.loadedLevel < 22 ? 1 : 0))
 				StageCount=StageCount+1;
@@ -93,7 +93,7 @@ public class GOAL:MonoBehaviour{
 	}
 	
 	void Update(){
-		GameObject obj = GameObject.Find("StageClear");
+		GameObject SC = GameObject.Find("StageClear");
 
 		if(GoalIn){
 			
@@ -106,7 +106,7 @@ public class GOAL:MonoBehaviour{
 			
 			else{
 				StageClear.Clear = true;
-				obj.GetComponent<StageClear>().enabled = true;
+				SC.GetComponent<StageClear>().enabled = true;
 			}
 			
 			touchPlayer.hold = false;
