@@ -61,9 +61,8 @@ public class JumpGravity : MonoBehaviour
                 AMmanager.instance.SoundStop();
                 }
                 
-                float a=0;
                 Vector3 pos = transform.position;
-                pos.z = a;
+                pos.z = 0;
                 transform.position = pos;
 
             }
@@ -137,7 +136,6 @@ public class JumpGravity : MonoBehaviour
 
     public void Update()
     {
-        var touchCheck = true;
        
         Physics.gravity = new Vector3(0,GravitySpeed,0);
        
@@ -147,7 +145,7 @@ public class JumpGravity : MonoBehaviour
         {
             var touch = Input.GetTouch(i);
 
-            if (touch.phase == TouchPhase.Began && hold == touchCheck)
+            if (touch.phase == TouchPhase.Began && hold)
             {               
                 if (JumpBtn.HitTest(touch.position) && jumpCount < 2)
                 {
@@ -292,7 +290,7 @@ public class JumpGravity : MonoBehaviour
             }
 
             // When ended value is true 
-            if ((touch.phase == TouchPhase.Ended || touch.phase == TouchPhase.Canceled) && hold == touchCheck)
+            if ((touch.phase == TouchPhase.Ended || touch.phase == TouchPhase.Canceled) && hold)
             {
 
                 if ( DownBtn.HitTest(touch.position))

@@ -63,9 +63,8 @@ public class MenuDrag : MonoBehaviour
 		}
 		if (this.Chapter == 0)
 		{
-			float num = Mathf.Lerp(base.transform.position.x, this.FirstX, this.moveFloat);
 			Vector3 position = base.transform.position;
-			position.x = num;
+			position.x = Mathf.Lerp(base.transform.position.x, this.FirstX, this.moveFloat);
 			base.transform.position = position;
 			this.StageSpot[0].renderer.enabled = true;
 			this.StageSpot[1].renderer.enabled = false;
@@ -75,10 +74,9 @@ public class MenuDrag : MonoBehaviour
 		}
 		if (this.Chapter == 1)
 		{
-			float num2 = Mathf.Lerp(base.transform.position.x, this.FirstX - 5f, this.moveFloat);
-			Vector3 position2 = base.transform.position;
-			position2.x = num2;
-			base.transform.position = position2;
+			Vector3 position = base.transform.position;
+			position.x = Mathf.Lerp(base.transform.position.x, this.FirstX - 5f, this.moveFloat);
+			base.transform.position = position;
 			this.StageSpot[0].renderer.enabled = false;
 			this.StageSpot[1].renderer.enabled = true;
 			this.StageSpot[2].renderer.enabled = false;
@@ -87,10 +85,9 @@ public class MenuDrag : MonoBehaviour
 		}
 		if (this.Chapter == 2)
 		{
-			float num3 = Mathf.Lerp(base.transform.position.x, this.FirstX - 10f, this.moveFloat);
-			Vector3 position3 = base.transform.position;
-			position3.x = num3;
-			base.transform.position = position3;
+			Vector3 position = base.transform.position;
+			position.x = Mathf.Lerp(base.transform.position.x, this.FirstX - 10f, this.moveFloat);
+			base.transform.position = position;
 			this.StageSpot[0].renderer.enabled = false;
 			this.StageSpot[1].renderer.enabled = false;
 			this.StageSpot[2].renderer.enabled = true;
@@ -100,10 +97,9 @@ public class MenuDrag : MonoBehaviour
 		}
 		if (this.Chapter == 3)
 		{
-			float num4 = Mathf.Lerp(base.transform.position.x, this.FirstX - 15f, this.moveFloat);
-			Vector3 position4 = base.transform.position;
-			position4.x = num4;
-			base.transform.position = position4;
+			Vector3 position = base.transform.position;
+			position.x = Mathf.Lerp(base.transform.position.x, this.FirstX - 15f, this.moveFloat);
+			base.transform.position = position;
 			this.StageSpot[0].renderer.enabled = false;
 			this.StageSpot[1].renderer.enabled = false;
 			this.StageSpot[2].renderer.enabled = false;
@@ -113,10 +109,9 @@ public class MenuDrag : MonoBehaviour
 		}
 		if (this.Chapter == 4)
 		{
-			float num5 = Mathf.Lerp(base.transform.position.x, this.FirstX - 20f, this.moveFloat);
-			Vector3 position5 = base.transform.position;
-			position5.x = num5;
-			base.transform.position = position5;
+			Vector3 position = base.transform.position;
+			position.x = Mathf.Lerp(base.transform.position.x, this.FirstX - 20f, this.moveFloat);
+			base.transform.position = position;
 			this.StageSpot[0].renderer.enabled = false;
 			this.StageSpot[1].renderer.enabled = false;
 			this.StageSpot[2].renderer.enabled = false;

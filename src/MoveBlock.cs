@@ -28,18 +28,14 @@ public class MoveBlock : MonoBehaviour
 
         if (Moving)
         {
-            var num = this.transform.position.y - 0.01f;
             var position = transform.position;
-            var y = position.y = num;
-            var position2 = position;
-            transform.position = position2;
+            position.y = this.transform.position.y - 0.01f;
+            transform.position = position;
             if (this.transform.position.y < this.lastY - 0.7f)
             {
-                var num2 = this.lastY - 0.7f;
-                var position3 = transform.position;
-                var y2 = position3.y = num2;
-                var position4 = position3;
-                transform.position = position4;
+                position = transform.position;
+                position.y = this.lastY - 0.7f;
+                transform.position = position;
             }
         }
     }

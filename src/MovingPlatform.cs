@@ -26,23 +26,23 @@ public class MovingPlatform : MonoBehaviour {
 	// Update is called once per frame
 	public  virtual void Update () {
 		if (LeftSide)  {
-            transform.position = transform.position = new Vector3(transform.position.x + speed*Time.deltaTime,transform.position.y, transform.position.z);
+            transform.position = new Vector3(transform.position.x + speed*Time.deltaTime,transform.position.y, transform.position.z);
 		if(transform.position.x > OutPos)
            {
-           transform.position = transform.position = new Vector3(StartPos,transform.position.y,transform.position.z);
+           transform.position = new Vector3(StartPos,transform.position.y,transform.position.z);
     	    }
 		}else 
 		{
-		transform.position = transform.position = new Vector3(transform.position.x - speed*Time.deltaTime,transform.position.y, transform.position.z);
+		transform.position = new Vector3(transform.position.x - speed*Time.deltaTime,transform.position.y, transform.position.z);
 		if(transform.position.x < OutPos)
            {
-           transform.position = transform.position = new Vector3(StartPos,transform.position.y,transform.position.z);
+           transform.position = new Vector3(StartPos,transform.position.y,transform.position.z);
     	    } 
 		}
         }
         public virtual void  ResetPos(){
 	    speed = UnityEngine.Random.Range(0.8f, 1.2f);
-        transform.position = transform.position = new Vector3(StartPos, transform.position.y, transform.position.z);
+        transform.position = new Vector3(StartPos, transform.position.y, transform.position.z);
     }
     public virtual void Main() {
     }
