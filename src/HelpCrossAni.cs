@@ -25,7 +25,7 @@ public class HelpCrossAni : MonoBehaviour
 	{
 		this._material = base.gameObject.renderer.sharedMaterial;
 		this._texOffset = this._material.GetTextureOffset("_MainTex");
-		this._updateTime = 1f / (float)this._framePerSec;
+		this._updateTime = 1f / this._framePerSec;
 		HelpCrossAni.Moving = true;
 	}
 
@@ -35,7 +35,7 @@ public class HelpCrossAni : MonoBehaviour
 		if (HelpCrossAni.Moving && this._accumTimeAterUpdate >= this._updateTime)
 		{
 			this._currentFrame = (this._currentFrame + 1) % 2;
-			this._texOffset.y = (float)this._currentFrame * 0.5f;
+			this._texOffset.y = this._currentFrame * 0.5f;
 			this._material.SetTextureOffset("_MainTex", this._texOffset);
 			this._accumTimeAterUpdate = 0f;
 		}

@@ -74,11 +74,11 @@ public class IntroBat : MonoBehaviour {
 		}	
 	}
 		
-	public void Sprite(object seconds)
+	public void Sprite(int seconds)
 	{		
-		if (!Boo.Lang.Runtime.RuntimeServices.EqualityOperator (seconds, savedTime))
+		if (seconds != savedTime)
 		{
-			savedTime = Boo.Lang.Runtime.RuntimeServices.UnboxInt32(seconds);
+			savedTime = seconds;
 			
 			
 			if(num < 27)

@@ -75,11 +75,11 @@ public class IntroSuper : MonoBehaviour {
 		}	
 	}
 		
-	public void Sprite(object seconds)
+	public void Sprite(int seconds)
 	{		
-		if (!Boo.Lang.Runtime.RuntimeServices.EqualityOperator (seconds, savedTime))
+		if (seconds != savedTime)
 		{
-			savedTime = Boo.Lang.Runtime.RuntimeServices.UnboxInt32(seconds);
+			savedTime = seconds;
 			
 			if(num < 23)
 			{

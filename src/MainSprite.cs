@@ -28,9 +28,9 @@ public class MainSprite:MonoBehaviour{
 			Play = true;	
 	}
 	
-	void Sprite(object seconds){
-		if(!object.Equals(seconds, savedTime)){
-			savedTime=(int)seconds;
+	void Sprite(int seconds){
+		if(seconds!=savedTime){
+			savedTime=seconds;
 			
 			if(num<16){
 				renderer.material.mainTexture = mainTexture[num];

@@ -15,7 +15,7 @@ public class NiddleManager : MonoBehaviour
 	/// Each index matches a cnt state. Every x is either -1.25 or -3.45, matching the turn bounds
 	/// in that state's branch, so changing an x here means changing its bounds too.
 	/// </summary>
-	public UnityScript.Lang.Array Location = new UnityScript.Lang.Array((object)new Vector3(-1.25f, 0.65f, 0.25f), (object)new Vector3(-3.45f, 2.15f, 0.25f), (object)new Vector3(-3.45f, 3.15f, 0.25f), (object)new Vector3(-1.25f, 1.65f, 0.25f), (object)new Vector3(-3.45f, 0.15f, 0.25f), (object)new Vector3(-1.25f, 2.65f, 0.25f), (object)new Vector3(-3.45f, 1.15f, 0.25f));
+	public UnityScript.Lang.Array Location = new UnityScript.Lang.Array(new Vector3(-1.25f, 0.65f, 0.25f), new Vector3(-3.45f, 2.15f, 0.25f), new Vector3(-3.45f, 3.15f, 0.25f), new Vector3(-1.25f, 1.65f, 0.25f), new Vector3(-3.45f, 0.15f, 0.25f), new Vector3(-1.25f, 2.65f, 0.25f), new Vector3(-3.45f, 1.15f, 0.25f));
 	/// <summary>
 	/// Any value outside 0 to 6 leaves the needle motionless, because Update returns without moving
 	/// it.
@@ -36,13 +36,11 @@ public class NiddleManager : MonoBehaviour
 
 	public virtual void Update()
 	{
-		object cnt;
-		cnt = this.cnt;
-		if (cnt is int && (int)cnt == 0)
+		if (this.cnt == 0)
 		{
 			// This rotation is used only with the -1.25 start points, and the mirrored (0, -90,
 			// 90) rotation only with the -3.45 points.
-			this.transform.rotation = Quaternion.Euler((float)0, (float)90, (float)-90);
+			this.transform.rotation = Quaternion.Euler(0f, 90f, -90f);
 			if (!this.Moving)
 			{
 				Vector3 position = this.transform.position;
@@ -71,9 +69,9 @@ public class NiddleManager : MonoBehaviour
 			}
 			return;
 		}
-		if (cnt is int && (int)cnt == 1)
+		if (this.cnt == 1)
 		{
-			this.transform.rotation = Quaternion.Euler((float)0, -90f, (float)90);
+			this.transform.rotation = Quaternion.Euler(0f, -90f, 90f);
 			if (!this.Moving)
 			{
 				Vector3 position = this.transform.position;
@@ -100,9 +98,9 @@ public class NiddleManager : MonoBehaviour
 			}
 			return;
 		}
-		if (cnt is int && (int)cnt == 2)
+		if (this.cnt == 2)
 		{
-			this.transform.rotation = Quaternion.Euler((float)0, -90f, (float)90);
+			this.transform.rotation = Quaternion.Euler(0f, -90f, 90f);
 			if (!this.Moving)
 			{
 				Vector3 position = this.transform.position;
@@ -127,9 +125,9 @@ public class NiddleManager : MonoBehaviour
 			}
 			return;
 		}
-		if (cnt is int && (int)cnt == 3)
+		if (this.cnt == 3)
 		{
-			this.transform.rotation = Quaternion.Euler((float)0, (float)90, (float)-90);
+			this.transform.rotation = Quaternion.Euler(0f, 90f, -90f);
 			if (!this.Moving)
 			{
 				Vector3 position = this.transform.position;
@@ -154,9 +152,9 @@ public class NiddleManager : MonoBehaviour
 			}
 			return;
 		}
-		if (cnt is int && (int)cnt == 4)
+		if (this.cnt == 4)
 		{
-			this.transform.rotation = Quaternion.Euler((float)0, -90f, (float)90);
+			this.transform.rotation = Quaternion.Euler(0f, -90f, 90f);
 			if (!this.Moving)
 			{
 				Vector3 position = this.transform.position;
@@ -181,9 +179,9 @@ public class NiddleManager : MonoBehaviour
 			}
 			return;
 		}
-		if (cnt is int && (int)cnt == 5)
+		if (this.cnt == 5)
 		{
-			this.transform.rotation = Quaternion.Euler((float)0, (float)90, (float)-90);
+			this.transform.rotation = Quaternion.Euler(0f, 90f, -90f);
 			if (!this.Moving)
 			{
 				Vector3 position = this.transform.position;
@@ -209,11 +207,11 @@ public class NiddleManager : MonoBehaviour
 			return;
 		}
 		// Only state 6 can reach the code below, so every other value returns here.
-		if (!(cnt is int && (int)cnt == 6))
+		if (this.cnt != 6)
 		{
 			return;
 		}
-		this.transform.rotation = Quaternion.Euler((float)0, -90f, (float)90);
+		this.transform.rotation = Quaternion.Euler(0f, -90f, 90f);
 		if (!this.Moving)
 		{
 			Vector3 position = this.transform.position;

@@ -34,9 +34,7 @@ public class One : MonoBehaviour
 
 	public virtual void Update()
 	{
-		object cnt;
-		cnt = this.cnt;
-		if (cnt is int && (int)cnt == 0)
+		if (this.cnt == 0)
 		{
 			if (!this.Moving)
 			{
@@ -63,7 +61,7 @@ public class One : MonoBehaviour
 			}
 			return;
 		}
-		if (cnt is int && (int)cnt == 1)
+		if (this.cnt == 1)
 		{
 			if (!this.Moving)
 			{
@@ -87,7 +85,7 @@ public class One : MonoBehaviour
 			}
 			return;
 		}
-		if (cnt is int && (int)cnt == 2)
+		if (this.cnt == 2)
 		{
 			if (!this.Moving)
 			{
@@ -112,7 +110,7 @@ public class One : MonoBehaviour
 			return;
 		}
 		// Values outside 0 to 3 leave the block still.
-		if (!(cnt is int && (int)cnt == 3))
+		if (this.cnt != 3)
 		{
 			return;
 		}
@@ -140,7 +138,7 @@ public class One : MonoBehaviour
 
 	public virtual IEnumerator SecondType()
 	{
-		yield return new WaitForSeconds((float)1);
+		yield return new WaitForSeconds(1f);
 		this.speed2 = 0.3f;
 	}
 
