@@ -13,7 +13,7 @@ public class GravityRightPoint : MonoBehaviour
 	
 	public IEnumerator OnTriggerEnter(Collider col)
 	{
-		GameObject world = UnityEngine.GameObject.Find("WD");
+		GameObject WD = UnityEngine.GameObject.Find("WD");
 		if(col.gameObject.tag == "Player")
 		{
 			On = true;
@@ -28,7 +28,7 @@ public class GravityRightPoint : MonoBehaviour
 			ReverseGravity.RotationX1 = 90;
 			ReverseGravity.RotationX2 = -90;
 
-			world.transform.rotation = UnityEngine.Quaternion.Euler(90,270,0);
+			WD.transform.rotation = UnityEngine.Quaternion.Euler(90,270,0);
 		}
 	}
 	

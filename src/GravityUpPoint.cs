@@ -13,7 +13,7 @@ public class GravityUpPoint : MonoBehaviour
 	
 	public IEnumerator OnTriggerEnter(Collider col)
 	{
-		GameObject world = UnityEngine.GameObject.Find("WD");
+		GameObject WD = UnityEngine.GameObject.Find("WD");
 		if(col.gameObject.tag == "Player")
 		{
 			On = true;
@@ -27,7 +27,7 @@ public class GravityUpPoint : MonoBehaviour
 			ReverseGravity.RotationX1 = 0;
 			ReverseGravity.RotationX2 = 0;
 
-			world.transform.rotation = UnityEngine.Quaternion.Euler(0,270,-180);
+			WD.transform.rotation = UnityEngine.Quaternion.Euler(0,270,-180);
 		}
 	}
 	

@@ -5,8 +5,8 @@ public class IsHandTrigger : MonoBehaviour {
 	public IsHandTrigger () {}
 	
 	public void Update () {
-		GameObject obj = GameObject.Find("Box2");
-		if(transform.position.y > obj.transform.position.y-0.1f)
+		GameObject Box2 = GameObject.Find("Box2");
+		if(transform.position.y > Box2.transform.position.y-0.1f)
 			collider.isTrigger = true;
 		else
 			collider.isTrigger = false;

@@ -43,8 +43,8 @@ public class MainSprite:MonoBehaviour{
 	}
 	
 	void OnDestroy(){
-		for(int num=0;num<15;num++){
-			mainTexture[num]=null;
+		for(int i=0;i<15;i++){
+			mainTexture[i]=null;
 		}
 	}
 }
