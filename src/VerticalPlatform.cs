@@ -30,14 +30,14 @@ public class VerticalPlatform : MonoBehaviour {
             StartCoroutine(Fail());
 		
         if (LeftSide == true) {
-            transform.position = transform.position = new Vector3(transform.position.x, transform.position.y + speed * Time.deltaTime, transform.position.z);
+            transform.position = new Vector3(transform.position.x, transform.position.y + speed * Time.deltaTime, transform.position.z);
             if (transform.position.y > OutPos) {
-                transform.position = transform.position = new Vector3(transform.position.x, StartPos, transform.position.z);
+                transform.position = new Vector3(transform.position.x, StartPos, transform.position.z);
             }
         }else {
-            transform.position = transform.position = new Vector3(transform.position.x, transform.position.y - speed * Time.deltaTime, transform.position.z);
+            transform.position = new Vector3(transform.position.x, transform.position.y - speed * Time.deltaTime, transform.position.z);
             if (transform.position.y < OutPos) {
-                transform.position = transform.position = new Vector3(transform.position.x, StartPos, transform.position.z);
+                transform.position = new Vector3(transform.position.x, StartPos, transform.position.z);
             }
         }
     }

@@ -13,9 +13,8 @@ public class WDoutDead15 : MonoBehaviour
         {
             if (transform.position.x > 2.3f)
             {
-                float num = 2.3f;
                 var position = transform.position;
-                position.x = num;
+                position.x = 2.3f;
                 transform.position = position;
             }
         }
@@ -23,18 +22,16 @@ public class WDoutDead15 : MonoBehaviour
         {
             if (transform.position.x > 5.5f)
             {
-                float num2 = 5.5f;
-                var position2 = transform.position;
-                position2.x = num2;
-                transform.position = position2;
+                var position = transform.position;
+                position.x = 5.5f;
+                transform.position = position;
             }
 
             if (transform.position.x < -5.5f)
             {
-                float num3 = -5.5f;
-                var position3 = transform.position;
-                position3.x = num3;
-                transform.position = position3;
+                var position = transform.position;
+                position.x = -5.5f;
+                transform.position = position;
             }
         }
     }

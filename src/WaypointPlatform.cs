@@ -25,10 +25,10 @@ public class WaypointPlatform : MonoBehaviour {
        speed = 1.5f;
 	}
  	public virtual void  Update () {
-	transform.position = transform.position = new Vector3(transform.position.x + speed*Time.deltaTime,transform.position.y,transform.position.z);
+	transform.position = new Vector3(transform.position.x + speed*Time.deltaTime,transform.position.y,transform.position.z);
 	if(transform.position.x > OutPos)
            {
-           transform.position = transform.position = new Vector3(StartPos,transform.position.y,transform.position.z);
+           transform.position = new Vector3(StartPos,transform.position.y,transform.position.z);
 		   speed = UnityEngine.Random.Range((int) 1, (int)3);
     	    }
 

@@ -42,11 +42,10 @@ public class WdProximityFlag : MonoBehaviour
 
     public virtual void LateUpdate()
     {
-        var flag = true;
         var gameObject = GameObject.Find("WD");
         if (gameObject != null)
         {
-            if (this.Moving == flag)
+            if (this.Moving)
             {
                 this.moveFloat += Time.deltaTime * 0.1f;
                 transform.position = new Vector3(

@@ -16,9 +16,8 @@ public class touchTrigger : MonoBehaviour
 		{
 			AMmanager2.instance.SoundPlay(0);
 			this.lastSwitchPos = col.gameObject.transform.position.y;
-			float pressedY = col.gameObject.transform.position.y - 0.035f;
 			Vector3 switchPos = col.gameObject.transform.position;
-			switchPos.y = pressedY;
+			switchPos.y -= 0.035f;
 			col.gameObject.transform.position = switchPos;
 			if (!(col.transform.position.y >= this.lastSwitchPos - 0.035f))
 			{
@@ -44,9 +43,8 @@ public class touchTrigger : MonoBehaviour
 		if (col.gameObject.tag == "sNull")
 		{
 			this.lastSwitchPos = col.gameObject.transform.position.y;
-			float releasedY = col.gameObject.transform.position.y + 0.035f;
 			Vector3 switchPos = col.gameObject.transform.position;
-			switchPos.y = releasedY;
+			switchPos.y += 0.035f;
 			col.gameObject.transform.position = switchPos;
 			if (!(col.transform.position.y >= this.lastSwitchPos + 0.035f))
 			{
