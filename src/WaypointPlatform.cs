@@ -29,7 +29,7 @@ public class WaypointPlatform : MonoBehaviour {
 	if(transform.position.x > OutPos)
            {
            transform.position = new Vector3(StartPos,transform.position.y,transform.position.z);
-		   speed = UnityEngine.Random.Range((int) 1, (int)3);
+		   speed = UnityEngine.Random.Range(1, 3);
     	    }
 
 	}

@@ -70,9 +70,9 @@ public class xButton :MonoBehaviour
         pixelWidth = (int)(this.guiTexture.pixelInset.width); 
        
         //計算裝置螢幕畫面與開發比較的比例 : 
-        WidthSize = (float)Screen.width / DefalutWidth;
+        WidthSize = Screen.width / DefalutWidth;
 
-                    HeightSize = (float)Screen.height / DefalutHeight;
+                    HeightSize = Screen.height / DefalutHeight;
                 
         //將開發原本的GUITexture大小等比例轉換至新的裝置上 : 
         this.guiTexture.pixelInset = new Rect(pixelX * WidthSize, pixelY * HeightSize, pixelWidth * WidthSize, pixelHeight * HeightSize);
