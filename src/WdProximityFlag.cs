@@ -27,10 +27,10 @@ public class WdProximityFlag : MonoBehaviour
 
     public virtual void Update()
     {
-        var gameObject = GameObject.Find("WD");
-        if (gameObject != null)
+        var WD = GameObject.Find("WD");
+        if (WD != null)
         {
-            if (gameObject.transform.position.x > 0f && !(gameObject.transform.position.x >= 1.3f))
+            if (WD.transform.position.x > 0f && !(WD.transform.position.x >= 1.3f))
             {
                 this.Moving = true;
                 return;
@@ -42,14 +42,14 @@ public class WdProximityFlag : MonoBehaviour
 
     public virtual void LateUpdate()
     {
-        var gameObject = GameObject.Find("WD");
-        if (gameObject != null)
+        var WD = GameObject.Find("WD");
+        if (WD != null)
         {
             if (this.Moving)
             {
                 this.moveFloat += Time.deltaTime * 0.1f;
                 transform.position = new Vector3(
-                    Mathf.Lerp(transform.position.x, gameObject.transform.position.x, this.moveFloat), 1f, -1f);
+                    Mathf.Lerp(transform.position.x, WD.transform.position.x, this.moveFloat), 1f, -1f);
             }
         }
     }

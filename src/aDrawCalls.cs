@@ -17,12 +17,12 @@ public class aDrawCalls : MonoBehaviour {
 	}
 	
 	public void Update () {
-		Renderer i;
+		Renderer rend;
 		
 		foreach (GameObject a in allObjects) {
 			if (!a) continue;
-			i = (Renderer)a.GetComponent(typeof(Renderer));
-			if (i && i.isVisible) {
+			rend = (Renderer)a.GetComponent(typeof(Renderer));
+			if (rend && rend.isVisible) {
 				drawcalls ++;
 			}
 		}

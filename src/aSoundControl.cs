@@ -44,9 +44,9 @@ public class aSoundControl : MonoBehaviour {
 		// "WD" exists.
 		if(cnt == 0){
 
-			GameObject PD = GameObject.Find("WD");
+			GameObject WD = GameObject.Find("WD");
 
-			if(PD == null){
+			if(WD == null){
 				this.audio.Stop();
 			}
 		}

@@ -72,7 +72,7 @@ public void Start () {
 
 public void Update () {
 int touchCount = Input.touchCount;
-	GameObject PD =  GameObject.Find("WD");
+	GameObject WD =  GameObject.Find("WD");
 
 	if (Input.GetKeyDown("n")) Application.LoadLevel(Application.loadedLevel +1);
 		if (Input.GetKeyDown("m")) Application.LoadLevel(Application.loadedLevel -1);
