@@ -101,9 +101,8 @@ public class PlayerController2 : MonoBehaviour {
 			if(upDownState==1){
 				animation.Play ("sRun");
 				AMmanager.instance.SoundStop();}
-			int o = 0;
 			// Pins z to 0 on each ground or MV landing.
-			transform.position = new Vector3(transform.position.x, transform.position.y, o);
+			transform.position = new Vector3(transform.position.x, transform.position.y, 0);
 
 			}
 		// A box counts as a landing: jumps reset, and crash marks contact for the movement rules

@@ -8,18 +8,16 @@ public class RangeClamp : MonoBehaviour
     {
         if (transform.position.x > 2.3f)
         {
-            float num = 2.3f;
             var position = transform.position;
-            position.x = num;
+            position.x = 2.3f;
             transform.position = position;
         }
 
         if (transform.position.x < -2.3f)
         {
-            float num2 = -2.3f;
-            var position2 = transform.position;
-            position2.x = num2;
-            transform.position = position2;
+            var position = transform.position;
+            position.x = -2.3f;
+            transform.position = position;
         }
     }
 

@@ -18,27 +18,22 @@ public class RenderBlockOff : MonoBehaviour {
 	
 	public virtual void Update()
 	{
-		int hiddenZ;
 		Vector3 hiddenPos;
-		float frontZ;
 		Vector3 frontPos;
-		float startZ;
 		Vector3 startPos;
 		if( Off )
 		{
 			if( Case == 0 )
 			{
-				hiddenZ = 2;
 				hiddenPos = this.transform.position;
-				hiddenPos.z = hiddenZ;
+				hiddenPos.z = 2;
 				this.transform.position = hiddenPos;
 			}
 			
 			if( Case == 1 )
 			{
-				frontZ = 0.4819307f;
 				frontPos = this.transform.position;
-				frontPos.z = frontZ;
+				frontPos.z = 0.4819307f;
 				this.transform.position = frontPos;
 			}
 		}
@@ -46,9 +41,8 @@ public class RenderBlockOff : MonoBehaviour {
 		{
 			if( Case == 1 )
 			{
-				startZ = StartPos;
 				startPos = this.transform.position;
-				startPos.z = startZ;
+				startPos.z = StartPos;
 				this.transform.position = startPos;
 			}
 		}

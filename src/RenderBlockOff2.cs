@@ -15,22 +15,18 @@ public class RenderBlockOff2 : MonoBehaviour {
 	
 	public virtual void Update()
 	{
-		float frontZ;
 		Vector3 frontPos;
-		int hiddenZ;
 		Vector3 hiddenPos;
 		if( Off )
 		{
-			frontZ = 0.4819307f;
 			frontPos = this.transform.position;
-			frontPos.z = frontZ;
+			frontPos.z = 0.4819307f;
 			this.transform.position = frontPos;
 		}
 		else
 		{
-			hiddenZ = 2;
 			hiddenPos = this.transform.position;
-			hiddenPos.z = hiddenZ;
+			hiddenPos.z = 2;
 			this.transform.position = hiddenPos;
 		}
 	}

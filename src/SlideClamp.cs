@@ -8,18 +8,16 @@ public class SlideClamp : MonoBehaviour
     {
         if (transform.position.x > 1.4f)
         {
-            float num = 1.4f;
             var position = transform.position;
-            position.x = num;
+            position.x = 1.4f;
             transform.position = position;
         }
 
         if (transform.position.x < -1.4f)
         {
-            float num2 = -1.4f;
-            var position2 = transform.position;
-            position2.x = num2;
-            transform.position = position2;
+            var position = transform.position;
+            position.x = -1.4f;
+            transform.position = position;
         }
     }
 
