@@ -178,15 +178,12 @@ public class PlayerController2 : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		
-		// aa is always true, so hold == aa just tests hold.
-		bool aa = true;
-		
 		Physics.gravity =  new Vector3 (0, GravitySpeed, 0);
 		int tCount = Input.touchCount;
 		for (int i = 0; i < tCount; i++) {
 			Touch touch = Input.GetTouch (i);
 
-			if(touch.phase == TouchPhase.Began && hold == aa) {
+			if(touch.phase == TouchPhase.Began && hold) {
 
 				// The first press plays jump and clip 0, and the second plays djump and clip 1.
 				// Each press sets the vertical velocity through CharacterState.
@@ -310,7 +307,7 @@ public class PlayerController2 : MonoBehaviour {
 			
 			// Releasing Down stands the player up. Releasing a run button resets the pad texture,
 			// clears runState and stops the sound.
-			if((touch.phase == TouchPhase.Ended || touch.phase == TouchPhase.Canceled) && hold == aa) {
+			if((touch.phase == TouchPhase.Ended || touch.phase == TouchPhase.Canceled) && hold) {
 
 				if(DownBtn.HitTest(touch.position) ) {
 					

@@ -145,13 +145,12 @@ public class ReverseGravity : MonoBehaviour
 
 	public void Update()
 	{
-		bool holdOn = true;
 		int touchCount = UnityEngine.Input.touchCount;
 		int index = 0;
 		while(index < touchCount)
 		{
 			UnityEngine.Touch touch = UnityEngine.Input.GetTouch(index);
-			if(touch.phase==TouchPhase.Began && hold == holdOn)
+			if(touch.phase==TouchPhase.Began && hold)
 			{
 				if(JumpBtn.HitTest(touch.position) && jumpCount < 2)
 				{
@@ -293,7 +292,7 @@ public class ReverseGravity : MonoBehaviour
 				}
 			}
 			
-			if((touch.phase==TouchPhase.Ended || touch.phase==TouchPhase.Canceled) && hold == holdOn)
+			if((touch.phase==TouchPhase.Ended || touch.phase==TouchPhase.Canceled) && hold)
 			{
 				if(DownBtn.HitTest(touch.position))
 				{
