@@ -146,10 +146,9 @@ public class ReverseGravity : MonoBehaviour
 	public void Update()
 	{
 		int touchCount = UnityEngine.Input.touchCount;
-		int index = 0;
-		while(index < touchCount)
+		for(int i = 0; i < touchCount; i++)
 		{
-			UnityEngine.Touch touch = UnityEngine.Input.GetTouch(index);
+			UnityEngine.Touch touch = UnityEngine.Input.GetTouch(i);
 			if(touch.phase==TouchPhase.Began && hold)
 			{
 				if(JumpBtn.HitTest(touch.position) && jumpCount < 2)
@@ -314,8 +313,6 @@ public class ReverseGravity : MonoBehaviour
 					AMmanager.instance.SoundStop();
 				}
 			}
-			
-			index = index + 1;
 		}
 		
 		if(UnityEngine.Input.GetKeyUp(KeyCode.LeftArrow) || UnityEngine.Input.GetKeyUp(KeyCode.RightArrow)) runState = 0;
