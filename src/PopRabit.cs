@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 [Serializable]
@@ -39,11 +38,11 @@ public class PopRabit : MonoBehaviour
 		}
 	}
 
-	public virtual void Sprite(object seconds)
+	public virtual void Sprite(int seconds)
 	{
-		if (!RuntimeServices.EqualityOperator(seconds, this.savedTime) && PopRabit.Moving)
+		if (seconds != this.savedTime && PopRabit.Moving)
 		{
-			this.savedTime = RuntimeServices.UnboxInt32(seconds);
+			this.savedTime = seconds;
 			if (this.num < 9)
 			{
 				base.guiTexture.texture = this.starTexture[this.num];

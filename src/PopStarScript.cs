@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 [Serializable]
@@ -39,11 +38,11 @@ public class PopStarScript : MonoBehaviour
 		}
 	}
 
-	public virtual void Sprite(object seconds)
+	public virtual void Sprite(int seconds)
 	{
-		if (!RuntimeServices.EqualityOperator(seconds, this.savedTime) && PopStarScript.Moving)
+		if (seconds != this.savedTime && PopStarScript.Moving)
 		{
-			this.savedTime = RuntimeServices.UnboxInt32(seconds);
+			this.savedTime = seconds;
 			int star = PopStarScript.Star;
 			if (star == 3)
 			{

@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 [Serializable]
@@ -37,17 +36,17 @@ public class ResizeScript : MonoBehaviour
 			this.GuiY = (int)base.guiTexture.pixelInset.y;
 			this.GuiHeight = (int)base.guiTexture.pixelInset.height;
 			this.GuiWidth = (int)base.guiTexture.pixelInset.width;
-			this.WidthSize = (float)Screen.width / this.DefalutWidth;
-			this.HeightSize = (float)Screen.height / this.DefalutHeight;
-			base.guiTexture.pixelInset = new Rect((float)this.GuiX * this.WidthSize, (float)this.GuiY * this.HeightSize, (float)this.GuiWidth * this.WidthSize, (float)this.GuiHeight * this.HeightSize);
+			this.WidthSize = Screen.width / this.DefalutWidth;
+			this.HeightSize = Screen.height / this.DefalutHeight;
+			base.guiTexture.pixelInset = new Rect(this.GuiX * this.WidthSize, this.GuiY * this.HeightSize, this.GuiWidth * this.WidthSize, this.GuiHeight * this.HeightSize);
 		}
 		else
 		{
 			this.GuiX = (int)base.guiText.pixelOffset.x;
 			this.GuiY = (int)base.guiText.pixelOffset.y;
-			this.WidthSize = (float)Screen.width / this.DefalutWidth;
-			this.HeightSize = (float)Screen.height / this.DefalutHeight;
-			base.guiText.pixelOffset = new Vector2((float)this.GuiX * this.WidthSize, (float)this.GuiY * this.HeightSize);
+			this.WidthSize = Screen.width / this.DefalutWidth;
+			this.HeightSize = Screen.height / this.DefalutHeight;
+			base.guiText.pixelOffset = new Vector2(this.GuiX * this.WidthSize, this.GuiY * this.HeightSize);
 		}
 	}
 

@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 [Serializable]
@@ -31,13 +30,13 @@ public class SavedData : MonoBehaviour
 		for (int i = 0; i < this.Unlock; i++)
 		{
 			UnityEngine.Object.Destroy(this.LockedStage[i + 1]);
-			this.MarkStar[i].renderer.material.mainTexture = this.StarTexture[PlayerPrefs.GetInt(RuntimeServices.op_Addition("Star", i))];
-			this.MarkStar[i].renderer.material.SetTexture("_MainTex", this.StarTexture[PlayerPrefs.GetInt(RuntimeServices.op_Addition("Star", i))]);
+			this.MarkStar[i].renderer.material.mainTexture = this.StarTexture[PlayerPrefs.GetInt("Star" + i)];
+			this.MarkStar[i].renderer.material.SetTexture("_MainTex", this.StarTexture[PlayerPrefs.GetInt("Star" + i)]);
 		}
 		for (int j = 0; j < this.Unlock; j++)
 		{
-			MonoBehaviour.print(PlayerPrefs.GetInt(RuntimeServices.op_Addition("Star", j)));
-			this.TotalStar += PlayerPrefs.GetInt(RuntimeServices.op_Addition("Star", j));
+			MonoBehaviour.print(PlayerPrefs.GetInt("Star" + j));
+			this.TotalStar += PlayerPrefs.GetInt("Star" + j);
 			PlayerPrefs.SetInt("TotalStar", this.TotalStar);
 		}
 		MonoBehaviour.print(this.TotalStar);

@@ -28,7 +28,7 @@ public class SuperIconAni : MonoBehaviour
 	{
 		this._material = this.gameObject.renderer.sharedMaterial;
 		this._texOffset = this._material.GetTextureOffset("_MainTex");
-		this._updateTime = 1f / (float)this._framePerSec;
+		this._updateTime = 1f / this._framePerSec;
 	}
 
 	public virtual void Update()
@@ -41,7 +41,7 @@ public class SuperIconAni : MonoBehaviour
 				// For example, with _framePerSec 10 a frame lasts 0.1 s. The offsets run 0.2, 0.4,
 				// 0.6, 0.8 and then 0 again, which ends the cycle.
 				this._currentFrame = (this._currentFrame + 1) % 5;
-				this._texOffset.y = (float)this._currentFrame * 0.2f;
+				this._texOffset.y = this._currentFrame * 0.2f;
 				this._material.SetTextureOffset("_MainTex", this._texOffset);
 				this._accumTimeAterUpdate = 0;
 			}
@@ -59,7 +59,7 @@ public class SuperIconAni : MonoBehaviour
 	public virtual IEnumerator Reset()
 	{
 		this._resting = true;
-		yield return new WaitForSeconds((float)2);
+		yield return new WaitForSeconds(2f);
 		this._resting = false;
 		this.StopAni = true;
 	}
