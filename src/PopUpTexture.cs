@@ -13,12 +13,12 @@ public class PopUpTexture : MonoBehaviour
 
 	public virtual void Update()
 	{
-		int num = PopUpTexture.cnt;
-		if (num == 1)
+		int cnt = PopUpTexture.cnt;
+		if (cnt == 1)
 		{
 			base.guiTexture.texture = this.press;
 		}
-		else if (num == 0)
+		else if (cnt == 0)
 		{
 			base.guiTexture.texture = this.normal;
 		}

@@ -28,8 +28,8 @@ public class RespawnOnFallout : MonoBehaviour {
 			transform.position = new Vector3(-2, 1.25f ,0);
 			GameObject.Find("Main Camera").transform.position = new Vector3(1, 1 ,-1);
 			dead = false;
-			GameObject camera = GameObject.Find("Main Camera");
-			camera.transform.position = new Vector3(0, 1, -1);
+			GameObject mainCamera = GameObject.Find("Main Camera");
+			mainCamera.transform.position = new Vector3(0, 1, -1);
 		}
 	}
 }

@@ -12,8 +12,8 @@ public class StageClearTrigger : MonoBehaviour {
 	void OnTriggerEnter(Collider col){
 		if(col.gameObject.tag == "Player"){
 			GoalIn = true;
-			GameObject ss = GameObject.Find("WD");
-			Destroy(ss);
+			GameObject WD = GameObject.Find("WD");
+			Destroy(WD);
 		}
 	}
 	// Update is called once per frame

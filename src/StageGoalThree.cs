@@ -15,8 +15,8 @@ public class StageGoalThree : MonoBehaviour
 		if (col.gameObject.tag == "Player")
 		{
 			this.GoalIn = true;
-			GameObject WarpStar = GameObject.Find("WD");
-			UnityEngine.Object.Destroy(WarpStar);
+			GameObject WD = GameObject.Find("WD");
+			UnityEngine.Object.Destroy(WD);
 			AMmanager.instance.SoundStop();
 			AMmanager2.instance.SoundPlay(11);
 			touchMenu.Work = false;

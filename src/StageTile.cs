@@ -225,9 +225,9 @@ public class StageTile : MonoBehaviour
 
 	public virtual void Load()
 	{
-		GameObject gameObject = GameObject.Find("Spot");
+		GameObject Spot = GameObject.Find("Spot");
 		base.renderer.enabled = true;
-		gameObject.renderer.enabled = true;
+		Spot.renderer.enabled = true;
 	}
 
 	public virtual void OnDestroy()
