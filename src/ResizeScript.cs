@@ -18,14 +18,14 @@ public class ResizeScript : MonoBehaviour
 
 	public float HeightSize;
 
-	private float DefalutWidth;
+	private float DefaultWidth;
 
-	private float DefalutHeight;
+	private float DefaultHeight;
 
 	public ResizeScript()
 	{
-		this.DefalutWidth = 800f;
-		this.DefalutHeight = 480f;
+		this.DefaultWidth = 800f;
+		this.DefaultHeight = 480f;
 	}
 
 	public virtual void Start()
@@ -36,16 +36,16 @@ public class ResizeScript : MonoBehaviour
 			this.GuiY = (int)base.guiTexture.pixelInset.y;
 			this.GuiHeight = (int)base.guiTexture.pixelInset.height;
 			this.GuiWidth = (int)base.guiTexture.pixelInset.width;
-			this.WidthSize = Screen.width / this.DefalutWidth;
-			this.HeightSize = Screen.height / this.DefalutHeight;
+			this.WidthSize = Screen.width / this.DefaultWidth;
+			this.HeightSize = Screen.height / this.DefaultHeight;
 			base.guiTexture.pixelInset = new Rect(this.GuiX * this.WidthSize, this.GuiY * this.HeightSize, this.GuiWidth * this.WidthSize, this.GuiHeight * this.HeightSize);
 		}
 		else
 		{
 			this.GuiX = (int)base.guiText.pixelOffset.x;
 			this.GuiY = (int)base.guiText.pixelOffset.y;
-			this.WidthSize = Screen.width / this.DefalutWidth;
-			this.HeightSize = Screen.height / this.DefalutHeight;
+			this.WidthSize = Screen.width / this.DefaultWidth;
+			this.HeightSize = Screen.height / this.DefaultHeight;
 			base.guiText.pixelOffset = new Vector2(this.GuiX * this.WidthSize, this.GuiY * this.HeightSize);
 		}
 	}

@@ -52,9 +52,9 @@ public class xButton :MonoBehaviour
     /// Design resolution that the inset values are authored against. Start divides by these two
     /// values, so neither may be zero.
     /// </summary>
-    private float DefalutWidth = 800;
+    private float DefaultWidth = 800;
 
-    private float DefalutHeight = 480;
+    private float DefaultHeight = 480;
     
     public void Start ()
     {
@@ -70,9 +70,9 @@ public class xButton :MonoBehaviour
         pixelWidth = (int)(this.guiTexture.pixelInset.width); 
        
         //計算裝置螢幕畫面與開發比較的比例 : 
-        WidthSize = Screen.width / DefalutWidth;
+        WidthSize = Screen.width / DefaultWidth;
 
-                    HeightSize = Screen.height / DefalutHeight;
+                    HeightSize = Screen.height / DefaultHeight;
                 
         //將開發原本的GUITexture大小等比例轉換至新的裝置上 : 
         this.guiTexture.pixelInset = new Rect(pixelX * WidthSize, pixelY * HeightSize, pixelWidth * WidthSize, pixelHeight * HeightSize);
