@@ -27,9 +27,8 @@ public class CloseNiddle : MonoBehaviour
 	
 	public void  Update()
 	{
-		int caseNumber = Ncase;
 		
-		if(caseNumber==1)
+		if(Ncase==1)
 		{
 			if(OnOff)
 			{
@@ -53,7 +52,7 @@ public class CloseNiddle : MonoBehaviour
 				if(transform.position.x < LimitPos) close = true;
 			}
 		}
-		else if(caseNumber==2)
+		else if(Ncase==2)
 		{
 			if(OnOff)
 			{

@@ -20,9 +20,8 @@ public class CloseNiddle2 : MonoBehaviour
 
 	public void  Update()
 	{
-		int caseNumber = Ncase;
 		
-		if(caseNumber==1)
+		if(Ncase==1)
 		{
 			if(OnOff)
 			{
@@ -46,7 +45,7 @@ public class CloseNiddle2 : MonoBehaviour
 				if(transform.position.x < LimitPos) close = true;
 			}
 		}
-		else if(caseNumber==2)
+		else if(Ncase==2)
 		{
 			if(OnOff)
 			{

@@ -27,8 +27,7 @@ public class GoalManager : MonoBehaviour
 
 	public virtual void Update()
 	{
-		int cnt = this.cnt;
-		if (cnt == 0)
+		if (this.cnt == 0)
 		{
 			// Unity's == reports a destroyed object as null, so this turns true once the star has
 			// been destroyed elsewhere.
@@ -44,7 +43,7 @@ public class GoalManager : MonoBehaviour
 				}
 			}
 		}
-		else if (cnt == 1)
+		else if (this.cnt == 1)
 		{
 			if (this.Star[1] == null)
 			{
@@ -58,7 +57,7 @@ public class GoalManager : MonoBehaviour
 				}
 			}
 		}
-		else if (cnt == 2)
+		else if (this.cnt == 2)
 		{
 			// No later stage follows, so cnt stays 2 and Star[3] is re-enabled every frame.
 			if (this.Star[2] == null)

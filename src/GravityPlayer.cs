@@ -300,18 +300,17 @@ public class GravityPlayer : MonoBehaviour
 
 	public void  CharacterState(playerState43 state)
 	{
-		playerState43 action = state;
-		if(action==playerState43.MOVINGLEFT)
+		if(state==playerState43.MOVINGLEFT)
 		{
 			UnityEngine.Vector3 direction = transform.forward * UnityEngine.Time.deltaTime * speed;
 			transform.Translate(direction,Space.World);
 		}
-		else if(action==playerState43.MOVINGRIGHT)
+		else if(state==playerState43.MOVINGRIGHT)
 		{
 			UnityEngine.Vector3 direction = transform.forward * UnityEngine.Time.deltaTime * speed;
 			transform.Translate(direction,Space.World);
 		}
-		else if(action==playerState43.STOP)
+		else if(state==playerState43.STOP)
 		{
 			
 		}

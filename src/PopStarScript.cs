@@ -43,8 +43,7 @@ public class PopStarScript : MonoBehaviour
 		if (seconds != this.savedTime && PopStarScript.Moving)
 		{
 			this.savedTime = seconds;
-			int star = PopStarScript.Star;
-			if (star == 3)
+			if (PopStarScript.Star == 3)
 			{
 				this.num++;
 				if (this.num < 13)
@@ -52,7 +51,7 @@ public class PopStarScript : MonoBehaviour
 					base.guiTexture.texture = this.starTexture[this.num];
 				}
 			}
-			else if (star == 2)
+			else if (PopStarScript.Star == 2)
 			{
 				this.num++;
 				if (this.num < 9)
@@ -60,7 +59,7 @@ public class PopStarScript : MonoBehaviour
 					base.guiTexture.texture = this.starTexture[this.num];
 				}
 			}
-			else if (star == 1)
+			else if (PopStarScript.Star == 1)
 			{
 				this.num++;
 				if (this.num < 5)
@@ -68,7 +67,7 @@ public class PopStarScript : MonoBehaviour
 					base.guiTexture.texture = this.starTexture[this.num];
 				}
 			}
-			else if (star == 0)
+			else if (PopStarScript.Star == 0)
 			{
 				base.guiTexture.texture = this.starTexture[0];
 			}

@@ -17,20 +17,19 @@ public class PopTextScript : MonoBehaviour
 
 	public virtual void Update()
 	{
-		int text = PopTextScript.Text;
-		if (text == 3)
+		if (PopTextScript.Text == 3)
 		{
 			base.guiTexture.texture = this.text3;
 		}
-		else if (text == 2)
+		else if (PopTextScript.Text == 2)
 		{
 			base.guiTexture.texture = this.text2;
 		}
-		else if (text == 1)
+		else if (PopTextScript.Text == 1)
 		{
 			base.guiTexture.texture = this.text1;
 		}
-		else if (text == 0)
+		else if (PopTextScript.Text == 0)
 		{
 			base.guiTexture.texture = this.text0;
 		}

@@ -13,12 +13,11 @@ public class PopUpTexture : MonoBehaviour
 
 	public virtual void Update()
 	{
-		int cnt = PopUpTexture.cnt;
-		if (cnt == 1)
+		if (PopUpTexture.cnt == 1)
 		{
 			base.guiTexture.texture = this.press;
 		}
-		else if (cnt == 0)
+		else if (PopUpTexture.cnt == 0)
 		{
 			base.guiTexture.texture = this.normal;
 		}

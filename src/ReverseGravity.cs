@@ -473,30 +473,29 @@ public class ReverseGravity : MonoBehaviour
 	
 	public void  CharacterState(playerState44 state)
 	{
-		playerState44 action = state;
-		if(action==playerState44.JUMP) transform.rigidbody.velocity = transform.TransformDirection(UnityEngine.Vector3.up*jumpSpeed);
+		if(state==playerState44.JUMP) transform.rigidbody.velocity = transform.TransformDirection(UnityEngine.Vector3.up*jumpSpeed);
 		
-		else if(action==playerState44.MOVINGLEFT)
+		else if(state==playerState44.MOVINGLEFT)
 		{
 			UnityEngine.Vector3 direction = transform.forward*UnityEngine.Time.deltaTime*speed;
 			transform.Translate(direction,Space.World);
 		}
-		else if(action==playerState44.MOVINGRIGHT)
+		else if(state==playerState44.MOVINGRIGHT)
 		{
 			UnityEngine.Vector3 direction = transform.forward*UnityEngine.Time.deltaTime*speed;
 			transform.Translate(direction,Space.World);
 		}
-		else if(action==playerState44.DOWN)
+		else if(state==playerState44.DOWN)
 		{
 			upDownState = 1;
 			animation.Play("sit");
 		}
-		else if(action==playerState44.UP)
+		else if(state==playerState44.UP)
 		{
 			upDownState = 0;
 			animation.Play("up");
 		}
-		else if(action==playerState44.STOP)
+		else if(state==playerState44.STOP)
 		{
 			
 		}
