@@ -71,9 +71,9 @@ public class touchDrag : MonoBehaviour {
                     // Transforming the world origin into camera space gives its depth from the
                     // camera, so the finger maps onto the plane through the origin. Example: a
                     // camera at z -10 looking along +z gives depth 10.
-                    var zatapos = Camera.main.transform.InverseTransformPoint(0,0,0);
+                    var screenPosition = Camera.main.transform.InverseTransformPoint(0,0,0);
 
-                    this.transform.position = Camera.main.ScreenToWorldPoint(new Vector3(tc.position.x, tc.position.y, zatapos.z));
+                    this.transform.position = Camera.main.ScreenToWorldPoint(new Vector3(tc.position.x, tc.position.y, screenPosition.z));
                 }
             }
             else if (tc.phase == TouchPhase.Ended) {
